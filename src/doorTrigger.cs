@@ -1,0 +1,80 @@
+using UnityEngine;
+
+[System.Serializable]
+public class doorTrigger : MonoBehaviour {
+
+		public int platformType;
+		public GUITexture useIcon;
+		public bool iconActiveted;
+		public bool doorOpened;
+		public Transform doorObject;
+		public bool ifSomethingInside;
+	
+		public virtual void Start (){
+	}
+	
+		public virtual void Update (){
+		do{
+		bool canpress = true;
+		// Acts only while the player is in the zone and no enemy is flagged inside.
+		if (iconActiveted == canpress) 
+		if (!ifSomethingInside){
+		int count = Input.touchCount;
+        for(int i = 0;i<count;i++){
+        Touch tempTouch = Input.GetTouch(i);
+        if (useIcon.HitTest (tempTouch.position))
+        if (tempTouch.phase == TouchPhase.Ended){
+        // A touch released on the use icon opens the door. The return keeps a Use press in the
+        // same frame from toggling a second time.
+        doorObject.SendMessage ("fcOpenDoor");
+		this.transform.BroadcastMessage ("fcDoorOpen");
+		this.fcDoorOpened ();
+		return;
+		}
+		}
+		if (Input.GetButtonDown ("Use")){
+		doorObject.SendMessage ("fcOpenDoor");
+		this.transform.BroadcastMessage ("fcDoorOpen");
+		this.fcDoorOpened ();
+		}
+		}
+		}while(false);
+	}
+	
+		public virtual void OnTriggerEnter (Collider other){
+		bool enter = true;
+		if (other.CompareTag ("Player")){
+		this.transform.root.BroadcastMessage ("disableGUIShowIcon", true);
+		this.iconActiveted = true;
+		}
+		if (other.CompareTag ("Enemy"))
+		if (doorOpened==enter)
+		this.ifSomethingInside = true;
+	}
+		public virtual void OnTriggerExit (Collider other){
+		if (other.CompareTag ("Player")){
+		this.transform.root.BroadcastMessage ("disableGUIShowIcon", false);
+		this.iconActiveted = false;		
+		}
+		if (other.CompareTag ("Enemy"))
+		this.ifSomethingInside = false;
+	}
+	
+		public virtual void setControll (int _platform){
+		this.platformType = _platform;
+	}
+	
+			public virtual void fcSetUseIcon (GUITexture _icon){
+				this.useIcon=	_icon;
+		}
+	
+		/// <summary>
+		/// Flips the flag on every call, whether or not the door actually moved.
+		/// </summary>
+		public virtual void fcDoorOpened (){
+				if (this.doorOpened==false)
+						this.doorOpened = true;
+				else
+						this.doorOpened = false;		
+		}
+}

@@ -1,0 +1,17 @@
+using System;
+
+[System.Serializable]
+public enum DesiredAxis
+{
+    X,
+    Y,
+    Z
+}
+
+[System.Serializable]
+public enum RotationAxes
+{
+    MouseXAndY,
+    MouseX,
+    MouseY
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// Toggles between open and closed on each fcOpenDoor call, and saves whether it was opened, per
+/// level and save point.
+/// </summary>
+[System.Serializable]
+public class openBox : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.AnimationClip doorAnimationOpen;
+	public UnityEngine.AnimationClip doorAnimationClose;
+	public int opened;
+	public bool locked;
+	public bool opening;
+	public UnityEngine.AudioClip doorSound;
+	public UnityEngine.AudioClip lockledSoundDoor;
+	public UnityEngine.AudioSource doorAudioSource;
+	public float animationSpeed = 1f;
+	public bool tutorialInfoDoor;
+	public string id;
+	public string id2;
+	public int loaded;
+	public int toOpen;
+	public UnityEngine.Transform rootObject;
+	
+	public virtual void Awake()
+	{
+		// The save key parts come from the root's position, so moving the box changes its key. For
+		// example, x 12.5 and z -3 give "12.5" and "-3".
+		this.id = this.rootObject.transform.position.x.ToString();
+		this.id2 = this.rootObject.transform.position.z.ToString();
+	}
+	
+	public virtual void Start()
+	{
+		this.doorAudioSource = (UnityEngine.AudioSource)this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	/// <summary>
+	/// Calls made while an animation runs are ignored. A locked box plays its locked sound only if
+	/// nothing is already playing.
+	/// </summary>
+	public virtual IEnumerator fcOpenDoor()
+	{
+		bool updated = true;
+		if (!this.locked)
+		{
+			if (!this.opening)
+			{
+				if ((UnityEngine.Object)this.doorSound != (UnityEngine.Object)null)
+				{
+					this.doorAudioSource.clip = this.doorSound;
+				}
+				if (this.opened == 0)
+				{
+					// The collider is removed one second after opening starts and is not restored
+					// on close.
+					this.StartCoroutine(this.DestroyBox());
+					if (this.tutorialInfoDoor == updated)
+					{
+						this.transform.root.BroadcastMessage("tutorialInfoDoorEnd", UnityEngine.SendMessageOptions.DontRequireReceiver);
+					}
+					this.opening = true;
+					if ((UnityEngine.Object)this.doorSound != (UnityEngine.Object)null)
+					{
+						this.audio.Play();
+					}
+					this.animation[this.doorAnimationOpen.name].speed = this.animationSpeed;
+					this.animation.Play(this.doorAnimationOpen.name);
+					yield return new UnityEngine.WaitForSeconds(this.doorAnimationOpen.length);
+					this.opened = 1;
+					this.toOpen = 1;
+					this.opening = false;
+				}
+				else if ((UnityEngine.Object)this.doorAnimationClose != (UnityEngine.Object)null)
+				{
+					this.opening = true;
+					this.audio.Play();
+					this.animation[this.doorAnimationClose.name].speed = this.animationSpeed;
+					this.animation.Play(this.doorAnimationClose.name);
+					yield return new UnityEngine.WaitForSeconds(this.doorAnimationClose.length);
+					// toOpen stays 1, so a save made after closing still records the box as
+					// opened.
+					this.opened = 0;
+					this.opening = false;
+				}
+			}
+		}
+		else if (!this.audio.isPlaying && (UnityEngine.Object)this.lockledSoundDoor != (UnityEngine.Object)null)
+		{
+			this.doorAudioSource.clip = this.lockledSoundDoor;
+			this.audio.Play();
+		}
+	}
+	
+	public virtual void fcSaveGame(int _point)
+	{
+		int point = _point;
+		// The key is the level name, point, x and z, then "opened". Level "L" at point 2 gives
+		// "L212.5-3opened".
+		UnityEngine.PlayerPrefs.SetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.Application.loadedLevelName, (object)point), this.id), this.id2), "opened"), this.toOpen);
+	}
+	
+	public virtual IEnumerator fcLoadGame(int _point)
+	{
+		// Only the first call on each instance reads the saved value.
+		if (this.loaded == 0)
+		{
+			this.loaded = 1;
+			this.toOpen = UnityEngine.PlayerPrefs.GetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.Application.loadedLevelName, (object)_point), this.id), this.id2), "opened"), 0);
+			if (this.toOpen == 1)
+			{
+				this.StartCoroutine(this.fcOpenDoor());
+				// Muting silences the open sound of a restored box for two seconds.
+				this.audio.mute = true;
+				yield return new UnityEngine.WaitForSeconds(2);
+				this.audio.mute = false;
+			}
+		}
+	}
+	
+	public virtual IEnumerator DestroyBox()
+	{
+		yield return new UnityEngine.WaitForSeconds(1);
+		UnityEngine.Object.Destroy((UnityEngine.Object)(UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider)));
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class openContainerTutorialInfo : MonoBehaviour {
+	
+	public string text;
+	public GUIText guiTextTutorial;
+	public int playtformType;
+
+	public int picked;
+	public string id;
+	public string id2;
+
+	
+	/// <summary>
+	/// The key depends on position, so moving the zone in the level drops its saved state.
+	/// </summary>
+	public virtual void Awake() {
+		id = transform.position.x.ToString();
+		id2 = transform.position.z.ToString();
+	}
+	
+	public virtual void Start () {
+		
+	}
+
+	public virtual void Update () {
+		
+	}
+
+	/// <summary>
+	/// picked is set only after the 6 s wait. A save during the wait stores 0, and re-entering then
+	/// starts a second run.
+	/// </summary>
+	public virtual IEnumerator OnTriggerEnter (Collider other) {
+		if(other.CompareTag("Player") && picked == 0) {
+			textReader.tr.fcGetTextPart(17);
+			yield return new WaitForSeconds(6);
+			guiTextTutorial.text = " ";
+			picked = 1;
+		}
+	}
+	
+	public virtual void OnTriggerExit (Collider other) {
+		if(other.CompareTag("Player")) {
+		}
+	}
+
+	public virtual void setControll(int _type) {
+		playtformType = _type;
+	}
+
+	public virtual void fcSaveGame(int _point) {					
+		int _id = _point;
+		PlayerPrefs.SetInt(Application.loadedLevelName + _id + id + id2 + "picked", picked);
+	}
+	
+	public virtual void fcLoadGame(int _point) {
+		int _id = _point;
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _id + id + id2 + "picked", 0);
+		if(picked == 1) Destroy(gameObject);	
+	}
+}

@@ -1,0 +1,68 @@
+using ImV = System;
+using ImU = UnityEngine;
+
+[System.Serializable]
+public class reloadButton : ImU.MonoBehaviour
+{
+    public int screenWidth;
+    public int screenHeight;
+    public float screenDPI;
+    public ImU.GUITexture guiFireButton;
+    public ImU.Texture2D fireTexture;
+    public int guiW;
+    public int guiH;
+    public int fx;
+    public int fy;
+    public int platformType;
+
+    public new void Awake()
+    {
+        this.platformType = selectPlatform.fcPlatformType();
+
+        this.screenWidth = ImU.Screen.width;
+        this.screenHeight = ImU.Screen.height;
+
+        this.screenDPI = ImU.Screen.dpi;
+
+        if (this.screenDPI == 0) this.screenDPI = 100;
+
+        ImU.Rect inset = this.guiFireButton.pixelInset;
+        inset.width = this.screenDPI * 0.4f;
+        this.guiFireButton.pixelInset = inset;
+
+        inset = this.guiFireButton.pixelInset;
+        inset.height = this.screenDPI * 0.4f;
+        this.guiFireButton.pixelInset = inset;
+
+        this.guiW = (int)this.guiFireButton.pixelInset.width;
+        this.guiH = (int)this.guiFireButton.pixelInset.height;
+
+        this.fx = 3;
+        this.fy = 3;
+
+        inset = this.guiFireButton.pixelInset;
+        inset.x = this.fx;
+        this.guiFireButton.pixelInset = inset;
+
+        inset = this.guiFireButton.pixelInset;
+        inset.y = this.fy;
+        this.guiFireButton.pixelInset = inset;
+
+        if (this.platformType == 0)
+            ((ImU.GUITexture)this.gameObject.GetComponent(typeof(UnityEngine.GUITexture))).texture = null;
+    }
+
+    public new void Start()
+    {
+    }
+
+    public new void Update()
+    {
+    }
+
+    public void disableGUI(bool _value)
+    {
+        if (this.guiFireButton != null)
+            this.guiFireButton.enabled = _value;
+    }
+}
