@@ -11,7 +11,7 @@ public class UVScroller : MonoBehaviour
         this.scrollSpeed = 0.1f;
     }
 
-    public override void Update()
+    public void Update()
     {
         // Depth mode is added with a bitwise OR so modes already set on the main camera stay on.
         if (((Component)this).renderer.material.shader.isSupported) Camera.main.depthTextureMode = Camera.main.depthTextureMode | DepthTextureMode.Depth;

@@ -48,7 +48,13 @@ public class crowbar_thick : MonoBehaviour
     //triger method to check triger collision
     public virtual void OnTriggerEnter(Collider other)
     {
-
+        // Only during a live swing; oneHitWait then blocks further hits of the same swing.
+        if (firing > 0 && canHit)
+        {
+            hitObject();
+            other.SendMessage("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
+            StartCoroutine(oneHitWait());
+        }
     }
 
     //assing sceen controller instance to get metod from outside

@@ -50,7 +50,7 @@ public partial class hudWeaponsNumbers : MonoBehaviour
 
     public string numbersPart2;
 
-    public override void Awake()
+    public void Awake()
     {
         hwn = this;
         // GUI Object Pixel Or Inset Initialisation Related Info
@@ -71,7 +71,7 @@ public partial class hudWeaponsNumbers : MonoBehaviour
     /// Lays the six digits out as two rows of three in the top-right corner, one digit width apart
     /// and one height between rows.
     /// </summary>
-    public override void Start()
+    public void Start()
     {
         Rect number6Rect, number6Rect2, number6Rect3, number6Rect4;
         Rect number5Rect, number5Rect2, number5Rect3, number5Rect4;
@@ -161,7 +161,7 @@ public partial class hudWeaponsNumbers : MonoBehaviour
         this.number1.pixelInset = number1Rect4;
     }
 
-    public override void Update()
+    public void Update()
     {
     }
 
@@ -245,5 +245,12 @@ public partial class hudWeaponsNumbers : MonoBehaviour
                 return;
             }
         }
+    }
+
+    // texture of a digit character '0'-'9', anything else (e.g. '-') gets the blank texture 11
+    public virtual Texture numbersToGUI(char _digit)
+    {
+        if (_digit >= '0' && _digit <= '9') return this.numbers[_digit - '0'];
+        return this.numbers[11];
     }
 }

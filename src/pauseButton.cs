@@ -8,11 +8,11 @@ public class pauseButton : MonoBehaviour
 
     public int platformType;
 
-    public override void Awake()
+    public void Awake()
     {
     }
 
-    public override void Start()
+    public void Start()
     {
         // Only platform type 11 keeps this object active; every other platform hides it at start.
         this.platformType = selectPlatform.fcGetPlatform();
@@ -26,7 +26,7 @@ public class pauseButton : MonoBehaviour
         }
     }
 
-    public override void Update()
+    public void Update()
     {
     }
 }

@@ -48,7 +48,7 @@ public class qualitySettings : MonoBehaviour
 	}
 	
 	public virtual void fcSetStandAloneQuality(){
-		// Turns fog on for standalone no matter what FogONData set in fcLoadSettings.
+		// Turns fog on for standalone no matter what fogData set in fcLoadSettings.
 		RenderSettings.fog = true;
 		
 		this.sceneLight.shadowStrength = 1;
@@ -77,8 +77,8 @@ public class qualitySettings : MonoBehaviour
 	}
 	
 	public virtual void fcLoadSettings(){
-		// When FogONData has not been saved, the fogON value set in the inspector is used.
-		this.fogON = PlayerPrefs.GetInt("FogONData", this.fogON);
+		// When fogData has not been saved, the fogON value set in the inspector is used.
+		this.fogON = PlayerPrefs.GetInt("fogData", this.fogON);
 		
 		if(this.fogON == 1)
 		{

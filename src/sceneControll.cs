@@ -104,6 +104,17 @@ public class sceneControll : MonoBehaviour {
 	transform.root.BroadcastMessage("setControll", platformType, SendMessageOptions.DontRequireReceiver);
 	}
 	
+	// picks the hit effect whose name the hit texture's name contains; none found gives slot 1
+	public void selectShootMaterialType(string _textureName)
+	{
+	hitIndex = 1;
+	for(int i=0;i<shootHitsList.Length;i++)
+	{
+		if(_textureName.Contains(shootHitsList[i].name)){hitIndex = i; break;}
+	}
+	shootHitSelected = shootHitsList[hitIndex];
+	}
+	
 	public void fcQualitySettings ()
 	{
 		// Draw distance is stored as an integer and defaults to 100 units on first launch.

@@ -77,6 +77,23 @@ public partial class textReader : MonoBehaviour {
 	sr.Dispose();
 	}
 	
+	// Keeps the whole file in allData and appends every Dialogue entry in file order, so an entry's
+	// place in dialogues matches its Id only when the Ids run 0, 1, 2... without gaps.
+	public virtual void SetDialoguesAll (string _data){
+	this.allData = _data;
+	XmlTextReader xReader = new XmlTextReader(new StringReader(this.allData));
+	xReader.XmlResolver = null;
+	while (xReader.Read()) {
+	if (xReader.Name == "Dialogue" && xReader.GetAttribute("Id") != null){
+	this.text = xReader.GetAttribute("Text");
+	this.dialogues = (dialogueClass[]) this.AddTextToArray(this.dialogues, this.text).ToBuiltin(typeof(dialogueClass));
+	this.index = this.dialogues.Length - 1;
+	this.dialogues[index].id = int.Parse(xReader.GetAttribute("Id"));
+	this.dialogues[index].duration = UnityBuiltins.parseFloat(xReader.GetAttribute("Duration"));
+				}
+		}
+	}
+	
 	public virtual Array AddTextToArray (dialogueClass [] _arr , string _text){
 	// Returns a new Array and leaves _arr unchanged. The new entry has id 0 and duration 0.
 	Array temp = new Array(_arr);

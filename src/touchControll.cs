@@ -188,6 +188,11 @@ public class touchControll : ImU.MonoBehaviour
 				weaponManager.wm.fcRealoadActualWeapon();
 			}
 
+			if (((ImU.GUIElement)this.guiZoomButton).HitTest(touch.position) && touch.phase == ImU.TouchPhase.Ended)
+			{
+				weaponManager.wm.touchZoomWeapon();
+			}
+
 			if (((ImU.GUIElement)this.guiFireButton).HitTest(touch.position))
 			{
 				// Firing is set only while no look drag is active. It is cleared when the look

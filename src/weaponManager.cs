@@ -138,7 +138,7 @@ public class weaponManager : MonoBehaviour
 						StartCoroutine(activeSelectedWeapon(currentWeapon));				
 					}
 				}
-				if (Input.GetButtonDown("Weapon5")){
+				if (Input.GetButtonDown("Weapon6")){
 					if (weaponsList[6]==1){
 						currentWeapon=6;
 						StartCoroutine(activeSelectedWeapon(currentWeapon));				
