@@ -9,24 +9,10 @@ public class StartTests
 {
 	static void Start()
 	{
-		Host.Reset();
-		Host.SetScreen(1280, 720, 160);
-		Host.SetPlatform(RuntimePlatform.Android);
+		World.Reset();
 		Scenes.Register();
 		Host.StartLevel(0);
 		Host.Step(2);
-	}
-
-	static void ClickOn(string name)
-	{
-		Rect r = UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)).Cast<GUITexture>().First(g => g.name == name).pixelInset;
-		Host.Click(r.x + r.width / 2, r.y + r.height / 2);
-		Host.Step(3);
-	}
-
-	static string TextureOf(string name)
-	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)).Cast<GUITexture>().First(g => g.name == name).texture.name;
 	}
 
 	[Fact]
@@ -34,10 +20,10 @@ public class StartTests
 	{
 		Start();
 		Assert.Equal("languageScreen", Application.loadedLevelName);
-		ClickOn("languageSelectCzech");
+		World.ClickOn("languageSelectCzech");
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("languageIndexData"));
-		Assert.Equal("play_cz", TextureOf("play"));
+		Assert.Equal("play_cz", World.Find<GUITexture>("play").texture.name);
 
 		Host.StartLevel(0);
 		Host.Step(3);
