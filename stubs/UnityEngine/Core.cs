@@ -530,6 +530,14 @@ namespace UnityEngine
 			if (!was) foreach (GameObject g in Engine.objects.ToList()) if (g.transform.parent == null) Engine.AwakeTree(g);
 		}
 
+		/// Takes a root object and its children out of the scene, as a prefab asset: no callbacks,
+		/// no physics, not found; Instantiate copies it into the scene.
+		public static GameObject Prefab(GameObject root)
+		{
+			foreach (GameObject g in Engine.Tree(root)) Engine.objects.Remove(g);
+			return root;
+		}
+
 		public static void SetButton(string name, bool down) { if (down) Input.buttons.Add(name); else Input.buttons.Remove(name); }
 		public static void SetKey(string name, bool down) { if (down) Input.keys.Add(name); else Input.keys.Remove(name); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
