@@ -212,21 +212,27 @@ namespace UnityEngine
 	public sealed class ExecuteInEditMode : Attribute { }
 
 	/// The immediate GUI, once a frame: a button is pressed when this frame's Fire1 release lies in
-	/// its rect (GUI coordinates, origin top left). What is drawn is recorded in drawn as
-	/// "Label:text", "Button:text or texture name", "Texture:name"; it is cleared before each OnGUI.
+	/// its rect and the press lay in it too, the button drawn then (GUI coordinates, origin top
+	/// left). What is drawn is recorded in drawn as "Label:text", "Button:text or texture name",
+	/// "Texture:name"; it is cleared before each OnGUI.
 	public static class GUI
 	{
 		public static readonly List<string> drawn = new List<string>();
 		public static GUISkin skin;
 		public static Color color = Color.white;
 
-		internal static void BeginFrame() { drawn.Clear(); }
-		internal static void Reset() { drawn.Clear(); skin = null; color = Color.white; }
+		static readonly List<Rect> pressed = new List<Rect>();
 
+		internal static void BeginFrame() { drawn.Clear(); if (!Input.GetButton("Fire1") && !Input.GetButtonUp("Fire1")) pressed.Clear(); }
+		internal static void Reset() { drawn.Clear(); pressed.Clear(); skin = null; color = Color.white; }
+
+		// As Unity's hot control: a button is clicked by a release over it that follows a press over it.
 		static bool Clicked(Rect position)
 		{
 			Vector3 m = Input.mousePosition;
-			return Input.GetButtonUp("Fire1") && position.Contains(new Vector2(m.x, Screen.height - m.y));
+			bool over = position.Contains(new Vector2(m.x, Screen.height - m.y));
+			if (over && Input.GetButtonDown("Fire1")) pressed.Add(position);
+			return Input.GetButtonUp("Fire1") && over && pressed.Contains(position);
 		}
 
 		public static bool Button(Rect position, string text) { drawn.Add("Button:" + text); return Clicked(position); }
