@@ -45,7 +45,7 @@ public class FPSWalkerTouch : MonoBehaviour
 
 	public void Update()
 	{
-		// Once walking is disabled the body is left to drag and gravity.
+		// Once walking is disabled the walker no longer drives the body.
 		if (playerDead) return;
 
 		if (platformType == 0)
@@ -97,9 +97,11 @@ public class FPSWalkerTouch : MonoBehaviour
 
 		crouched = !crouched;
 
-		// The capsule shortens about its centre and the body settles; detectGrouded follows with
-		// its crouch point, and it swaps points on every call, so it hears only real changes.
+		// The capsule shortens about its centre and the body settles; standing lifts the body so
+		// the feet stay on the floor. detectGrouded follows with its crouch point, and it swaps
+		// points on every call, so it hears only real changes.
 		capsule.height = crouched ? crouchHeight : standHeight;
+		if (!crouched) transform.position += Vector3.up * ((standHeight - crouchHeight) / 2);
 
 		crouchButtonPosition.cbp.fcGUICrouch(crouched);
 		detectGrouded.dg.setDetectFloorPlayerPoint();
@@ -118,9 +120,10 @@ public class FPSWalkerTouch : MonoBehaviour
 	public void fcDisableWalk(bool _disable)
 	{
 		// Sent on death and at the end of the arena or the game: the player is out for good, and
-		// detectGrouded leaves grounded as it is.
+		// detectGrouded leaves grounded as it is. The walk stops where it is; the body still falls.
 		playerDead = _disable;
 		moveDirection = Vector3.zero;
+		rigidbody.velocity = new Vector3(0, rigidbody.velocity.y, 0);
 	}
 
 	public void fcFreezPlayer()
