@@ -48,12 +48,7 @@ public static class PlayerPrefsX
 		string[] parts = GetStoredArray(key, ArrayType.Int32, int.MaxValue);
 		int[] intArray;
 		if (parts == null)
-		{
-			intArray = new int[defaultSize];
-			for (int i = 0; i < defaultSize; i++)
-				intArray[i] = defaultValue;
-			return intArray;
-		}
+			return Filled(defaultValue, defaultSize);
 		intArray = new int[int.Parse(parts[1], CultureInfo.InvariantCulture)];
 		for (int i = 0; i < intArray.Length; i++)
 			intArray[i] = int.Parse(parts[2 + i], CultureInfo.InvariantCulture);
@@ -77,12 +72,7 @@ public static class PlayerPrefsX
 		string[] parts = GetStoredArray(key, ArrayType.Vector3, int.MaxValue);
 		Vector3[] vectorArray;
 		if (parts == null)
-		{
-			vectorArray = new Vector3[defaultSize];
-			for (int i = 0; i < defaultSize; i++)
-				vectorArray[i] = defaultValue;
-			return vectorArray;
-		}
+			return Filled(defaultValue, defaultSize);
 		vectorArray = new Vector3[int.Parse(parts[1], CultureInfo.InvariantCulture)];
 		for (int i = 0; i < vectorArray.Length; i++)
 			vectorArray[i] = new Vector3(StringToFloat(parts[2 + i * 3]), StringToFloat(parts[3 + i * 3]), StringToFloat(parts[4 + i * 3]));
@@ -107,12 +97,7 @@ public static class PlayerPrefsX
 		string[] parts = GetStoredArray(key, ArrayType.Quaternion, int.MaxValue);
 		Quaternion[] rotationArray;
 		if (parts == null)
-		{
-			rotationArray = new Quaternion[defaultSize];
-			for (int i = 0; i < defaultSize; i++)
-				rotationArray[i] = defaultValue;
-			return rotationArray;
-		}
+			return Filled(defaultValue, defaultSize);
 		rotationArray = new Quaternion[int.Parse(parts[1], CultureInfo.InvariantCulture)];
 		for (int i = 0; i < rotationArray.Length; i++)
 			rotationArray[i] = new Quaternion(StringToFloat(parts[2 + i * 4]), StringToFloat(parts[3 + i * 4]), StringToFloat(parts[4 + i * 4]), StringToFloat(parts[5 + i * 4]));
@@ -137,12 +122,7 @@ public static class PlayerPrefsX
 		string[] parts = GetStoredArray(key, ArrayType.String, 3);
 		string[] stringArray;
 		if (parts == null)
-		{
-			stringArray = new string[defaultSize];
-			for (int i = 0; i < defaultSize; i++)
-				stringArray[i] = defaultValue;
-			return stringArray;
-		}
+			return Filled(defaultValue, defaultSize);
 		stringArray = new string[int.Parse(parts[1], CultureInfo.InvariantCulture)];
 		// The lengths, then everything after them as one string.
 		string[] lengths = parts[2].Split(new char[] {separator}, stringArray.Length + 1);
@@ -157,6 +137,15 @@ public static class PlayerPrefsX
 			start += length;
 		}
 		return stringArray;
+	}
+
+	// A new array of size entries, each the default.
+	static T[] Filled<T> (T defaultValue, int size)
+	{
+		T[] array = new T[size];
+		for (int i = 0; i < size; i++)
+			array[i] = defaultValue;
+		return array;
 	}
 
 	static StringBuilder ArrayHeader (ArrayType type, int length)
