@@ -86,7 +86,8 @@ namespace UnityEngine
 		{
 			if (activeSelf == value) return;
 			List<GameObject> tree = Engine.Tree(this).Where(g => g.activeInHierarchy).ToList();
-			if (!value) foreach (GameObject g in tree) foreach (Component c in g.components.ToArray()) Engine.Disable(c);
+			// A deactivated object's coroutines stop; a disabled script's go on (as in Unity).
+			if (!value) foreach (GameObject g in tree) foreach (Component c in g.components.ToArray()) { if (c is MonoBehaviour m) m.StopAllCoroutines(); Engine.Disable(c); }
 			activeSelf = value;
 			if (value) Engine.AwakeTree(this);
 		}
@@ -611,7 +612,6 @@ namespace UnityEngine
 		{
 			Behaviour b = c as Behaviour;
 			if (b == null) return;
-			if (b is MonoBehaviour m) m.StopAllCoroutines();
 			if (b.enabledCalled) { b.enabledCalled = false; Dispatch(b, "OnDisable", null); }
 		}
 
