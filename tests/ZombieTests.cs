@@ -1,0 +1,256 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The level pieces the enemy tests share, set as the inspector would: one root, the ground, the
+// player (tagged Player, Rigidbody, CapsuleCollider) with its camera, HUD and weapons, the scene
+// controller with its ragdoll and hit prefabs (kept outside the level, as assets), and zombies.
+// Layers: 0 the world and the player (what the enemies' masks see), 2 triggers, 8 zombie parts.
+static class Enemies
+{
+	public static Transform root;
+	public static playerDamageRecevier player;
+	public static AudioClip Clip(string name) { return AudioClip.Create(name, 0.5f); }
+
+	public static T Box<T>(string name, Transform parent, Vector3 at, Vector3 size, int layer = 0, bool trigger = false) where T : Component
+	{
+		BoxCollider box = World.Add<BoxCollider>(name, parent);
+		box.transform.localPosition = at; box.size = size; box.isTrigger = trigger; box.gameObject.layer = layer;
+		return typeof(T) == typeof(BoxCollider) ? (T)(Component)box : (T)box.gameObject.AddComponent(typeof(T));
+	}
+
+	/// The level root, the ground, the player standing at `at` and the scene controller.
+	public static void Level(Vector3 at)
+	{
+		root = new GameObject("level").transform;
+		Box<BoxCollider>("ground", root, new Vector3(0, -0.5f, 0), new Vector3(200, 1, 200));
+		Rigidbody body = World.Add<Rigidbody>("player", root, typeof(CapsuleCollider), typeof(FPSWalkerTouch), typeof(playerDamageRecevier));
+		body.tag = "Player";
+		body.transform.position = at + Vector3.up;
+		player = body.GetComponent<playerDamageRecevier>();
+		player.hitPoints = player.origHitPoints = player.hitPointsMax = 100;
+		player.hurtSounds = new[] { Clip("hurt") };
+		Camera cam = World.Add<Camera>("camera", body.transform);
+		cam.tag = "MainCamera";
+		player.mainCamera = cam.gameObject;
+		player.deathCamera = new GameObject("deathCameraPrefab");
+		player.deathCamera.SetActive(false);
+		weaponManager wm = World.Add<weaponManager>("weapons", cam.transform);
+		wm.cameraPlayer = cam; wm.weapons = new GameObject[0]; wm.weaponsList = new int[7];
+		World.Add<bloodyScreen>("blood", root).bloodyGUI = World.Add<GUITexture>("bloodGUI", root);
+		healthBarIcon bar = World.Add<healthBarIcon>("healthBar", root);
+		bar.guiTextureObjectFor = World.Add<GUITexture>("healthFor", root);
+		bar.guiTextureObjectBack = World.Add<GUITexture>("healthBack", root);
+		bar.pauseButton = World.Add<GUITexture>("pause", root);
+		// The in-game menu (J21) only lends its instance and fields here.
+		ingameMenu menu = World.Add<ingameMenu>("menu", root);
+		menu.enabled = false;
+		menu.allGUI = new[] { World.Add<GUITexture>("continueIngame", root), World.Add<GUITexture>("mainMenu", root), World.Add<GUITexture>("goToMainMenu", root) };
+		menu.pauseButtonGUItextrure = bar.pauseButton;
+		menu.fadeGUI = World.Add<GUITexture>("fade", root);
+		menu.menuFadeTexture = World.Add<GUITexture>("menuFade", root);
+
+		sceneControll sc = World.Add<sceneControll>("sceneControll", root);
+		sc.cameraMain = cam;
+		sc.playerPrefab = body.transform;
+		sc.pointToSpawPlayer = new[] { new GameObject("spawn").transform };
+		sc.pointToSpawPlayer[0].parent = root;
+		sc.pointToSpawPlayer[0].position = body.transform.position;
+		sc.shootHitsList = new[] { new GameObject("blood"), new GameObject("concrete") };
+		sc.shootHitSelected = sc.shootHitsList[1];
+		sc.zombieRagddols = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			ragdollDestroy r = World.Add<ragdollDestroy>("ragdoll" + i, null, typeof(SkinnedMeshRenderer));
+			r.rootGameOBject = r.gameObject;
+			r.transform.position = new Vector3(500, 0, 500);
+			sc.zombieRagddols[i] = r.gameObject;
+		}
+	}
+
+	/// A sleeping zombie as the level holds it (disableAIScript turns it off until its area wakes
+	/// it), with body, head, hands and sight zone; its name's first two letters pick its ragdoll.
+	public static AIZombieV2 Zombie(string name, Transform group, Vector3 at, Transform waypoints)
+	{
+		Animator anim = World.Add<Animator>(name, group, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(disableAIScript), typeof(AIZombieSaveState), typeof(Rigidbody));
+		anim.transform.position = at;
+		anim.gameObject.layer = 8;
+		anim.GetComponent<Rigidbody>().isKinematic = true;
+		anim.GetComponent<NavMeshAgent>().stoppingDistance = 1.5f;
+		AIZombieV2 z = anim.GetComponent<AIZombieV2>();
+		z.mask = 1;
+		z.waypointContainer = waypoints;
+		z.playerTarget = z.playerTransform = player.transform;
+		z.attackSopunds = new[] { Clip("attack") };
+		z.walkSounds = new[] { Clip("walk") };
+		z.diedSounds = new[] { Clip("died") };
+		z.skinTexture = new Texture2D(1, 1) { name = "skin" + name };
+		Box<damegeRecevier>("body", z.transform, new Vector3(0, 1, 0), new Vector3(0.6f, 1.2f, 0.4f), 8).tag = "Enemy";
+		Box<damegeRecevier>("head", z.transform, new Vector3(0, 1.75f, 0), new Vector3(0.3f, 0.3f, 0.3f), 8).headPart = true;
+		Box<enemyHands>("hands", z.transform, new Vector3(0, 1.3f, 0.4f), new Vector3(0.6f, 0.2f, 0.2f), 2, true);
+		Box<triggerEnterAI>("sight", z.transform, Vector3.zero, new Vector3(3, 3, 3), 2, true);
+		return z;
+	}
+
+	public static Transform Points(string name, params Vector3[] points)
+	{
+		Transform c = new GameObject(name).transform;
+		c.parent = root;
+		foreach (Vector3 p in points) new GameObject("point").transform.parent = c;
+		for (int i = 0; i < points.Length; i++) c.GetChild(i).position = points[i];
+		return c;
+	}
+
+	/// A weapon's hit: the message a bullet's ray sends to the collider it hits.
+	public static void Shoot(AIZombieV2 z, string part, float damage)
+	{
+		z.transform.Find(part).SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public static void MovePlayer(Vector3 at) { player.transform.position = at + Vector3.up; }
+}
+
+// J13: AIZombieV2 woken by its area, on its waypoints, chasing and biting the player, shot to death.
+public class ZombieTests
+{
+	AIZombieV2 zombie;
+	AIAreaTrigger area;
+
+	// The player stands at `at`; the zombie at the origin faces +z, its waypoints ahead of it, in an
+	// area 30 wide around it; a wall across the area at z = -8 hides what is behind it, and a crate
+	// lies in the area.
+	void Build(Vector3 at, System.Action<Transform> more = null)
+	{
+		World.Reset();
+		Host.Build(() =>
+		{
+			Enemies.Level(at);
+			Transform group = new GameObject("zombies").transform;
+			group.parent = Enemies.root;
+			zombie = Enemies.Zombie("giZombie", group, Vector3.zero, Enemies.Points("waypoints", new Vector3(0, 0, 2), new Vector3(0, 0, 10)));
+			area = Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true);
+			area.enemyGroup = group.gameObject;
+			Enemies.Box<BoxCollider>("wall", Enemies.root, new Vector3(0, 2, -8), new Vector3(30, 4, 1));
+			Enemies.Box<Rigidbody>("crate", Enemies.root, new Vector3(5, 0.5f, -3), Vector3.one).isKinematic = true;
+			if (more != null) more(group);
+		});
+		Host.Step(2);
+	}
+
+	NavMeshAgent Agent { get { return zombie.GetComponent<NavMeshAgent>(); } }
+	Animator Anim { get { return zombie.GetComponent<Animator>(); } }
+
+	[Fact]
+	public void TheAreaWakesTheZombieWhichPatrolsChasesAndBitesThePlayerWhileItsAttackCurveRuns()
+	{
+		Build(new Vector3(0, 0, -25));
+		// A crate lies in the area: only the player wakes it.
+		Assert.False(zombie.enabled);
+		Assert.False(Agent.enabled);
+		Assert.False(zombie.transform.Find("body").GetComponent<Collider>().enabled);
+
+		// Into the area, behind the zombie: it wakes and walks from waypoint to waypoint.
+		Enemies.MovePlayer(new Vector3(0, 0, -12));
+		HashSet<Transform> targets = new HashSet<Transform>();
+		for (int i = 0; i < 110; i++) { Host.Step(); if (zombie.target != null) targets.Add(zombie.target); }
+		Assert.True(zombie.enabled && Agent.enabled && zombie.activeAIArea);
+		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled);
+		Assert.Equal(2, zombie.waypoints.Length);
+		Assert.Equal(2, targets.Count);
+		Assert.Subset(new HashSet<Transform>(zombie.waypoints), targets);
+		Assert.True(zombie.target.position == Agent.destination);
+		Assert.False(zombie.followPlayer);
+
+		// In front of it: it chases (the agent heads for the player) and attacks in reach.
+		Vector3 ahead = zombie.transform.position + zombie.transform.forward * 7;
+		Enemies.MovePlayer(new Vector3(ahead.x, 0, ahead.z));
+		Host.Step(5);
+		Assert.True(zombie.followPlayer);
+		Assert.Same(Enemies.player.transform, zombie.target);
+		Assert.True(Enemies.player.transform.position == Agent.destination);
+		Host.StepSeconds(2.5f);
+		Assert.True(zombie.AIAttack);
+		Assert.True(Anim.GetBool("Attack"));
+		Assert.Equal(3, zombie.AIState);
+		// The attack clip's curve has not reached its bite yet: no harm.
+		Assert.Equal(100, Enemies.player.hitPoints);
+		Anim.SetFloat("attackAnimation", 0.9f);
+		Host.Step(2);
+		Assert.True(Enemies.player.hitPoints < 100);
+		Anim.SetFloat("attackAnimation", 0f);
+		int hurt = Enemies.player.hitPoints;
+
+		// Out of the area the group sleeps; back in, it wakes and bites again.
+		Enemies.MovePlayer(new Vector3(0, 0, -25));
+		Host.Step(2);
+		Assert.False(zombie.enabled || Agent.enabled || zombie.activeAIArea);
+		Assert.False(zombie.transform.Find("head").GetComponent<Collider>().enabled);
+		ahead = zombie.transform.position + zombie.transform.forward * 1.5f;
+		Enemies.MovePlayer(new Vector3(ahead.x, 0, ahead.z));
+		Anim.SetFloat("attackAnimation", 0.9f);
+		Host.Step(6);
+		Assert.True(zombie.enabled && zombie.AIAttack);
+		Assert.True(Enemies.player.hitPoints < hurt);
+	}
+
+	[Fact]
+	public void ShotsOnBodyAndHeadTakeItsHitPointsAndAtZeroItsRagdollTakesItsPlaceInItsSkin()
+	{
+		Build(new Vector3(0, 0, -12));
+		Host.Step(10);
+		Enemies.Shoot(zombie, "body", 30);
+		Assert.Equal(70, zombie.hitPoints);
+		// A head shot takes its rolled share of the hit points (all, 1/2, 1/3 or 1/4, with 10% more),
+		// whatever the weapon's damage.
+		float share = zombie.transform.Find("head").GetComponent<damegeRecevier>().damageToApply;
+		Assert.Contains(share, new[] { 100f, 55f, 100f / 3 * 1.1f, 27.5f });
+		Enemies.Shoot(zombie, "head", 10);
+		Assert.Equal(Mathf.Max(0, (int)(70 - share)), zombie.hitPoints);
+		while (zombie.hitPoints > 0) Enemies.Shoot(zombie, "head", 10);
+		Enemies.Shoot(zombie, "body", 30);
+		Assert.Equal(1, zombie.GetComponent<AIZombieSaveState>().killed);
+		Vector3 at = zombie.transform.position;
+		Host.Step();
+
+		Assert.True(zombie == null);
+		// Dead, it ignored the last shot: one ragdoll, the "gi" one, where it fell, in its skin.
+		ragdollDestroy ragdoll = Object.FindObjectsOfType(typeof(ragdollDestroy)).Cast<ragdollDestroy>().Single(r => r.name.EndsWith("(Clone)"));
+		Assert.Equal("ragdoll0(Clone)", ragdoll.name);
+		Assert.True(ragdoll.transform.position == at);
+		Assert.Equal("skingiZombie", ragdoll.renderer.material.mainTexture.name);
+		Assert.Equal("died", World.Find<AudioSource>("TempAudio").clip.name);
+	}
+
+	[Fact]
+	public void AClosedDoorStopsAZombieAndSendsItToTheAreaBeyondWhileAnOpenOneLetsItPass()
+	{
+		AIZombieV2 other = null;
+		Transform beyond = null;
+		Build(new Vector3(0, 0, -12), group =>
+		{
+			beyond = Enemies.Points("beyond", new Vector3(-10, 0, -4), new Vector3(-12, 0, 0));
+			Enemies.Box<doorTriggerBlockFront>("closedDoor", Enemies.root, new Vector3(0, 1, 5), new Vector3(4, 3, 0.5f), 2, true).outSideAIArea = beyond;
+			other = Enemies.Zombie("soZombie", group, new Vector3(8, 0, 0), Enemies.Points("otherWaypoints", new Vector3(8, 0, 2), new Vector3(8, 0, 10)));
+			doorTriggerBlockFront open = Enemies.Box<doorTriggerBlockFront>("openDoor", Enemies.root, new Vector3(8, 1, 5), new Vector3(4, 3, 0.5f), 2, true);
+			open.outSideAIArea = beyond;
+			open.doorOpened = true;
+		});
+		Transform[] before = other.waypoints;
+		Host.StepSeconds(1.6f);
+
+		Assert.Equal(beyond.Cast<Transform>(), zombie.waypoints);
+		Assert.Contains(zombie.target, zombie.waypoints);
+		Assert.Equal(0, zombie.AIState);
+		Vector3 stopped = zombie.transform.position;
+		Assert.InRange(stopped.z, 4, 5);
+		// The other went through its open door, on its own waypoints.
+		Assert.Same(before, other.waypoints);
+		Assert.True(other.transform.position.z > 5.25f && other.AIState == 1);
+		Host.StepSeconds(1.5f);
+		Assert.True(zombie.transform.position == stopped);
+		Host.StepSeconds(3);
+		Assert.Equal(1, zombie.AIState);
+		Assert.True(Vector3.Distance(zombie.transform.position, zombie.target.position) < Vector3.Distance(stopped, zombie.target.position) - 3);
+	}
+}
