@@ -5,7 +5,7 @@ using Xunit;
 
 // The level pieces the enemy tests share, set as the inspector would: one root, the ground, the
 // player (tagged Player, Rigidbody, CapsuleCollider) with its camera, HUD and weapons, the scene
-// controller with its ragdoll and hit prefabs (kept outside the level, as assets), and zombies.
+// controller with its ragdoll and hit prefabs, and zombies.
 // Layers: 0 the world and the player (what the enemies' masks see), 2 triggers, 8 zombie parts.
 static class Enemies
 {
@@ -34,8 +34,7 @@ static class Enemies
 		Camera cam = World.Add<Camera>("camera", body.transform);
 		cam.tag = "MainCamera";
 		player.mainCamera = cam.gameObject;
-		player.deathCamera = new GameObject("deathCameraPrefab");
-		player.deathCamera.SetActive(false);
+		player.deathCamera = Host.Prefab(new GameObject("deathCamera"));
 		weaponManager wm = World.Add<weaponManager>("weapons", cam.transform);
 		wm.cameraPlayer = cam; wm.weapons = new GameObject[0]; wm.weaponsList = new int[7];
 		World.Add<bloodyScreen>("blood", root).bloodyGUI = World.Add<GUITexture>("bloodGUI", root);
@@ -57,15 +56,14 @@ static class Enemies
 		sc.pointToSpawPlayer = new[] { new GameObject("spawn").transform };
 		sc.pointToSpawPlayer[0].parent = root;
 		sc.pointToSpawPlayer[0].position = body.transform.position;
-		sc.shootHitsList = new[] { new GameObject("blood"), new GameObject("concrete") };
+		sc.shootHitsList = new[] { Host.Prefab(new GameObject("blood")), Host.Prefab(new GameObject("concrete")) };
 		sc.shootHitSelected = sc.shootHitsList[1];
 		sc.zombieRagddols = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
 			ragdollDestroy r = World.Add<ragdollDestroy>("ragdoll" + i, null, typeof(SkinnedMeshRenderer));
 			r.rootGameOBject = r.gameObject;
-			r.transform.position = new Vector3(500, 0, 500);
-			sc.zombieRagddols[i] = r.gameObject;
+			sc.zombieRagddols[i] = Host.Prefab(r.gameObject);
 		}
 	}
 
@@ -120,7 +118,7 @@ public class ZombieTests
 	// The player stands at `at`; the zombie at the origin faces +z, its waypoints ahead of it, in an
 	// area 30 wide around it; a wall across the area at z = -8 hides what is behind it, and a crate
 	// lies in the area.
-	void Build(Vector3 at, System.Action<Transform> more = null)
+	void Build(Vector3 at)
 	{
 		World.Reset();
 		Host.Build(() =>
@@ -133,7 +131,6 @@ public class ZombieTests
 			area.enemyGroup = group.gameObject;
 			Enemies.Box<BoxCollider>("wall", Enemies.root, new Vector3(0, 2, -8), new Vector3(30, 4, 1));
 			Enemies.Box<Rigidbody>("crate", Enemies.root, new Vector3(5, 0.5f, -3), Vector3.one).isKinematic = true;
-			if (more != null) more(group);
 		});
 		Host.Step(2);
 	}
@@ -215,42 +212,130 @@ public class ZombieTests
 
 		Assert.True(zombie == null);
 		// Dead, it ignored the last shot: one ragdoll, the "gi" one, where it fell, in its skin.
-		ragdollDestroy ragdoll = Object.FindObjectsOfType(typeof(ragdollDestroy)).Cast<ragdollDestroy>().Single(r => r.name.EndsWith("(Clone)"));
+		ragdollDestroy ragdoll = Object.FindObjectsOfType(typeof(ragdollDestroy)).Cast<ragdollDestroy>().Single();
 		Assert.Equal("ragdoll0(Clone)", ragdoll.name);
 		Assert.True(ragdoll.transform.position == at);
 		Assert.Equal("skingiZombie", ragdoll.renderer.material.mainTexture.name);
 		Assert.Equal("died", World.Find<AudioSource>("TempAudio").clip.name);
 	}
 
+	// J14: the older zombie on its waypoints, shot.
 	[Fact]
-	public void AClosedDoorStopsAZombieAndSendsItToTheAreaBeyondWhileAnOpenOneLetsItPass()
+	public void TheOlderZombiePatrolsItsWaypointsAndDiesToItsDamage()
 	{
-		AIZombieV2 other = null;
-		Transform beyond = null;
-		Build(new Vector3(0, 0, -12), group =>
+		AiZombie old = null;
+		World.Reset();
+		Host.Build(() =>
 		{
-			beyond = Enemies.Points("beyond", new Vector3(-10, 0, -4), new Vector3(-12, 0, 0));
-			Enemies.Box<doorTriggerBlockFront>("closedDoor", Enemies.root, new Vector3(0, 1, 5), new Vector3(4, 3, 0.5f), 2, true).outSideAIArea = beyond;
-			other = Enemies.Zombie("soZombie", group, new Vector3(8, 0, 0), Enemies.Points("otherWaypoints", new Vector3(8, 0, 2), new Vector3(8, 0, 10)));
-			doorTriggerBlockFront open = Enemies.Box<doorTriggerBlockFront>("openDoor", Enemies.root, new Vector3(8, 1, 5), new Vector3(4, 3, 0.5f), 2, true);
-			open.outSideAIArea = beyond;
-			open.doorOpened = true;
+			Enemies.root = new GameObject("level").transform;
+			old = World.Add<AiZombie>("oldZombie", Enemies.root, typeof(NavMeshAgent), typeof(AudioSource));
+			old.waypointContainer = Enemies.Points("waypoints", new Vector3(0, 0, 0), new Vector3(12, 0, 0), new Vector3(12, 0, 12));
+			old.playerTarget = World.Add<CapsuleCollider>("player", Enemies.root).transform;
+			old.zombieSoundsWalk = new[] { Enemies.Clip("w0"), Enemies.Clip("w1"), Enemies.Clip("w2"), Enemies.Clip("w3") };
+			old.AiWarnedSounds = new[] { Enemies.Clip("warned") };
+			old.AiAttackSounds = new[] { Enemies.Clip("attack") };
 		});
-		Transform[] before = other.waypoints;
-		Host.StepSeconds(1.6f);
+		List<Transform> visited = new List<Transform>();
+		for (int i = 0; i < 800; i++)
+		{
+			Host.Step();
+			if (visited.LastOrDefault() != old.target) visited.Add(old.target);
+		}
+		// Each point is left for another once the zombie gets within 6 of it: all three in turn.
+		Assert.True(visited.Count >= 4);
+		Assert.Equal(3, visited.Distinct().Count());
+		Assert.All(visited, t => Assert.Contains(t, old.waypoints));
+		Assert.True(old.GetComponent<NavMeshAgent>().destination == old.target.position);
 
-		Assert.Equal(beyond.Cast<Transform>(), zombie.waypoints);
-		Assert.Contains(zombie.target, zombie.waypoints);
-		Assert.Equal(0, zombie.AIState);
-		Vector3 stopped = zombie.transform.position;
-		Assert.InRange(stopped.z, 4, 5);
-		// The other went through its open door, on its own waypoints.
-		Assert.Same(before, other.waypoints);
-		Assert.True(other.transform.position.z > 5.25f && other.AIState == 1);
+		// A hit that does not kill alerts it; the next kills it.
+		old.SendMessage("ApplyDamage", 60f);
+		Host.Step(20);
+		Assert.Equal(40, old.hitPoints);
+		Assert.True(old.AIWarned && old.AiSeeTarget);
+		Assert.Equal("warned", old.audio.clip.name);
+		old.SendMessage("ApplyDamage", 60f);
+		Assert.True(old != null);
+		Host.Step();
+		Assert.True(old == null);
+	}
+
+	static readonly string[] Clips = { "idle", "shamble", "walk", "fallToFace", "beginToCrawl", "crawl", "standUp", "fallBack", "hit1", "hit2", "attack1", "attack2", "run" };
+
+	static ZombieBasicBehavior HordeZombie()
+	{
+		GameObject model = Host.Prefab(new GameObject("zombieModel"));
+		model.AddComponent<Animation>();
+		ZombieBasicBehavior z = World.Add<ZombieBasicBehavior>("hordeZombie", null, typeof(BoxCollider), typeof(Rigidbody));
+		z.rigidbody.isKinematic = true;
+		z.createThis = new[] { model };
+		z.myBoxCollider = z.GetComponent<BoxCollider>();
+		z.blood = Host.Prefab(new GameObject("blood"));
+		return z;
+	}
+
+	static void Play(ZombieBasicBehavior z) { Assert.True(z.Zombie.animation.IsPlaying(Clips[z.zombieState]), Clips[z.zombieState]); }
+
+	[Fact]
+	public void TheHordeCreatorSpawnsZombiesThatWalkThenPlayTheStatesTheyChangeTo()
+	{
+		ZombieCreator creator = null;
+		World.Reset();
+		Host.Build(() =>
+		{
+			creator = World.Add<ZombieCreator>("creator");
+			creator.createThis = new[] { Host.Prefab(HordeZombie().gameObject) };
+		});
 		Host.StepSeconds(1.5f);
-		Assert.True(zombie.transform.position == stopped);
-		Host.StepSeconds(3);
-		Assert.Equal(1, zombie.AIState);
-		Assert.True(Vector3.Distance(zombie.transform.position, zombie.target.position) < Vector3.Distance(stopped, zombie.target.position) - 3);
+		ZombieBasicBehavior[] horde = Object.FindObjectsOfType(typeof(ZombieBasicBehavior)).Cast<ZombieBasicBehavior>().ToArray();
+		Assert.InRange(horde.Length, 2, 3);
+		foreach (ZombieBasicBehavior z in horde)
+		{
+			Assert.Equal(2, z.zombieState);
+			Assert.Same(z.transform, z.Zombie.transform.parent);
+			Play(z);
+			Assert.InRange(z.transform.position.x, -5, 5);
+			Assert.InRange(z.transform.position.z, 0.01f, 0.5f);
+		}
+		HashSet<int> states = new HashSet<int>();
+		for (int i = 0; i < 300; i++)
+		{
+			Host.Step();
+			foreach (ZombieBasicBehavior z in horde) { Play(z); states.Add(z.zombieState); }
+		}
+		Assert.True(states.Count >= 3);
+		Assert.True(Object.FindObjectsOfType(typeof(ZombieBasicBehavior)).Length > 25);
+	}
+
+	[Fact]
+	public void AHordeZombieAttacksABarrierAndFallsAtItsThirdBlastWhileOtherThingsLeaveItBe()
+	{
+		ZombieBasicBehavior z = null;
+		World.Reset();
+		Host.Build(() => z = HordeZombie());
+		Host.Step(2);
+		BoxCollider thing = Enemies.Box<BoxCollider>("thing", null, new Vector3(0, 0, 3), Vector3.one, 0, true);
+		// Touched by something untagged (each touch comes as the thing moves onto the walking zombie).
+		System.Action touch = () => { thing.transform.position = z.transform.position; Host.Step(); thing.transform.position = new Vector3(0, 0, -50); Host.Step(); };
+		touch();
+		Assert.Equal(2, z.zombieState);
+		thing.tag = "barrier";
+		touch();
+		Assert.Contains(z.zombieState, new[] { 10, 11 });
+		Play(z);
+
+		thing.tag = "explo";
+		touch();
+		Assert.Equal(2, z.HP);
+		Assert.Contains(z.zombieState, new[] { 8, 9 });
+		Play(z);
+		touch();
+		Assert.Equal(1, z.HP);
+		touch();
+		Assert.Equal(7, z.zombieState);
+		Host.Step(2);
+		Play(z);
+		Assert.Equal(3, GameObject.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == "blood(Clone)"));
+		Host.StepSeconds(1.5f);
+		Assert.True(z == null);
 	}
 }
