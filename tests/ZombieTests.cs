@@ -67,11 +67,12 @@ static class Enemies
 		}
 	}
 
-	/// A sleeping zombie as the level holds it (disableAIScript turns it off until its area wakes
-	/// it), with body, head, hands and sight zone; its name's first two letters pick its ragdoll.
-	public static AIZombieV2 Zombie(string name, Transform group, Vector3 at, Transform waypoints)
+	/// A zombie with its body and head hit zones; its name's first two letters pick its ragdoll. In an
+	/// area it sleeps (disableAIScript) until the area wakes it, and has hands and a sight zone.
+	public static AIZombieV2 Zombie(string name, Transform group, Vector3 at, Transform waypoints, bool inArea = true)
 	{
-		Animator anim = World.Add<Animator>(name, group, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(disableAIScript), typeof(AIZombieSaveState), typeof(Rigidbody));
+		Animator anim = World.Add<Animator>(name, group, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(AIZombieSaveState), typeof(Rigidbody));
+		if (inArea) anim.gameObject.AddComponent<disableAIScript>();
 		anim.transform.position = at;
 		anim.gameObject.layer = 8;
 		anim.GetComponent<Rigidbody>().isKinematic = true;
@@ -86,6 +87,7 @@ static class Enemies
 		z.skinTexture = new Texture2D(1, 1) { name = "skin" + name };
 		Box<damegeRecevier>("body", z.transform, new Vector3(0, 1, 0), new Vector3(0.6f, 1.2f, 0.4f), 8).tag = "Enemy";
 		Box<damegeRecevier>("head", z.transform, new Vector3(0, 1.75f, 0), new Vector3(0.3f, 0.3f, 0.3f), 8).headPart = true;
+		if (!inArea) return z;
 		Box<enemyHands>("hands", z.transform, new Vector3(0, 1.3f, 0.4f), new Vector3(0.6f, 0.2f, 0.2f), 2, true);
 		Box<triggerEnterAI>("sight", z.transform, Vector3.zero, new Vector3(3, 3, 3), 2, true);
 		return z;
