@@ -112,10 +112,10 @@ static class Enemies
 }
 
 // J13: AIZombieV2 woken by its area, on its waypoints, chasing and biting the player, shot to death.
+// J14: the older AiZombie; the horde of ZombieCreator and ZombieBasicBehavior.
 public class ZombieTests
 {
 	AIZombieV2 zombie;
-	AIAreaTrigger area;
 
 	// The player stands at `at`; the zombie at the origin faces +z, its waypoints ahead of it, in an
 	// area 30 wide around it; a wall across the area at z = -8 hides what is behind it, and a crate
@@ -129,8 +129,7 @@ public class ZombieTests
 			Transform group = new GameObject("zombies").transform;
 			group.parent = Enemies.root;
 			zombie = Enemies.Zombie("giZombie", group, Vector3.zero, Enemies.Points("waypoints", new Vector3(0, 0, 2), new Vector3(0, 0, 10)));
-			area = Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true);
-			area.enemyGroup = group.gameObject;
+			Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true).enemyGroup = group.gameObject;
 			Enemies.Box<BoxCollider>("wall", Enemies.root, new Vector3(0, 2, -8), new Vector3(30, 4, 1));
 			Enemies.Box<Rigidbody>("crate", Enemies.root, new Vector3(5, 0.5f, -3), Vector3.one).isKinematic = true;
 		});
@@ -155,6 +154,7 @@ public class ZombieTests
 		for (int i = 0; i < 110; i++) { Host.Step(); if (zombie.target != null) targets.Add(zombie.target); }
 		Assert.True(zombie.enabled && Agent.enabled && zombie.activeAIArea);
 		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled);
+		Assert.Equal(25, zombie.transform.Find("hands").GetComponent<enemyHands>().damage);
 		Assert.Equal(2, zombie.waypoints.Length);
 		Assert.Equal(2, targets.Count);
 		Assert.Subset(new HashSet<Transform>(zombie.waypoints), targets);
@@ -172,7 +172,7 @@ public class ZombieTests
 		Assert.True(zombie.AIAttack);
 		Assert.True(Anim.GetBool("Attack"));
 		Assert.Equal(3, zombie.AIState);
-		// The attack clip's curve has not reached its bite yet: no harm.
+		// The attack clip's curve (the host sets it, as the clip would) has not reached its bite yet: no harm.
 		Assert.Equal(100, Enemies.player.hitPoints);
 		Anim.SetFloat("attackAnimation", 0.9f);
 		Host.Step(2);
