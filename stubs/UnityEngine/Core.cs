@@ -573,6 +573,8 @@ namespace UnityEngine
 			return objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(c => !c.destroyed).ToList();
 		}
 		static IEnumerable<MonoBehaviour> Scripts() { return Live<MonoBehaviour>(); }
+		// Not turned off, destroyed or deactivated earlier in this frame.
+		static bool Running(MonoBehaviour mb) { return mb.enabled && mb.started && !mb.destroyed && mb.go.activeInHierarchy; }
 
 		internal static List<GameObject> Tree(GameObject root)
 		{
@@ -775,13 +777,15 @@ namespace UnityEngine
 			Time.frameCount++;
 
 			foreach (MonoBehaviour mb in Scripts())
-				if (mb.enabled && !mb.started && mb.awoken && !mb.destroyed) { mb.started = true; Dispatch(mb, "Start", null); }
+				if (mb.enabled && !mb.started && mb.awoken && !mb.destroyed && mb.go.activeInHierarchy) { mb.started = true; Dispatch(mb, "Start", null); }
 			if (Time.deltaTime > 0)
 			{
-				foreach (MonoBehaviour mb in Scripts()) if (mb.enabled && mb.started && !mb.destroyed) Dispatch(mb, "FixedUpdate", null);
+				foreach (MonoBehaviour mb in Scripts()) if (Running(mb)) Dispatch(mb, "FixedUpdate", null);
 				Physics.Simulate(Time.deltaTime);
 			}
-			foreach (MonoBehaviour mb in Scripts()) if (mb.enabled && mb.started && !mb.destroyed) Dispatch(mb, "Update", null);
+			foreach (MonoBehaviour mb in Scripts()) if (Running(mb)) Dispatch(mb, "Update", null);
+			if (Time.deltaTime > 0)
+				foreach (Animator a in Live<Animator>()) if (a.enabled) foreach (MonoBehaviour mb in a.go.components.OfType<MonoBehaviour>().ToList()) if (Running(mb)) Dispatch(mb, "OnAnimatorMove", null);
 			foreach (MonoBehaviour mb in Scripts())
 			{
 				foreach (Invocation inv in mb.invokes.ToList())
@@ -792,9 +796,11 @@ namespace UnityEngine
 				}
 				foreach (Coroutine co in mb.coroutines.ToList()) Resume(co);
 			}
-			foreach (MonoBehaviour mb in Scripts()) if (mb.enabled && mb.started && !mb.destroyed) Dispatch(mb, "LateUpdate", null);
+			foreach (MonoBehaviour mb in Scripts()) if (Running(mb)) Dispatch(mb, "LateUpdate", null);
+			foreach (Renderer r in Live<Renderer>())
+				if (r.isVisible != r.wasVisible) { r.wasVisible = !r.wasVisible; Dispatch(r.go, r.wasVisible ? "OnBecameVisible" : "OnBecameInvisible", null); }
 			GUI.BeginFrame();
-			foreach (MonoBehaviour mb in Scripts()) if (mb.enabled && mb.started && !mb.destroyed) Dispatch(mb, "OnGUI", null);
+			foreach (MonoBehaviour mb in Scripts()) if (Running(mb)) Dispatch(mb, "OnGUI", null);
 
 			foreach (KeyValuePair<float, Object> d in destroys.ToList())
 				if (d.Key <= Time.time) { destroys.Remove(d); DestroyNow(d.Value); }

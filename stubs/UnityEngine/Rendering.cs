@@ -70,8 +70,19 @@ namespace UnityEngine
 			set { own = sharedMaterial = value; }
 		}
 		public Material[] materials { get { return new Material[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-		/// No culling: visible while enabled on an active object.
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+		internal bool wasVisible;
+		/// Plain culling: enabled on an active object, its position in front of the main camera and
+		/// on the screen.
+		public bool isVisible
+		{
+			get
+			{
+				Camera cam = Camera.main;
+				if (!enabled || !gameObject.activeInHierarchy || cam == null) return false;
+				Vector3 p = cam.WorldToScreenPoint(transform.position);
+				return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+			}
+		}
 
 		// A copy shares the material until it asks for its own.
 		internal override void AfterClone() { own = null; }
