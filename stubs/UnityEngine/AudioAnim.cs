@@ -27,7 +27,6 @@ namespace UnityEngine
 		public bool mute;
 		public bool playOnAwake = true;
 		public float minDistance = 1f;
-		public float maxDistance = 500f;
 
 		/// From Play until the clip's length of game time has passed (for ever when looping);
 		/// never without a clip, after Stop, or while the source is disabled or its object inactive.
@@ -93,7 +92,6 @@ namespace UnityEngine
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 
 		/// The state of that name, made on first use: the length of the clip of that name, else 1 second.
 		public AnimationState this[string name]
@@ -137,7 +135,6 @@ namespace UnityEngine
 		public float speed = 1f;
 		/// Set by the host as the controller would have it.
 		public int layerCount = 1;
-		public bool applyRootMotion;
 		/// No animation moves the object.
 		public Vector3 deltaPosition { get { return Vector3.zero; } }
 
@@ -151,10 +148,7 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
 		public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
-		/// The base layer weighs 1, the others 0 until set.
-		public float GetLayerWeight(int layerIndex) { float v; return layerWeights.TryGetValue(layerIndex, out v) ? v : layerIndex == 0 ? 1f : 0f; }
 
 		internal override void AfterClone()
 		{

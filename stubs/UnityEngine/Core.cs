@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (!IsNull(o)) Engine.destroys.Add(new KeyValuePair<float, Object>(Time.time + t, o)); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 
 		public static Object Instantiate(Object original) { return Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, (Vector3?)position, rotation); }
@@ -129,7 +128,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -180,7 +178,6 @@ namespace UnityEngine
 		public Camera camera { get { return go.camera; } }
 		public Light light { get { return go.light; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
-		public GUIText guiText { get { return go.guiText; } }
 		public ConstantForce constantForce { get { return go.constantForce; } }
 
 		public void SendMessage(string method) { go.SendMessage(method); }
@@ -312,7 +309,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public Transform Find(string path)
@@ -365,8 +361,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
-		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale = 1;
 		public static int frameCount { get; internal set; }
 	}
@@ -390,14 +384,8 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return buttons.Contains(name); }
 		public static bool GetButtonDown(string name) { return buttons.Contains(name) && !before.Contains(name); }
 		public static bool GetButtonUp(string name) { return !buttons.Contains(name) && before.Contains(name); }
-		public static bool GetMouseButton(int button) { return button == 0 && GetButton("Fire1"); }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && GetButtonDown("Fire1"); }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && GetButtonUp("Fire1"); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
-		public static bool GetKey(string name) { return keys.Contains(name); }
 		public static bool GetKeyDown(string name) { return keys.Contains(name) && !keysBefore.Contains(name); }
-		public static bool GetKeyUp(string name) { return !keys.Contains(name) && keysBefore.Contains(name); }
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}
@@ -429,7 +417,6 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 		public static int levelCount { get { return Engine.levels.Count; } }
-		public static bool isLoadingLevel { get { return Engine.pendingLevel >= 0; } }
 		public static void LoadLevel(int index)
 		{
 			if (index < 0 || index >= Engine.levels.Count) Debug.LogError("Level " + index + " couldn't be loaded");
@@ -458,7 +445,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}
@@ -480,7 +466,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.log.Add(Convert.ToString(message)); }
-		public static void LogWarning(object message) { Host.log.Add("Warning: " + message); }
 		public static void LogError(object message) { Host.log.Add("Error: " + message); Host.errors.Add(Convert.ToString(message)); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
@@ -502,7 +487,7 @@ namespace UnityEngine
 			foreach (GameObject g in Engine.objects.ToList()) Engine.DestroyNow(g);
 			Engine.objects.Clear(); Engine.destroys.Clear(); Engine.levels.Clear(); Engine.pendingLevel = -1;
 			PlayerPrefs.DeleteAll();
-			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0; Time.realtimeSinceStartup = 0;
+			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
 			Input.buttons.Clear(); Input.before.Clear(); Input.keys.Clear(); Input.keysBefore.Clear(); Input.axes.Clear();
 			Input.touches = new Touch[0]; Input.mousePosition = Vector3.zero;
 			Application.loadedLevel = 0; Application.loadedLevelName = "";
@@ -773,7 +758,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Host.frameLength * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += Host.frameLength;
 			Time.frameCount++;
 
 			foreach (MonoBehaviour mb in Scripts())

@@ -158,8 +158,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public Vector3 velocity;
+		public float mass = 1f, drag;
 		public bool useGravity = true, isKinematic, detectCollisions = true;
 		internal Vector3 pending;
 
@@ -207,14 +207,11 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
-		public Collider thisCollider { get; internal set; }
-		public Collider otherCollider { get; internal set; }
 	}
 
 	/// What OnCollisionEnter/Stay/Exit receive: the other side of the contact.
 	public class Collision
 	{
-		public Vector3 relativeVelocity { get; internal set; }
 		public Rigidbody rigidbody { get; internal set; }
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
@@ -387,10 +384,9 @@ namespace UnityEngine
 				{
 					Vector3 center = self.bounds.center, point = other.ClosestPointOnBounds(center);
 					Vector3 normal = (center - point).normalized;
-					contacts = new[] { new ContactPoint { point = point, normal = normal == Vector3.zero ? Vector3.up : normal, thisCollider = self, otherCollider = other } };
+					contacts = new[] { new ContactPoint { point = point, normal = normal == Vector3.zero ? Vector3.up : normal } };
 				}
-				Vector3 mine = selfBody != null ? selfBody.velocity : Vector3.zero, theirs = otherBody != null ? otherBody.velocity : Vector3.zero;
-				arg = new Collision { collider = other, rigidbody = otherBody, contacts = contacts, relativeVelocity = theirs - mine };
+				arg = new Collision { collider = other, rigidbody = otherBody, contacts = contacts };
 			}
 			Deliver(self.gameObject, message, arg);
 			if (selfBody != null && selfBody.gameObject != self.gameObject) Deliver(selfBody.gameObject, message, arg);
@@ -404,7 +400,6 @@ namespace UnityEngine
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance;
-		public bool updateRotation = true;
 		Vector3 _destination;
 		bool hasDestination;
 		internal bool stopped;
@@ -441,7 +436,7 @@ namespace UnityEngine
 			float move = Mathf.Min(speed * dt, dist);
 			transform.position += dir * move;
 			Vector3 flat = new Vector3(dir.x, 0, dir.z);
-			if (updateRotation && flat.sqrMagnitude > 0) transform.rotation = Quaternion.LookRotation(flat);
+			if (flat.sqrMagnitude > 0) transform.rotation = Quaternion.LookRotation(flat);
 			velocity = dir * (move / dt);
 			desiredVelocity = dir * speed;
 			if (dist - move <= stoppingDistance) hasPath = false;

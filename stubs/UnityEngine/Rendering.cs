@@ -94,7 +94,6 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		internal Vector3[] positions = new Vector3[2];
-		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		internal override void AfterClone() { base.AfterClone(); positions = (Vector3[])positions.Clone(); }
 	}
@@ -105,7 +104,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 		public bool hdr;
 		public DepthTextureMode depthTextureMode;
@@ -137,7 +135,6 @@ namespace UnityEngine
 		public float shadowStrength = 1f;
 		public float shadowSoftness = 4f;
 		public float shadowSoftnessFade = 1f;
-		public float intensity = 1f;
 		public float range = 10f;
 		public Color color = Color.white;
 	}

@@ -43,7 +43,6 @@ namespace UnityScript.Lang
 public static class UnityBuiltins
 {
 	public static float parseFloat(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }
-	public static int parseInt(string value) { return int.Parse(value, CultureInfo.InvariantCulture); }
 }
 
 // Declaring Boo.Lang.Runtime also gives the (otherwise empty) namespace Boo.Lang for `using Boo.Lang;`.
