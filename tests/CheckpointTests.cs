@@ -3,48 +3,37 @@ using UnityEngine;
 using Xunit;
 
 /// The part of a level that checkpoints and subtitles share, as the inspector sets it: one root
-/// with sceneControll (spawn points 0 and 1), the player (tagged Player, Rigidbody, CapsuleCollider,
-/// the main camera looking along +z), the subtitle GUITexts and the text reader.
+/// with sceneControll (spawn points 0 and 1), the player (no gravity, at the height of its camera,
+/// looking along +z), the subtitle GUITexts, the text reader and a checkpoint at x 10.
 static class SaveLevel
 {
 	public static Transform root, player;
 	public static Camera camera;
 	public static sceneControll control;
 
+	/// A fresh world with the keys New Game leaves.
+	public static void NewGame()
+	{
+		World.Reset();
+		PlayerPrefs.SetInt("continuePlayData", 1);
+		PlayerPrefs.SetInt("showContinueData", 1);
+	}
+
 	public static void Base()
 	{
 		root = new GameObject("level").transform;
-		player = World.Add<Rigidbody>("player", root, typeof(CapsuleCollider)).transform;
-		player.tag = "Player";
+		camera = World.Player(root, Vector3.zero, 0);
+		player = camera.transform.parent;
 		player.rigidbody.useGravity = false;
-		camera = World.Add<Camera>("camera", player);
-		camera.tag = "MainCamera";
-		sceneControll sc = control = World.Add<sceneControll>("sceneControll", root);
-		sc.cameraMain = camera;
-		sc.playerPrefab = player;
-		sc.pointToSpawPlayer = new[] { new GameObject("spawn0").transform, new GameObject("spawn1").transform };
-		sc.pointToSpawPlayer[1].position = new Vector3(20, 0, 0);
-		subtitlesManager sm = World.Add<subtitlesManager>("subtitlesManager", root);
-		sm.textGUI = World.Add<GUIText>("subtitle", root);
-		sm.gameSaveInfo = World.Add<GUIText>("gameSaveInfo", root);
-		World.Add<textReader>("textReader", root).dialogues = Enumerable.Range(0, 29).Select(i => new dialogueClass()).ToArray();
+		control = World.Control(root, camera, player, Vector3.zero, new Vector3(20, 0, 0));
+		World.Subtitles(root);
 		Trigger<saveGame>("1saveGame", 10, 0);
 	}
 
 	/// A 2x2x2 trigger box at (x, 0, z) carrying the script T.
 	public static T Trigger<T>(string name, float x, float z) where T : Component
 	{
-		BoxCollider box = World.Add<BoxCollider>(name, root, typeof(T));
-		box.isTrigger = true;
-		box.size = new Vector3(2, 2, 2);
-		box.transform.position = new Vector3(x, 0, z);
-		return box.GetComponent<T>();
-	}
-
-	public static void WalkTo(float x, float z)
-	{
-		World.Find<Rigidbody>("player").transform.position = new Vector3(x, 0, z);
-		Host.Step(3);
+		return World.Trigger<T>(name, root, new Vector3(x, 0, z), Vector3.one * 2);
 	}
 }
 
@@ -56,21 +45,11 @@ public class CheckpointTests
 	static void Level(int index)
 	{
 		SaveLevel.Base();
-		Transform root = SaveLevel.root, player = SaveLevel.player;
-		player.gameObject.AddComponent<playerDamageRecevier>().hitPoints = 100;
-		weaponManager wm = World.Add<weaponManager>("weaponManager", player.Find("camera"));
-		wm.cameraPlayer = SaveLevel.camera;
-		wm.weaponsList = new int[7];
-		string[] names = { "hands", "crowbar", "ak47", "grenade", "bomb", "cz75", "shotgun" };
-		wm.weapons = names.Select(n => new GameObject(n)).ToArray();
-		foreach (GameObject weapon in wm.weapons) weapon.transform.parent = wm.transform;
-		weasponsHUD icon = World.Add<GUITexture>("weaponIcon", root, typeof(weasponsHUD)).GetComponent<weasponsHUD>();
-		icon.weaponsIcons = names.Select(n => new Texture2D(1, 1) { name = n }).ToArray();
-		hudWeaponsNumbers digits = World.Add<hudWeaponsNumbers>("ammoDigits", root);
-		digits.numbers = Enumerable.Range(0, 12).Select(i => (Texture)new Texture2D(1, 1)).ToArray();
-		digits.number1 = World.Add<GUITexture>("n1", root); digits.number2 = World.Add<GUITexture>("n2", root);
-		digits.number3 = World.Add<GUITexture>("n3", root); digits.number4 = World.Add<GUITexture>("n4", root);
-		digits.number5 = World.Add<GUITexture>("n5", root); digits.number6 = World.Add<GUITexture>("n6", root);
+		Transform root = SaveLevel.root;
+		SaveLevel.player.gameObject.AddComponent<playerDamageRecevier>().hitPoints = 100;
+		World.Weapons(SaveLevel.camera);
+		World.Icon(root);
+		World.Digits(root);
 
 		// Pickups tagged Item, taken by standing in front of them (z 3.6) looking at them.
 		cz75PickUp pistol = SaveLevel.Trigger<cz75PickUp>("cz75PickUp", 5, 5);
@@ -102,13 +81,8 @@ public class CheckpointTests
 
 	static void Start()
 	{
-		World.Reset();
-		// As New Game leaves them.
-		PlayerPrefs.SetInt("continuePlayData", 1);
-		PlayerPrefs.SetInt("showContinueData", 1);
-		Scenes.Register(Level);
-		Host.StartLevel(3);
-		Host.StepSeconds(1.1f);
+		SaveLevel.NewGame();
+		World.Play(3, Level, 1.1f);
 	}
 
 	static void PushCrate()
@@ -119,19 +93,17 @@ public class CheckpointTests
 		crate.velocity = Vector3.zero;
 	}
 
-	static int Count<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Length; }
-
 	[Fact]
 	public void ACheckpointBringsBackWhatItSavedFromTheSavePointAndFromContinue()
 	{
 		Start();
 		Assert.Equal(new Vector3(30, 0, 10), World.Find<Transform>("crate").position);
-		Assert.Equal(1, Count<cz75PickUp>());
-		Assert.Equal(1, Count<AIZombieSaveState>());
+		Assert.Equal(1, World.All<cz75PickUp>().Length);
+		Assert.Equal(1, World.All<AIZombieSaveState>().Length);
 		Assert.Equal(new int[7], weaponManager.wm.weaponsList);
 
 		// Before the checkpoint: the pistol taken, the crate pushed, the zombie killed.
-		SaveLevel.WalkTo(5, 3.6f);
+		World.WalkTo(5, 3.6f, 0);
 		Assert.Equal(1, weaponManager.wm.weaponsList[5]);
 		PushCrate();
 		Vector3 saved = World.Find<Transform>("crate").position;
@@ -140,7 +112,7 @@ public class CheckpointTests
 		Host.Step(2);
 		Assert.Equal(1, World.Find<AIZombieSaveState>("zombie").killed);
 
-		SaveLevel.WalkTo(10, 0);
+		World.WalkTo(10, 0, 0);
 		Host.StepSeconds(0.3f);
 		Assert.Equal(1, PlayerPrefs.GetInt("ActualDataSavePositionPointPlayer"));
 		Assert.Equal(3, PlayerPrefs.GetInt("DataActualSceneIndex"));
@@ -148,27 +120,25 @@ public class CheckpointTests
 		Assert.Equal(1, PlayerPrefs.GetInt("loadSavePoint1Data"));
 
 		// After it: the crowbar taken, the crate pushed again.
-		SaveLevel.WalkTo(15, 3.6f);
+		World.WalkTo(15, 3.6f, 0);
 		Assert.Equal(1, weaponManager.wm.weaponsList[1]);
 		PushCrate();
 
 		foreach (string[] clicks in new[] { new[] { "play", "loadGame", "loadGame1" }, new[] { "play", "continue" } })
 		{
-			Host.StartLevel(1);
-			Host.Step(2);
-			foreach (string button in clicks) World.ClickOn(button);
+			World.MainMenu(clicks);
 			Host.StepSeconds(1.1f);
 			Assert.Equal("level3", Application.loadedLevelName);
 			Assert.Equal(clicks.Length == 2 ? 1 : 0, PlayerPrefs.GetInt("continuePlayData"));
 			Assert.Equal(saved, World.Find<Transform>("crate").position);
-			Assert.Equal(0, Count<cz75PickUp>());
-			Assert.Equal(1, Count<crowbarPickUp>());
-			Assert.Equal(0, Count<AIZombieSaveState>());
+			Assert.Equal(0, World.All<cz75PickUp>().Length);
+			Assert.Equal(1, World.All<crowbarPickUp>().Length);
+			Assert.Equal(0, World.All<AIZombieSaveState>().Length);
 			Assert.Equal(new[] { 0, 0, 0, 0, 0, 1, 0 }, weaponManager.wm.weaponsList);
 			Assert.Equal(15, weaponManager.wm.cz75Bulletsleft);
 			Assert.Equal(5, weaponManager.wm.currentWeapon);
 			Assert.True(World.Find<Transform>("cz75").gameObject.activeInHierarchy);
-			Assert.Equal("cz75", World.Find<GUITexture>("weaponIcon").texture.name);
+			Assert.Equal("icon5", World.Texture("weaponIcon"));
 		}
 	}
 
@@ -176,8 +146,8 @@ public class CheckpointTests
 	public void TheLevelExitSavesAndGoesThroughTheLoadingScreenToTheNextLevelWithTheWeapons()
 	{
 		Start();
-		SaveLevel.WalkTo(5, 3.6f);
-		SaveLevel.WalkTo(50, 0);
+		World.WalkTo(5, 3.6f, 0);
+		World.WalkTo(50, 0, 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("continuePlayData"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ActualDataSavePositionPointPlayer"));
 		Assert.Equal(4, PlayerPrefs.GetInt("DataActualSceneIndex"));

@@ -13,23 +13,10 @@ public class MenuTests
 		Scenes.Register();
 	}
 
-	static mainMenuGUI Open()
-	{
-		Host.StartLevel(1);
-		Host.Step(2);
-		return mainMenuGUI.mmg;
-	}
-
 	/// The active GUITextures, in scene order.
 	static string Shown()
 	{
 		return string.Join(" ", Object.FindObjectsOfType(typeof(GUITexture)).Select(g => g.name));
-	}
-
-	static void ClickIn(Rect r)
-	{
-		Host.Click(r.x + r.width / 2, r.y + r.height / 2);
-		Host.Step(3);
 	}
 
 	/// A click inside the OnGUI button whose top left corner is (x, y) in GUI coordinates.
@@ -39,8 +26,6 @@ public class MenuTests
 		Host.Step(3);
 	}
 
-	static string Texture(string name) { return World.Find<GUITexture>(name).texture.name; }
-
 	[Fact]
 	public void J2_PlayLoadGameCreditsAndTheExitDialog()
 	{
@@ -48,7 +33,7 @@ public class MenuTests
 		PlayerPrefs.SetInt("languageIndexData", 1);
 		PlayerPrefs.SetInt("loadSavePoint1Data", 1);
 		PlayerPrefs.SetInt("loadSavePoint3Data", 1);
-		Open();
+		World.MainMenu();
 		string main = "play options credits quitGame";
 		Assert.Equal(main, Shown());
 
@@ -56,8 +41,8 @@ public class MenuTests
 		Assert.Equal("continue newGame loadGame back", Shown());
 		World.ClickOn("loadGame");
 		Assert.Equal("back loadGame1 loadGame3 emptyLoad2 emptyLoad4", Shown());
-		Assert.Equal("loadGame3_cz", Texture("loadGame3"));
-		Assert.Equal("emptyLoad_cz", Texture("emptyLoad2"));
+		Assert.Equal("loadGame3_cz", World.Texture("loadGame3"));
+		Assert.Equal("emptyLoad_cz", World.Texture("emptyLoad2"));
 		World.ClickOn("back");
 		Assert.Equal("continue newGame loadGame back", Shown());
 		World.ClickOn("back");
@@ -77,11 +62,11 @@ public class MenuTests
 		Host.Click(2, 2);
 		Host.Step(3);
 		Assert.Equal(main + " modalQuitGame", Shown());
-		ClickIn(dialog.rectNO);
+		World.ClickIn(dialog.rectNO);
 		Assert.Equal(main, Shown());
 		Assert.False(Host.quit);
 		World.ClickOn("quitGame");
-		ClickIn(dialog.rectYES);
+		World.ClickIn(dialog.rectYES);
 		Assert.True(Host.quit);
 	}
 
@@ -92,11 +77,9 @@ public class MenuTests
 		PlayerPrefs.SetInt("difficultyIndexData", 2);
 		PlayerPrefs.SetInt("loadSavePoint1Data", 1);
 		PlayerPrefs.SetInt("DataActualSceneIndex", 6);
-		Open();
-		World.ClickOn("play");
-		World.ClickOn("newGame");
+		World.MainMenu("play", "newGame");
 		Assert.Equal("modalNewGame", Shown());
-		ClickIn(World.Find<buttonProperties>("modalNewGame").rectYES);
+		World.ClickIn(World.Find<buttonProperties>("modalNewGame").rectYES);
 		Assert.Equal("intro", Application.loadedLevelName);
 		Assert.Equal(Application.levelCount - 1, Application.loadedLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("difficultyIndexData"));
@@ -108,23 +91,18 @@ public class MenuTests
 		string[] slides = { "tut1_en", "tut2_en", "intro1_en", "intro2_en", "intro3_en", "intro4_en", "intro5_en" };
 		foreach (string slide in slides)
 		{
-			Assert.Equal(slide, Texture("introImage"));
+			Assert.Equal(slide, World.Texture("introImage"));
 			World.ClickOn("continueButton");
 		}
 		Assert.Equal("level2", Application.loadedLevelName);
 
 		PlayerPrefs.SetInt("DataActualSceneIndex", 6);
-		Open();
-		World.ClickOn("play");
-		World.ClickOn("continue");
+		World.MainMenu("play", "continue");
 		Assert.Equal(6, Application.loadedLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("continuePlayData"));
 
 		PlayerPrefs.SetInt("loadSavePoint3Data", 1);
-		Open();
-		World.ClickOn("play");
-		World.ClickOn("loadGame");
-		World.ClickOn("loadGame3");
+		World.MainMenu("play", "loadGame", "loadGame3");
 		Assert.Equal(7, Application.loadedLevel);
 		Assert.Equal(0, PlayerPrefs.GetInt("continuePlayData"));
 		Assert.Equal(1, PlayerPrefs.GetInt("DatafromMenuLoadFirst"));
@@ -135,18 +113,17 @@ public class MenuTests
 	public void J4_OptionsChangeLanguageAudioControlsDifficultyAndVideo()
 	{
 		Reset();
-		mainMenuGUI menu = Open();
-		World.ClickOn("options");
-		World.ClickOn("language");
+		World.MainMenu("options", "language");
+		mainMenuGUI menu = mainMenuGUI.mmg;
 		World.ClickOn("languageSelectCzech");
 		Assert.Equal(1, PlayerPrefs.GetInt("languageIndexData"));
 		World.ClickOn("back");
-		Assert.Equal("language_cz", Texture("language"));
+		Assert.Equal("language_cz", World.Texture("language"));
 
 		World.ClickOn("audio");
 		World.ClickOn("muteOnOff");
 		Assert.Equal(0f, AudioListener.volume);
-		Assert.Equal("markOn", Texture("muteOnOff"));
+		Assert.Equal("markOn", World.Texture("muteOnOff"));
 		World.ClickOn("muteOnOff");
 		World.ClickOn("volumeDecrese");
 		Assert.Equal(0.9f, AudioListener.volume, 4);
@@ -161,9 +138,9 @@ public class MenuTests
 		World.ClickOn("back");
 
 		World.ClickOn("difficulty");
-		Assert.Equal("normal_cz", Texture("difficultyLevel"));
+		Assert.Equal("normal_cz", World.Texture("difficultyLevel"));
 		World.ClickOn("difficultyLeft");
-		Assert.Equal("easy_cz", Texture("difficultyLevel"));
+		Assert.Equal("easy_cz", World.Texture("difficultyLevel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("difficultyIndexData"));
 		World.ClickOn("back");
 
@@ -198,7 +175,7 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("textureQualityData"));
 		Assert.Equal(0, PlayerPrefs.GetInt("fogData", 1));
 		Assert.Equal(2, PlayerPrefs.GetInt("antiAliasingData"));
-		Assert.Equal("play_cz", Texture("play"));
+		Assert.Equal("play_cz", World.Texture("play"));
 	}
 
 	[Fact]
@@ -207,9 +184,8 @@ public class MenuTests
 		Reset();
 		PlayerPrefs.SetFloat("SensitivityData", 0.1f);
 		PlayerPrefs.SetInt("difficultyIndexData", 2);
-		mainMenuGUI menu = Open();
-		World.ClickOn("options");
-		World.ClickOn("audio");
+		World.MainMenu("options", "audio");
+		mainMenuGUI menu = mainMenuGUI.mmg;
 		World.ClickOn("volumeIncrease");
 		Assert.Equal(1f, AudioListener.volume);
 		Assert.False(PlayerPrefs.HasKey("VolumeData"));
@@ -221,7 +197,7 @@ public class MenuTests
 		World.ClickOn("difficulty");
 		World.ClickOn("difficultyRight");
 		Assert.Equal(2, menu.difficulty);
-		Assert.Equal("hard_en", Texture("difficultyLevel"));
+		Assert.Equal("hard_en", World.Texture("difficultyLevel"));
 	}
 
 	[Fact]

@@ -23,7 +23,7 @@ public class StartTests
 		World.ClickOn("languageSelectCzech");
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("languageIndexData"));
-		Assert.Equal("play_cz", World.Find<GUITexture>("play").texture.name);
+		Assert.Equal("play_cz", World.Texture("play"));
 
 		Host.StartLevel(0);
 		Host.Step(3);

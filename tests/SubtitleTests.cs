@@ -15,13 +15,9 @@ public class SubtitleTests
 	/// A touch device (the hints for touch), the language chosen, the keys New Game leaves, level 3.
 	static void Start(int language)
 	{
-		World.Reset();
+		SaveLevel.NewGame();
 		PlayerPrefs.SetInt("languageIndexData", language);
-		PlayerPrefs.SetInt("continuePlayData", 1);
-		PlayerPrefs.SetInt("showContinueData", 1);
-		Scenes.Register(Level);
-		Host.StartLevel(3);
-		Host.StepSeconds(1.1f);
+		World.Play(3, Level, 1.1f);
 	}
 
 	static string Subtitle { get { return World.Find<GUIText>("subtitle").text; } }
@@ -30,9 +26,9 @@ public class SubtitleTests
 	public void ATutorialTriggerShowsItsHintAndClearsItWhenThePlayerLeaves()
 	{
 		Start(0);
-		SaveLevel.WalkTo(-10, 0);
+		World.WalkTo(-10, 0, 0);
 		Assert.Equal("Tap the crouch button to get through here.", Subtitle);
-		SaveLevel.WalkTo(0, 0);
+		World.WalkTo(0, 0, 0);
 		Assert.Equal(" ", Subtitle);
 	}
 
@@ -44,7 +40,7 @@ public class SubtitleTests
 		try
 		{
 			Start(1);
-			SaveLevel.WalkTo(10, 0);
+			World.WalkTo(10, 0, 0);
 			GUIText notice = World.Find<GUIText>("gameSaveInfo");
 			Assert.Equal("Hra uložena", notice.text);
 			Host.StepSeconds(2.8f);
@@ -59,19 +55,16 @@ public class SubtitleTests
 	public void AHintSeenBeforeACheckpointIsGoneAfterLoadingItAndAnUnseenOneStillShows()
 	{
 		Start(0);
-		SaveLevel.WalkTo(-10, 0);
-		SaveLevel.WalkTo(10, 0);
+		World.WalkTo(-10, 0, 0);
+		World.WalkTo(10, 0, 0);
 
-		Host.StartLevel(1);
-		Host.Step(2);
-		World.ClickOn("play");
-		World.ClickOn("continue");
+		World.MainMenu("play", "continue");
 		Host.StepSeconds(1.1f);
 		Assert.Equal("level3", Application.loadedLevelName);
-		Assert.Single(Object.FindObjectsOfType(typeof(crouchTutorialIno)));
-		SaveLevel.WalkTo(-10, 0);
+		Assert.Single(World.All<crouchTutorialIno>());
+		World.WalkTo(-10, 0, 0);
 		Assert.Equal("", Subtitle);
-		SaveLevel.WalkTo(-20, 0);
+		World.WalkTo(-20, 0, 0);
 		Assert.Equal("Tap the crouch button to get through here.", Subtitle);
 	}
 }

@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-// Small helpers the tests share to build scenes in code, as the inspector would have set them.
+// Small helpers the tests share to build scenes in code, as the inspector would have set them,
+// and to play them. Each test file keeps its own builder and composes these pieces.
 public static class World
 {
 	/// A fresh world: no objects, prefs cleared, a 1280x720 screen at 160 dpi, the given platform.
@@ -11,6 +12,22 @@ public static class World
 		Host.Reset();
 		Host.SetScreen(1280, 720, 160);
 		Host.SetPlatform(platform);
+	}
+
+	/// Registers `level` as the builder of the game levels, starts level `index`, lets `seconds` pass.
+	public static void Play(int index, Action<int> level, float seconds)
+	{
+		Scenes.Register(level);
+		Host.StartLevel(index);
+		Host.StepSeconds(seconds);
+	}
+
+	/// Opens the main menu (level 1) and clicks the named buttons in turn.
+	public static void MainMenu(params string[] clicks)
+	{
+		Host.StartLevel(1);
+		Host.Step(2);
+		foreach (string button in clicks) ClickOn(button);
 	}
 
 	/// A GameObject under `parent` (if any) with the given components, returning the first of them.
@@ -23,16 +40,119 @@ public static class World
 		return first;
 	}
 
-	public static T Find<T>(string name) where T : Component
+	/// A GameObject under `parent` at the world position `at`, with the given components.
+	public static GameObject Obj(string name, Transform parent, Vector3 at, params Type[] types)
 	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().First(c => c.name == name);
+		GameObject g = new GameObject(name);
+		g.transform.parent = parent;
+		g.transform.position = at;
+		foreach (Type t in types) g.AddComponent(t);
+		return g;
 	}
 
-	/// Clicks the centre of the named GUITexture and lets a few frames pass.
-	public static void ClickOn(string name)
+	/// A trigger box of `size` at `at` carrying the script T.
+	public static T Trigger<T>(string name, Transform parent, Vector3 at, Vector3 size) where T : Component
 	{
-		Rect r = Find<GUITexture>(name).pixelInset;
+		BoxCollider box = Obj(name, parent, at, typeof(BoxCollider)).GetComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = size;
+		return box.gameObject.AddComponent<T>();
+	}
+
+	public static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
+
+	/// `count` textures named prefix0, prefix1...
+	public static Texture2D[] Textures(string prefix, int count) { return Enumerable.Range(0, count).Select(i => Tex(prefix + i)).ToArray(); }
+
+	public static AudioClip Clip(string name, float length = 0.5f) { return AudioClip.Create(name, length); }
+
+	/// The player under `root` at `at`, tagged Player, with a Rigidbody, a CapsuleCollider and
+	/// `more`; returns its camera, tagged MainCamera, `eye` above it.
+	public static Camera Player(Transform root, Vector3 at, float eye, params Type[] more)
+	{
+		GameObject p = Obj("player", root, at, new[] { typeof(Rigidbody), typeof(CapsuleCollider) }.Concat(more).ToArray());
+		p.tag = "Player";
+		Camera cam = Obj("camera", p.transform, at + new Vector3(0, eye, 0), typeof(Camera)).GetComponent<Camera>();
+		cam.tag = "MainCamera";
+		return cam;
+	}
+
+	/// weaponManager on the camera's child, aiming from it, its seven weapon slots empty objects
+	/// named as the weapons, none owned.
+	public static weaponManager Weapons(Camera cam)
+	{
+		Vector3 at = cam.transform.position;
+		weaponManager wm = Obj("weapons", cam.transform, at, typeof(weaponManager)).GetComponent<weaponManager>();
+		wm.cameraPlayer = cam;
+		wm.weaponsList = new int[7];
+		string[] names = { "hands", "crowbar", "ak47", "grenade", "bomb", "cz75", "shotgun" };
+		wm.weapons = names.Select(n => Obj(n, wm.transform, at)).ToArray();
+		return wm;
+	}
+
+	/// The ammo digits: hudWeaponsNumbers, its textures digit0..digit11 (11 blank) and its six
+	/// GUITextures number1..number6.
+	public static hudWeaponsNumbers Digits(Transform parent)
+	{
+		hudWeaponsNumbers hud = Add<hudWeaponsNumbers>("ammoDigits", parent);
+		hud.numbers = Textures("digit", 12);
+		GUITexture[] n = Enumerable.Range(1, 6).Select(i => Add<GUITexture>("number" + i, hud.transform)).ToArray();
+		hud.number1 = n[0]; hud.number2 = n[1]; hud.number3 = n[2];
+		hud.number4 = n[3]; hud.number5 = n[4]; hud.number6 = n[5];
+		return hud;
+	}
+
+	/// The weapon icon GUITexture with weasponsHUD and its icons icon0..icon6.
+	public static weasponsHUD Icon(Transform parent)
+	{
+		weasponsHUD icon = Add<GUITexture>("weaponIcon", parent, typeof(weasponsHUD)).GetComponent<weasponsHUD>();
+		icon.weaponsIcons = Textures("icon", 7);
+		return icon;
+	}
+
+	/// sceneControll with the camera, the player and its spawn points spawn0, spawn1... at `spawns`.
+	public static sceneControll Control(Transform parent, Camera cam, Transform player, params Vector3[] spawns)
+	{
+		sceneControll sc = Add<sceneControll>("sceneControll", parent);
+		sc.cameraMain = cam;
+		sc.playerPrefab = player;
+		sc.pointToSpawPlayer = spawns.Select((at, i) => Obj("spawn" + i, parent, at).transform).ToArray();
+		return sc;
+	}
+
+	/// The subtitle and save-notice GUITexts with subtitlesManager, and textReader with its 29 dialogues.
+	public static subtitlesManager Subtitles(Transform parent)
+	{
+		subtitlesManager sm = Add<subtitlesManager>("subtitlesManager", parent);
+		sm.textGUI = Add<GUIText>("subtitle", sm.transform);
+		sm.gameSaveInfo = Add<GUIText>("gameSaveInfo", sm.transform);
+		Add<textReader>("textReader", parent).dialogues = Enumerable.Range(0, 29).Select(i => new dialogueClass()).ToArray();
+		return sm;
+	}
+
+	public static T Find<T>(string name) where T : Component
+	{
+		return All<T>().First(c => c.name == name);
+	}
+
+	public static T[] All<T>() where T : Component { return (T[])UnityEngine.Object.FindObjectsOfType(typeof(T)); }
+
+	/// The name of the texture the named GUITexture shows.
+	public static string Texture(string gui) { return Find<GUITexture>(gui).texture.name; }
+
+	/// Clicks the centre of the named GUITexture and lets a few frames pass.
+	public static void ClickOn(string name) { ClickIn(Find<GUITexture>(name).pixelInset); }
+
+	public static void ClickIn(Rect r)
+	{
 		Host.Click(r.x + r.width / 2, r.y + r.height / 2);
+		Host.Step(3);
+	}
+
+	/// The player (named "player") steps to (x, y, z) and a few frames pass.
+	public static void WalkTo(float x, float z, float y = 1)
+	{
+		Find<Rigidbody>("player").transform.position = new Vector3(x, y, z);
 		Host.Step(3);
 	}
 }
