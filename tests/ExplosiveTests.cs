@@ -8,9 +8,6 @@ public class ExplosiveTests
 {
 	static Transform Player { get { return ObjectsLevel.player; } }
 	static weaponManager Wm { get { return ObjectsLevel.wm; } }
-	static AudioClip Clip(string name) { return ObjectsLevel.Clip(name); }
-	static string Texture(string gui) { return World.Find<GUITexture>(gui).texture.name; }
-	static T[] All<T>() where T : Component { return (T[])UnityEngine.Object.FindObjectsOfType(typeof(T)); }
 
 	/// A game saved with `count` of the weapon in `slot`, held.
 	static void SavedGame(int slot, string count, int n)
@@ -24,7 +21,7 @@ public class ExplosiveTests
 
 	static rigidBodyObject Crate(Vector3 at, Vector3 velocity)
 	{
-		GameObject c = ObjectsLevel.Obj("crate", ObjectsLevel.root, at, typeof(Rigidbody), typeof(BoxCollider));
+		GameObject c = World.Obj("crate", ObjectsLevel.root, at, typeof(Rigidbody), typeof(BoxCollider));
 		c.rigidbody.velocity = velocity;
 		rigidBodyObject prop = c.AddComponent<rigidBodyObject>();
 		prop.impactSounds = new AudioClip[0];
@@ -33,18 +30,18 @@ public class ExplosiveTests
 
 	static ExplosionBarrel Barrel(Vector3 at)
 	{
-		GameObject b = ObjectsLevel.Obj("barrel", ObjectsLevel.root, at, typeof(Rigidbody), typeof(CapsuleCollider), typeof(MeshRenderer));
+		GameObject b = World.Obj("barrel", ObjectsLevel.root, at, typeof(Rigidbody), typeof(CapsuleCollider), typeof(MeshRenderer));
 		ExplosionBarrel barrel = b.AddComponent<ExplosionBarrel>();
-		barrel.explosionSound = Clip("boom");
+		barrel.explosionSound = World.Clip("boom");
 		return barrel;
 	}
 
 	static mineObject Mine(Vector3 at)
 	{
-		mineObject mine = ObjectsLevel.Trigger<mineObject>("mine", at, new Vector3(1, 0.2f, 1));
-		mine.explosionSound = Clip("boom");
+		mineObject mine = World.Trigger<mineObject>("mine", ObjectsLevel.root, at, new Vector3(1, 0.2f, 1));
+		mine.explosionSound = World.Clip("boom");
 		mine.impactSounds = new AudioClip[0];
-		mine.@object = ObjectsLevel.Obj("mineBody", mine.transform, at, typeof(MeshRenderer), typeof(BoxCollider));
+		mine.@object = World.Obj("mineBody", mine.transform, at, typeof(MeshRenderer), typeof(BoxCollider));
 		mine.@object.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.1f, 0.5f);
 		return mine;
 	}
@@ -52,14 +49,14 @@ public class ExplosiveTests
 	/// A welding bottle with its gas effect and, on top, its stopper.
 	static ExplosionWeldBottle Bottle(Vector3 at)
 	{
-		GameObject b = ObjectsLevel.Obj("weldBottle", ObjectsLevel.root, at, typeof(Rigidbody), typeof(MeshCollider), typeof(MeshRenderer), typeof(AudioSource), typeof(weldingBottleDetails));
-		b.audio.clip = Clip("hiss");
+		GameObject b = World.Obj("weldBottle", ObjectsLevel.root, at, typeof(Rigidbody), typeof(MeshCollider), typeof(MeshRenderer), typeof(AudioSource), typeof(weldingBottleDetails));
+		b.audio.clip = World.Clip("hiss");
 		ExplosionWeldBottle bottle = b.AddComponent<ExplosionWeldBottle>();
-		bottle.explosionSound = Clip("boom");
+		bottle.explosionSound = World.Clip("boom");
 		bottle.toDestroy = b;
 		bottle.iceMaterial = new PhysicMaterial("ice");
-		bottle.gasOut = ObjectsLevel.Obj("gas", b.transform, at);
-		bottle.noz = ObjectsLevel.Obj("stopper", b.transform, at + new Vector3(0, 0.6f, 0), typeof(BoxCollider));
+		bottle.gasOut = World.Obj("gas", b.transform, at);
+		bottle.noz = World.Obj("stopper", b.transform, at + new Vector3(0, 0.6f, 0), typeof(BoxCollider));
 		bottle.noz.GetComponent<BoxCollider>().size = Vector3.one * 0.2f;
 		bottle.noz.AddComponent<weldingBottleStopper>().bottle = b;
 		return bottle;
@@ -73,18 +70,18 @@ public class ExplosiveTests
 		ObjectsLevel.Start(() => { crate = Crate(new Vector3(0, 0.5f, 60), Vector3.zero); barrel = Barrel(new Vector3(3, 1, 60)); },
 			() => SavedGame(3, "grenadeLeft", 2));
 		Assert.True(Wm.weapons[3].activeInHierarchy);
-		Assert.Equal("digit2", Texture("number5"));
+		Assert.Equal("digit2", World.Texture("number5"));
 		Host.StepSeconds(1);
 
-		ObjectsLevel.Press("Fire1");
+		World.Press("Fire1");
 		Host.StepSeconds(0.9f);
-		Assert.Empty(All<mineObject>());
+		Assert.Empty(World.All<mineObject>());
 		Host.StepSeconds(0.15f);
-		mineObject grenade = All<mineObject>().Single();
+		mineObject grenade = World.All<mineObject>().Single();
 		Assert.Equal(20f, grenade.rigidbody.velocity.z, 3);
 		Assert.Equal(0f, grenade.rigidbody.velocity.x, 3);
 		Assert.Equal(1, Wm.grenadeLeft);
-		Assert.Equal("digit1", Texture("number5"));
+		Assert.Equal("digit1", World.Texture("number5"));
 		Assert.False(grenade.started);
 
 		Host.StepSeconds(2.5f);
@@ -99,13 +96,9 @@ public class ExplosiveTests
 
 	static void BombRoom()
 	{
-		ObjectsLevel.Obj("wall", ObjectsLevel.root, new Vector3(0, 1.5f, 2.5f), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(4, 3, 1);
-		ObjectsLevel.Trigger<saveGame>("1save", new Vector3(5, 1, 0), Vector3.one * 2);
-		textReader texts = ObjectsLevel.Obj("texts", ObjectsLevel.root, Vector3.zero, typeof(textReader)).GetComponent<textReader>();
-		texts.dialogues = Enumerable.Range(0, 29).Select(i => new dialogueClass()).ToArray();
-		subtitlesManager subtitles = ObjectsLevel.Obj("subtitles", ObjectsLevel.root, Vector3.zero, typeof(subtitlesManager)).GetComponent<subtitlesManager>();
-		subtitles.textGUI = Scenes.Gui<GUIText>("subtitleText", subtitles.transform);
-		subtitles.gameSaveInfo = Scenes.Gui<GUIText>("saveInfo", subtitles.transform);
+		World.Obj("wall", ObjectsLevel.root, new Vector3(0, 1.5f, 2.5f), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(4, 3, 1);
+		World.Trigger<saveGame>("1save", ObjectsLevel.root, new Vector3(5, 1, 0), Vector3.one * 2);
+		World.Subtitles(ObjectsLevel.root);
 	}
 
 	[Fact]
@@ -113,16 +106,16 @@ public class ExplosiveTests
 	{
 		ObjectsLevel.Start(BombRoom, () => SavedGame(4, "bombLeft", 2));
 		Host.StepSeconds(1);
-		ObjectsLevel.Press("Fire1");
+		World.Press("Fire1");
 		Host.StepSeconds(1.1f);
-		bompObject bomb = All<bompObject>().Single();
+		bompObject bomb = World.All<bompObject>().Single();
 		Assert.Equal(new Vector3(0, 1.6f, 2), bomb.transform.position);
 		Assert.True((bomb.transform.up - Vector3.back).magnitude < 0.001f);
 		Assert.Equal(1, Wm.bombLeft);
-		Assert.Equal("digit1", Texture("number5"));
+		Assert.Equal("digit1", World.Texture("number5"));
 		Assert.False(bomb.bombActivated);
 
-		ObjectsLevel.WalkTo(5, 0);
+		World.WalkTo(5, 0);
 		Host.StepSeconds(3);
 		Assert.True(bomb.bombActivated);
 		Assert.Equal(0, bomb.picked);
@@ -130,7 +123,7 @@ public class ExplosiveTests
 
 		Host.StartLevel(2);
 		Host.StepSeconds(2.2f);
-		bomb = All<bompObject>().Single();
+		bomb = World.All<bompObject>().Single();
 		Assert.Equal(new Vector3(0, 1.6f, 2), bomb.transform.position);
 		Assert.True(bomb.bombActivated);
 		Assert.Equal(1, Wm.bombLeft);
@@ -138,7 +131,7 @@ public class ExplosiveTests
 		Assert.Equal(100, pdr.hitPoints);
 		Assert.Equal(0, bomb.picked);
 
-		ObjectsLevel.WalkTo(0, -6);
+		World.WalkTo(0, -6);
 		Assert.Equal(1, bomb.picked);
 		Assert.False(bomb.renderer.enabled);
 		Assert.False(bomb.collider.enabled);
@@ -151,9 +144,9 @@ public class ExplosiveTests
 	{
 		ObjectsLevel.Start(null, () => SavedGame(4, "bombLeft", 2));
 		Host.StepSeconds(1);
-		ObjectsLevel.Press("Fire1");
+		World.Press("Fire1");
 		Host.StepSeconds(1.5f);
-		Assert.Empty(All<bompObject>());
+		Assert.Empty(World.All<bompObject>());
 		Assert.Equal(2, Wm.bombLeft);
 		Assert.Equal(0, bombDynamicContent.bdc.bombIndex);
 	}
@@ -172,7 +165,7 @@ public class ExplosiveTests
 			bottle = Bottle(new Vector3(-3, 1, 30));
 			mine = Mine(new Vector3(2, 0.1f, 33));
 		});
-		ObjectsLevel.WalkTo(8, 33);
+		World.WalkTo(8, 33);
 		Assert.Equal(0, barrel.destroyed);
 
 		Host.StepSeconds(1.5f);
@@ -220,11 +213,11 @@ public class ExplosiveTests
 	public void BarbedWireHurtsAMovingPlayerEveryHalfSecondAndNotAStandingOne()
 	{
 		barbwire wire = null;
-		ObjectsLevel.Start(() => wire = ObjectsLevel.Trigger<barbwire>("barbwire", new Vector3(0, 1, 50), new Vector3(4, 2, 1)));
+		ObjectsLevel.Start(() => wire = World.Trigger<barbwire>("barbwire", ObjectsLevel.root, new Vector3(0, 1, 50), new Vector3(4, 2, 1)));
 		playerDamageRecevier pdr = Player.GetComponent<playerDamageRecevier>();
 
 		Player.rigidbody.velocity = new Vector3(0.5f, 0, 0);
-		ObjectsLevel.WalkTo(0, 50);
+		World.WalkTo(0, 50);
 		Host.StepSeconds(1);
 		Assert.InRange(pdr.hitPoints, 96, 98);
 
@@ -234,7 +227,7 @@ public class ExplosiveTests
 		Assert.Equal(hurt, pdr.hitPoints);
 		Assert.True(wire.IsInvoking("fcSendDamage"));
 
-		ObjectsLevel.WalkTo(0, 0);
+		World.WalkTo(0, 0);
 		Assert.False(wire.IsInvoking("fcSendDamage"));
 	}
 
@@ -249,7 +242,7 @@ public class ExplosiveTests
 			Crate(new Vector3(0, 0.5f, 34), new Vector3(0, 0, -1));
 			barrel = Barrel(new Vector3(0, 1, 30));
 			bottle = Bottle(new Vector3(-10, 1, 30));
-			wire = ObjectsLevel.Trigger<barbwire>("barbwire", new Vector3(10, 1, 30), new Vector3(4, 2, 1));
+			wire = World.Trigger<barbwire>("barbwire", ObjectsLevel.root, new Vector3(10, 1, 30), new Vector3(4, 2, 1));
 			Crate(new Vector3(10, 0.5f, 28), new Vector3(0, 0, 1));
 		});
 

@@ -13,114 +13,50 @@ internal static class ObjectsLevel
 	public static weaponManager wm;
 	public static GameObject grenadePrefab, bombPrefab;
 
-	public static AudioClip Clip(string name) { return AudioClip.Create(name, 0.5f); }
-
 	/// Starts level 2 with the extra objects `more` makes (after `prefs`, a saved game, is written)
 	/// and lets 1.2 s pass: sceneControll hands the saved state out at 1 s.
 	public static void Start(Action more = null, Action prefs = null)
 	{
 		World.Reset(RuntimePlatform.WindowsPlayer);
-		Scenes.Register(i => Build(more));
 		if (prefs != null) prefs();
-		Host.StartLevel(2);
-		Host.StepSeconds(1.2f);
+		World.Play(2, i => Build(more), 1.2f);
 	}
 
-	public static GameObject Obj(string name, Transform parent, Vector3 at, params Type[] types)
-	{
-		GameObject g = new GameObject(name);
-		g.transform.parent = parent;
-		g.transform.position = at;
-		foreach (Type t in types) g.AddComponent(t);
-		return g;
-	}
-
-	public static void UseIcon() { Scenes.Gui<GUITexture>("useIcon", root).gameObject.AddComponent<useIcon>(); }
-
-	public static T Trigger<T>(string name, Vector3 at, Vector3 size) where T : Component
-	{
-		GameObject g = Obj(name, root, at);
-		BoxCollider box = g.AddComponent<BoxCollider>();
-		box.isTrigger = true;
-		box.size = size;
-		return g.AddComponent<T>();
-	}
-
-	/// The player steps to (x, z) and a few frames pass.
-	public static void WalkTo(float x, float z)
-	{
-		player.position = new Vector3(x, 1, z);
-		Host.Step(3);
-	}
-
-	public static void Press(string button)
-	{
-		Host.SetButton(button, true); Host.Step();
-		Host.SetButton(button, false); Host.Step();
-	}
-
-	static Texture2D[] Textures(string prefix, int count)
-	{
-		return Enumerable.Range(0, count).Select(i => new Texture2D(1, 1) { name = prefix + i }).ToArray();
-	}
+	public static void UseIcon() { World.Add<GUITexture>("useIcon", root, typeof(useIcon)); }
 
 	static void Build(Action more)
 	{
 		grenadePrefab = GrenadePrefab();
 		bombPrefab = BombPrefab();
 		root = new GameObject("level").transform;
-		Obj("ground", root, new Vector3(0, -0.5f, 0), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(400, 1, 400);
-
-		player = Obj("player", root, Vector3.up, typeof(Rigidbody), typeof(CapsuleCollider)).transform;
-		player.tag = "Player";
-		playerDamageRecevier pdr = player.gameObject.AddComponent<playerDamageRecevier>();
-		pdr.hitPoints = pdr.origHitPoints = pdr.hitPointsMax = 100;
-		pdr.hurtSounds = new[] { Clip("hurt") };
-		Camera cam = Obj("mainCamera", player, new Vector3(0, 1.6f, 0), typeof(Camera)).GetComponent<Camera>();
-		cam.tag = "MainCamera";
-		wm = Obj("weapons", cam.transform, cam.transform.position, typeof(weaponManager)).GetComponent<weaponManager>();
-		wm.cameraPlayer = cam;
+		World.Ground(root);
+		Camera cam = World.Player(root, Vector3.up, 0.6f, typeof(playerDamageRecevier));
+		player = cam.transform.parent;
+		World.FullHealth(player.GetComponent<playerDamageRecevier>());
+		wm = World.Weapons(cam);
 		wm.range = 2;
-		wm.weaponsList = new int[7];
-		string[] names = { "hands", "crowbar", "ak47", "grenade", "bomb", "cz75", "shotgun" };
-		wm.weapons = names.Select(n => Obj(n, wm.transform, wm.transform.position)).ToArray();
 
 		GameObject g = wm.weapons[3];
 		g.AddComponent<Animator>();
 		g.AddComponent<AudioSource>();
 		granadeHand hand = g.AddComponent<granadeHand>();
 		hand.projectile = grenadePrefab;
-		hand.fireSound = Clip("throw");
-		hand.fireStartPoint = Obj("throwPoint", g.transform, new Vector3(0, 1.6f, 1)).transform;
-		hand.objectInHand = Obj("grenadeInHand", g.transform, g.transform.position, typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
+		hand.fireSound = World.Clip("throw");
+		hand.fireStartPoint = World.Obj("throwPoint", g.transform, new Vector3(0, 1.6f, 1)).transform;
+		hand.objectInHand = World.Obj("grenadeInHand", g.transform, g.transform.position, typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
 		GameObject b = wm.weapons[4];
 		b.AddComponent<Animator>();
 		handBomb bombHand = b.AddComponent<handBomb>();
 		bombHand.projectile = bombPrefab;
-		bombHand.fireSound = Clip("place");
-		bombHand.bombObjectInHand = Obj("bombInHand", b.transform, b.transform.position, typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
+		bombHand.fireSound = World.Clip("place");
+		bombHand.bombObjectInHand = World.Obj("bombInHand", b.transform, b.transform.position, typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
 
-		hudWeaponsNumbers hud = Obj("hudNumbers", root, Vector3.zero, typeof(hudWeaponsNumbers)).GetComponent<hudWeaponsNumbers>();
-		hud.numbers = Textures("digit", 12);
-		hud.number1 = Scenes.Gui<GUITexture>("number1", hud.transform);
-		hud.number2 = Scenes.Gui<GUITexture>("number2", hud.transform);
-		hud.number3 = Scenes.Gui<GUITexture>("number3", hud.transform);
-		hud.number4 = Scenes.Gui<GUITexture>("number4", hud.transform);
-		hud.number5 = Scenes.Gui<GUITexture>("number5", hud.transform);
-		hud.number6 = Scenes.Gui<GUITexture>("number6", hud.transform);
-		weasponsHUD icon = Scenes.Gui<GUITexture>("weaponIcon", root).gameObject.AddComponent<weasponsHUD>();
-		icon.weaponsIcons = Textures("icon", 7);
-		healthBarIcon bar = Obj("healthBar", root, Vector3.zero, typeof(healthBarIcon)).GetComponent<healthBarIcon>();
-		bar.guiTextureObjectFor = Scenes.Gui<GUITexture>("healthFor", bar.transform);
-		bar.guiTextureObjectBack = Scenes.Gui<GUITexture>("healthBack", bar.transform);
-		bar.pauseButton = Scenes.Gui<GUITexture>("pause", bar.transform);
-		Scenes.Gui<GUITexture>("blood", root).gameObject.AddComponent<bloodyScreen>().bloodyGUI = World.Find<GUITexture>("blood");
-
-		sceneControll sc = Obj("sceneControll", root, Vector3.zero, typeof(sceneControll)).GetComponent<sceneControll>();
-		sc.cameraMain = cam;
-		sc.playerPrefab = player;
-		sc.pointToSpawPlayer = new[] { Obj("spawn0", root, Vector3.up).transform, Obj("spawn1", root, new Vector3(5, 1, 0)).transform };
-		bombDynamicContent bombs = Obj("bombs", root, Vector3.zero, typeof(bombDynamicContent)).GetComponent<bombDynamicContent>();
+		World.Digits(root);
+		World.Icon(root);
+		World.HealthBar(root);
+		World.Blood(root);
+		World.Control(root, cam, player, Vector3.up, new Vector3(5, 1, 0));
+		bombDynamicContent bombs = World.Add<bombDynamicContent>("bombs", root);
 		bombs.bombObject = bombPrefab;
 		bombs.bombsInScene = new Vector3[100];
 		bombs.bombInSceneRotation = new Quaternion[100];
@@ -141,9 +77,9 @@ internal static class ObjectsLevel
 		touch.isTrigger = true;
 		touch.size = Vector3.one * 0.3f;
 		mineObject m = g.AddComponent<mineObject>();
-		m.explosionSound = Clip("boom");
+		m.explosionSound = World.Clip("boom");
 		m.impactSounds = new AudioClip[0];
-		m.@object = Obj("grenadeBody", g.transform, Vector3.zero, typeof(MeshRenderer), typeof(BoxCollider));
+		m.@object = World.Obj("grenadeBody", g.transform, Vector3.zero, typeof(MeshRenderer), typeof(BoxCollider));
 		m.@object.GetComponent<BoxCollider>().size = Vector3.one * 0.3f;
 		return Host.Prefab(g);
 	}
@@ -155,10 +91,10 @@ internal static class ObjectsLevel
 		g.AddComponent<MeshRenderer>();
 		bompObject bomb = g.AddComponent<bompObject>();
 		bomb.lindeRender = g.AddComponent<LineRenderer>();
-		bomb.explosionSound = Clip("boom");
-		bomb.activatedSound = Clip("beep");
+		bomb.explosionSound = World.Clip("boom");
+		bomb.activatedSound = World.Clip("beep");
 		bomb.impactSounds = new AudioClip[0];
-		bomb.@object = Obj("bombBody", g.transform, Vector3.zero, typeof(MeshRenderer));
+		bomb.@object = World.Obj("bombBody", g.transform, Vector3.zero, typeof(MeshRenderer));
 		return Host.Prefab(g);
 	}
 }
@@ -172,11 +108,11 @@ public class PickupDoorTests
 	/// A pickup tagged Item at (0, 1.6, z): its trigger is its reach, its mesh what the player sees.
 	static T Pickup<T>(string name, float z) where T : Component
 	{
-		T pick = ObjectsLevel.Trigger<T>(name, new Vector3(0, 1.6f, z), Vector3.one * 3);
+		T pick = World.Trigger<T>(name, ObjectsLevel.root, new Vector3(0, 1.6f, z), Vector3.one * 3);
 		pick.tag = "Item";
 		pick.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 		pick.gameObject.AddComponent<MeshRenderer>();
-		GameObject mesh = ObjectsLevel.Obj(name + "Mesh", pick.transform, pick.transform.position, typeof(MeshRenderer), typeof(BoxCollider));
+		GameObject mesh = World.Obj(name + "Mesh", pick.transform, pick.transform.position, typeof(MeshRenderer), typeof(BoxCollider));
 		mesh.GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
 		return pick;
 	}
@@ -184,7 +120,7 @@ public class PickupDoorTests
 	static ak47PickUp Ak(string name, float z)
 	{
 		ak47PickUp ak = Pickup<ak47PickUp>(name, z);
-		ak.pickSound = ObjectsLevel.Clip("pick");
+		ak.pickSound = World.Clip("pick");
 		ak.akObject = ak.akObject2 = ak.transform.GetChild(0).gameObject;
 		return ak;
 	}
@@ -192,12 +128,10 @@ public class PickupDoorTests
 	static addHealth Health(float z)
 	{
 		addHealth pack = Pickup<addHealth>("health", z);
-		pack.pickSound = ObjectsLevel.Clip("pick");
+		pack.pickSound = World.Clip("pick");
 		pack.entityObject = pack.transform.GetChild(0).gameObject;
 		return pack;
 	}
-
-	static string Texture(string gui) { return World.Find<GUITexture>(gui).texture.name; }
 
 	[Fact]
 	public void AWeaponInSightAndReachIsTakenAndASecondOneAddsAClip()
@@ -205,23 +139,23 @@ public class PickupDoorTests
 		ak47PickUp first = null, second = null;
 		ObjectsLevel.Start(() => { first = Ak("ak1", 10); second = Ak("ak2", 20); });
 
-		ObjectsLevel.WalkTo(0, 8.8f);
+		World.WalkTo(0, 8.8f);
 		Assert.Equal(1, first.picked);
 		Assert.Equal(1, Wm.weaponsList[2]);
 		Assert.Equal(2, Wm.currentWeapon);
 		Assert.True(Wm.weapons[2].activeInHierarchy);
 		Assert.Equal(40, Wm.ak47Bulletsleft);
-		Assert.Equal("icon2", Texture("weaponIcon"));
-		Assert.Equal("digit4", Texture("number5"));
-		Assert.Equal("digit0", Texture("number1"));
+		Assert.Equal("icon2", World.Texture("weaponIcon"));
+		Assert.Equal("digit4", World.Texture("number5"));
+		Assert.Equal("digit0", World.Texture("number1"));
 		Assert.False(first.akObject.renderer.enabled);
 		Assert.False(first.collider.enabled);
 
-		ObjectsLevel.WalkTo(0, 18.8f);
+		World.WalkTo(0, 18.8f);
 		Assert.Equal(1, second.picked);
 		Assert.Equal(1, Wm.ak47Clip);
 		Assert.Equal(40, Wm.ak47Bulletsleft);
-		Assert.Equal("digit1", Texture("number6"));
+		Assert.Equal("digit1", World.Texture("number6"));
 	}
 
 	[Fact]
@@ -231,7 +165,7 @@ public class PickupDoorTests
 		ObjectsLevel.Start(() => pack = Health(10));
 		playerDamageRecevier pdr = Player.GetComponent<playerDamageRecevier>();
 
-		ObjectsLevel.WalkTo(0, 8.8f);
+		World.WalkTo(0, 8.8f);
 		Assert.True(pack.inPlayerSight);
 		Assert.Equal(0, pack.picked);
 		Assert.True(pack.entityObject.renderer.enabled);
@@ -252,7 +186,7 @@ public class PickupDoorTests
 		ObjectsLevel.Start(() =>
 		{
 			ak = Ak("ak", 10);
-			zombie = ObjectsLevel.Obj("zombie", ObjectsLevel.root, new Vector3(0, 1, 30), typeof(Rigidbody), typeof(CapsuleCollider)).GetComponent<Rigidbody>();
+			zombie = World.Obj("zombie", ObjectsLevel.root, new Vector3(0, 1, 30), typeof(Rigidbody), typeof(CapsuleCollider)).GetComponent<Rigidbody>();
 			zombie.tag = "Enemy";
 			zombie.useGravity = false;
 		});
@@ -264,13 +198,13 @@ public class PickupDoorTests
 		zombie.transform.position = new Vector3(0, 1, 30);
 
 		Player.rotation = Quaternion.Euler(0, 90, 0);
-		ObjectsLevel.WalkTo(0, 8.8f);
+		World.WalkTo(0, 8.8f);
 		Assert.True(ak.playerEnter);
 		Assert.False(ak.inPlayerSight);
 		Assert.Equal(0, ak.picked);
 		Assert.Equal(0, Wm.weaponsList[2]);
 
-		ObjectsLevel.WalkTo(0, 0);
+		World.WalkTo(0, 0);
 		Player.rotation = Quaternion.identity;
 		Host.Step(3);
 		Assert.False(ak.playerEnter);
@@ -289,27 +223,20 @@ public class PickupDoorTests
 	static void Door()
 	{
 		ObjectsLevel.UseIcon();
-		door = ObjectsLevel.Obj("door", ObjectsLevel.root, new Vector3(0, 1, 20), typeof(Animation), typeof(AudioSource)).AddComponent<doorOne>();
+		door = World.Obj("door", ObjectsLevel.root, new Vector3(0, 1, 20), typeof(Animation), typeof(AudioSource)).AddComponent<doorOne>();
 		door.doorAnimationOpen = AnimationClip.Create("open", 1);
 		door.doorAnimationClose = AnimationClip.Create("close", 1);
 		door.animation.AddClip(door.doorAnimationOpen, "open");
 		door.animation.AddClip(door.doorAnimationClose, "close");
-		door.doorSound = ObjectsLevel.Clip("creak");
-		door.lockledSoundDoor = ObjectsLevel.Clip("locked");
-		trigger = ObjectsLevel.Trigger<doorTrigger>("doorTrigger", new Vector3(0, 1, 18.5f), new Vector3(3, 2, 3));
+		door.doorSound = World.Clip("creak");
+		door.lockledSoundDoor = World.Clip("locked");
+		trigger = World.Trigger<doorTrigger>("doorTrigger", ObjectsLevel.root, new Vector3(0, 1, 18.5f), new Vector3(3, 2, 3));
 		trigger.doorObject = door.transform;
-		block = ObjectsLevel.Trigger<doorTriggerBlockFront>("blockFront", new Vector3(0, 1, 23), new Vector3(3, 2, 1));
+		block = World.Trigger<doorTriggerBlockFront>("blockFront", ObjectsLevel.root, new Vector3(0, 1, 23), new Vector3(3, 2, 1));
 		block.transform.parent = trigger.transform;
-		outside = ObjectsLevel.Obj("outsideArea", ObjectsLevel.root, new Vector3(0, 0, 40)).transform;
-		ObjectsLevel.Obj("outsidePoint", outside, new Vector3(0, 0, 45));
+		outside = World.Obj("outsideArea", ObjectsLevel.root, new Vector3(0, 0, 40)).transform;
+		World.Obj("outsidePoint", outside, new Vector3(0, 0, 45));
 		block.outSideAIArea = outside;
-	}
-
-	static void Touch(Vector2 at)
-	{
-		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
-		Host.Step();
-		Host.SetTouches();
 	}
 
 	[Fact]
@@ -319,30 +246,30 @@ public class PickupDoorTests
 		GUITexture icon = World.Find<GUITexture>("useIcon");
 		Assert.False(icon.enabled);
 
-		ObjectsLevel.WalkTo(0, 18.5f);
+		World.WalkTo(0, 18.5f);
 		Assert.True(icon.enabled);
-		Touch(icon.pixelInset.center);
+		World.Tap(icon);
 		Assert.True(door.animation.IsPlaying("open"));
 		Assert.True(trigger.doorOpened);
 		Assert.True(block.doorOpened);
 		Host.StepSeconds(1.1f);
 		Assert.Equal(1, door.opened);
 
-		ObjectsLevel.Press("Use");
+		World.Press("Use");
 		Assert.True(door.animation.IsPlaying("close"));
 		Host.StepSeconds(1.1f);
 		Assert.Equal(0, door.opened);
 		Assert.False(block.doorOpened);
 
 		door.locked = true;
-		ObjectsLevel.Press("Use");
+		World.Press("Use");
 		Host.Step(5);
 		Assert.Equal(0, door.opened);
 		Assert.False(door.animation.isPlaying);
 		Assert.Equal("locked", door.audio.clip.name);
 		Assert.True(door.audio.isPlaying);
 
-		ObjectsLevel.WalkTo(0, 0);
+		World.WalkTo(0, 0);
 		Assert.False(icon.enabled);
 		Assert.False(trigger.iconActiveted);
 	}
@@ -354,13 +281,13 @@ public class PickupDoorTests
 		ObjectsLevel.Start(() =>
 		{
 			Door();
-			Transform inside = ObjectsLevel.Obj("insideArea", ObjectsLevel.root, new Vector3(0, 0, 10)).transform;
-			ObjectsLevel.Obj("insidePoint", inside, new Vector3(0, 0, 10));
-			GameObject z = ObjectsLevel.Obj("giZombie", ObjectsLevel.root, new Vector3(0, 0, 30), typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider));
+			Transform inside = World.Obj("insideArea", ObjectsLevel.root, new Vector3(0, 0, 10)).transform;
+			World.Obj("insidePoint", inside, new Vector3(0, 0, 10));
+			GameObject z = World.Obj("giZombie", ObjectsLevel.root, new Vector3(0, 0, 30), typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider));
 			z.tag = "Enemy";
 			z.AddComponent<Rigidbody>().isKinematic = true;
 			ai = z.AddComponent<AIZombieV2>();
-			ai.attackSopunds = ai.walkSounds = ai.diedSounds = new[] { ObjectsLevel.Clip("growl") };
+			ai.attackSopunds = ai.walkSounds = ai.diedSounds = new[] { World.Clip("growl") };
 			ai.playerTransform = ai.playerTarget = ObjectsLevel.player;
 			ai.waypointContainer = inside;
 			ai.mask = -1;
@@ -386,29 +313,29 @@ public class PickupDoorTests
 		ObjectsLevel.Start(() =>
 		{
 			ObjectsLevel.UseIcon();
-			GameObject lid = ObjectsLevel.Obj("box", ObjectsLevel.root, new Vector3(0, 0.5f, 10), typeof(Animation), typeof(AudioSource), typeof(BoxCollider));
+			GameObject lid = World.Obj("box", ObjectsLevel.root, new Vector3(0, 0.5f, 10), typeof(Animation), typeof(AudioSource), typeof(BoxCollider));
 			box = lid.AddComponent<openBox>();
 			box.rootObject = lid.transform;
 			box.doorAnimationOpen = AnimationClip.Create("boxOpen", 1);
-			box.doorSound = ObjectsLevel.Clip("lid");
-			boxTrigger = ObjectsLevel.Trigger<OpenBoxTrigger>("boxTrigger", new Vector3(0, 1, 8.5f), new Vector3(3, 2, 3));
+			box.doorSound = World.Clip("lid");
+			boxTrigger = World.Trigger<OpenBoxTrigger>("boxTrigger", ObjectsLevel.root, new Vector3(0, 1, 8.5f), new Vector3(3, 2, 3));
 			boxTrigger.doorObject = lid.transform;
 		});
 		GUITexture icon = World.Find<GUITexture>("useIcon");
 
-		ObjectsLevel.Press("Use");
+		World.Press("Use");
 		Assert.Equal(0, box.toOpen);
 
-		ObjectsLevel.WalkTo(0, 8.5f);
+		World.WalkTo(0, 8.5f);
 		Assert.True(icon.enabled);
-		ObjectsLevel.Press("Use");
+		World.Press("Use");
 		Assert.True(box.animation.IsPlaying("boxOpen"));
 		Assert.False(icon.enabled);
 		Host.StepSeconds(1.1f);
 		Assert.Equal(1, box.opened);
 		Assert.Null(box.GetComponent<BoxCollider>());
 
-		ObjectsLevel.Press("Use");
+		World.Press("Use");
 		Host.StepSeconds(1.1f);
 		Assert.Equal(1, box.opened);
 		Assert.True(boxTrigger.doorOpened);

@@ -110,6 +110,39 @@ public static class World
 		return icon;
 	}
 
+	/// Full health (100 of 100) and a hurt sound.
+	public static void FullHealth(playerDamageRecevier pdr)
+	{
+		pdr.hitPoints = pdr.origHitPoints = pdr.hitPointsMax = 100;
+		pdr.hurtSounds = new[] { Clip("hurt") };
+	}
+
+	/// The health bar: healthBarIcon with its front and back GUITextures and the pause button
+	/// (under it, unless given).
+	public static healthBarIcon HealthBar(Transform parent, GUITexture pause = null)
+	{
+		healthBarIcon bar = Add<healthBarIcon>("healthBar", parent);
+		bar.guiTextureObjectFor = Add<GUITexture>("healthFor", bar.transform);
+		bar.guiTextureObjectBack = Add<GUITexture>("healthBack", bar.transform);
+		bar.pauseButton = pause ?? Add<GUITexture>("pauseButton", bar.transform);
+		return bar;
+	}
+
+	/// The blood GUITexture with its bloodyScreen.
+	public static bloodyScreen Blood(Transform parent)
+	{
+		GUITexture blood = Add<GUITexture>("blood", parent, typeof(bloodyScreen));
+		bloodyScreen b = blood.GetComponent<bloodyScreen>();
+		b.bloodyGUI = blood;
+		return b;
+	}
+
+	/// A ground 200 x 200 whose top is at y 0.
+	public static void Ground(Transform root)
+	{
+		Obj("ground", root, new Vector3(0, -0.5f, 0), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(200, 1, 200);
+	}
+
 	/// sceneControll with the camera, the player and its spawn points spawn0, spawn1... at `spawns`.
 	public static sceneControll Control(Transform parent, Camera cam, Transform player, params Vector3[] spawns)
 	{
@@ -148,6 +181,30 @@ public static class World
 		Host.Click(r.x + r.width / 2, r.y + r.height / 2);
 		Host.Step(3);
 	}
+
+	/// Holds the button down for a frame, then lets `frames` frames pass.
+	public static void Press(string button, int frames = 1)
+	{
+		Host.SetButton(button, true); Host.Step();
+		Host.SetButton(button, false); Host.Step(frames);
+	}
+
+	/// One touch for `frames` frames; an ended touch is lifted after its frame.
+	public static void Finger(int id, float x, float y, TouchPhase phase, float dx = 0, float dy = 0, int frames = 1)
+	{
+		Host.SetTouches(new Touch { fingerId = id, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), deltaTime = Host.frameLength, phase = phase });
+		Host.Step(frames);
+		if (phase == TouchPhase.Ended) Host.SetTouches();
+	}
+
+	public static void Tap(float x, float y)
+	{
+		Finger(0, x, y, TouchPhase.Began);
+		Finger(0, x, y, TouchPhase.Ended);
+	}
+
+	/// A tap on the centre of a GUITexture.
+	public static void Tap(GUITexture g) { Tap(g.pixelInset.center.x, g.pixelInset.center.y); }
 
 	/// The player (named "player") steps to (x, y, z) and a few frames pass.
 	public static void WalkTo(float x, float z, float y = 1)
