@@ -17,7 +17,7 @@ public class DamageTests
 
 	static barbwire Wire(Transform root, float z, float length)
 	{
-		barbwire wire = PlayerLevel.Zone<barbwire>(root, new Vector3(0, 1, z), new Vector3(4, 2, length));
+		barbwire wire = World.Trigger<barbwire>("barbwire", root, new Vector3(0, 1, z), new Vector3(4, 2, length));
 		wire.minDamage = 30;
 		wire.maxDamage = 31;
 		return wire;
@@ -71,12 +71,12 @@ public class DamageTests
 		{
 			Wire(root, 3.5f, 1);
 			Wire(root, 17, 6);
-			addHealth health = PlayerLevel.Zone<addHealth>(root, new Vector3(0, 1.7f, 10), new Vector3(2, 3, 2));
+			addHealth health = World.Trigger<addHealth>("healthPack", root, new Vector3(0, 1.7f, 10), new Vector3(2, 3, 2));
 			health.tag = "Item";
 			health.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			pack = World.Add<MeshRenderer>("healthPackMesh", health.transform, typeof(BoxCollider));
 			health.entityObject = pack.gameObject;
-			health.pickSound = AudioClip.Create("pick", 0.5f);
+			health.pickSound = World.Clip("pick");
 		});
 
 		// One tick of the short wire, then the pack (50) fills up to 100 only.
@@ -108,26 +108,26 @@ public class DamageTests
 		PlayerPrefsX.SetIntArray(" weaponsList", new[] { 0, 0, 0, 0, 0, 1, 0 });
 		PlayerPrefs.SetInt("lastPlayerWeapon ", 5);
 		World.Add<useIcon>("useIcon", root, typeof(GUITexture));
-		World.Add<weasponsHUD>("weaponIcon", root, typeof(GUITexture)).weaponsIcons = new Texture2D[7];
-		Transform gun = PlayerLevel.Empty("minigun", root, new Vector3(0, 1.5f, 12));
+		World.Icon(root);
+		Transform gun = World.Empty("minigun", root, new Vector3(0, 1.5f, 12));
 		gun.gameObject.AddComponent<mouseOrbit>();
-		sentryGunTrigger mount = PlayerLevel.Zone<sentryGunTrigger>(gun, gun.position, new Vector3(6, 3, 6));
+		sentryGunTrigger mount = World.Trigger<sentryGunTrigger>("mount", gun, gun.position, new Vector3(6, 3, 6));
 		mount.objectRoot = gun.gameObject;
 		mount.playerTransform = root.Find("player");
-		mount.playerRightPoint = PlayerLevel.Empty("seat", gun, new Vector3(0, -0.5f, -1.5f));
+		mount.playerRightPoint = World.Empty("seat", gun, new Vector3(0, -0.5f, -1.5f));
 		sentryGunFire fire = World.Add<sentryGunFire>("barrel", gun, typeof(BoxCollider), typeof(AudioSource));
 		fire.transform.localPosition = new Vector3(0, 0, 0.5f);
 		fire.firePoint = gun;
 		fire.muzzleFlash = World.Add<MeshRenderer>("muzzleFlash", gun).gameObject;
 		fire.startFirePoints = new GameObject[4];
-		for (int i = 0; i < 4; i++) fire.startFirePoints[i] = PlayerLevel.Empty("firePoint" + i, gun, new Vector3(i % 2 * 0.2f - 0.1f, i / 2 * 0.2f - 0.1f, 0.6f)).gameObject;
-		fire.fireSound = AudioClip.Create("minigun", 0.5f);
-		fire.outAmmo = AudioClip.Create("empty", 0.5f);
+		for (int i = 0; i < 4; i++) fire.startFirePoints[i] = World.Empty("firePoint" + i, gun, new Vector3(i % 2 * 0.2f - 0.1f, i / 2 * 0.2f - 0.1f, 0.6f)).gameObject;
+		fire.fireSound = World.Clip("minigun");
+		fire.outAmmo = World.Clip("empty");
 		World.Add<ShotTarget>("target", root, typeof(BoxCollider)).transform.position = gun.position + new Vector3(10, 0, 17.32f);
 		root.Find("target").GetComponent<BoxCollider>().size = Vector3.one * 3;
 	}
 
-	static string Shown(params GUITexture[] digits) { return string.Concat(digits.Where(d => d.texture.name != "n11").Select(d => d.texture.name.Substring(1))); }
+	static string Shown(params GUITexture[] digits) { return string.Concat(digits.Where(d => d.texture.name != "digit11").Select(d => d.texture.name.Substring(5))); }
 
 	[Fact]
 	public void TheMinigunMountsAimsFiresAndIsLeft()
@@ -141,11 +141,9 @@ public class DamageTests
 
 		// Up to the gun: the use icon shows; a touch on it seats the player and hides the
 		// crosshair and the weapons.
-		PlayerLevel.Finger(0, 200, 200, TouchPhase.Began);
-		PlayerLevel.Finger(0, 200, 260, TouchPhase.Moved, 0, 60, frames: 110);
-		PlayerLevel.Finger(0, 200, 260, TouchPhase.Ended);
+		World.Drag(0, 200, 200, 0, 60, 110);
 		Assert.True(icon.enabled);
-		PlayerLevel.Tap(icon.pixelInset.center.x, icon.pixelInset.center.y);
+		World.Tap(icon);
 		Host.Step(2);
 		Assert.Equal(new Vector3(0, 1, 10.5f), player.position);
 		Assert.False(icon.enabled);
@@ -154,17 +152,15 @@ public class DamageTests
 		Assert.False(wm.weapons[5].activeInHierarchy);
 
 		// A drag on the right half turns the gun 0.6 degrees a pixel.
-		PlayerLevel.Finger(1, 900, 400, TouchPhase.Began);
-		PlayerLevel.Finger(1, 950, 400, TouchPhase.Moved, 50, 0);
-		PlayerLevel.Finger(1, 950, 400, TouchPhase.Ended);
+		World.Drag(1, 900, 400, 50, 0);
 		Assert.InRange(gun.eulerAngles.y, 29.9f, 30.1f);
 
 		// Holding the fire button fires along the barrel at the target; the HUD counts the ammo.
 		sentryGunFire fire = gun.GetComponentInChildren(typeof(sentryGunFire)) as sentryGunFire;
 		hudWeaponsNumbers hud = hudWeaponsNumbers.hwn;
-		PlayerLevel.Finger(2, 1132, 132, TouchPhase.Began);
-		PlayerLevel.Finger(2, 1132, 132, TouchPhase.Stationary, frames: 25);
-		PlayerLevel.Finger(2, 1132, 132, TouchPhase.Ended);
+		World.Finger(2, 1132, 132, TouchPhase.Began);
+		World.Finger(2, 1132, 132, TouchPhase.Stationary, frames: 25);
+		World.Finger(2, 1132, 132, TouchPhase.Ended);
 		Host.Step();
 		int shots = 500 - fire.bulletsLeft;
 		Assert.InRange(shots, 9, 11);
@@ -175,16 +171,12 @@ public class DamageTests
 		Assert.Equal(500 - shots, fire.bulletsLeft);
 
 		// Walking off the seat leaves the gun: crosshair and weapon back, drags no longer aim it.
-		PlayerLevel.Finger(0, 200, 200, TouchPhase.Began);
-		PlayerLevel.Finger(0, 200, 140, TouchPhase.Moved, 0, -60, frames: 50);
-		PlayerLevel.Finger(0, 200, 140, TouchPhase.Ended);
+		World.Drag(0, 200, 200, 0, -60, 50);
 		Host.Step(2);
 		Assert.True(crossHair.enabled);
 		Assert.True(wm.weapons[5].activeInHierarchy);
 		Assert.False(wm.weapons[0].activeInHierarchy);
-		PlayerLevel.Finger(1, 900, 400, TouchPhase.Began);
-		PlayerLevel.Finger(1, 950, 400, TouchPhase.Moved, 50, 0);
-		PlayerLevel.Finger(1, 950, 400, TouchPhase.Ended);
+		World.Drag(1, 900, 400, 50, 0);
 		Assert.InRange(gun.eulerAngles.y, 29.9f, 30.1f);
 		Assert.Empty(Host.errors);
 
@@ -194,9 +186,7 @@ public class DamageTests
 		Host.SetAxis("Vertical", 1);
 		Host.StepSeconds(2.3f);
 		Host.SetAxis("Vertical", 0);
-		Host.SetButton("Use", true);
-		Host.Step();
-		Host.SetButton("Use", false);
+		World.Press("Use", 0);
 		Host.SetAxis("Mouse X", 1);
 		Host.Step(5);
 		Host.SetAxis("Mouse X", 0);

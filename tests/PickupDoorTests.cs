@@ -32,7 +32,7 @@ internal static class ObjectsLevel
 		World.Ground(root);
 		Camera cam = World.Player(root, Vector3.up, 0.6f, typeof(playerDamageRecevier));
 		player = cam.transform.parent;
-		World.FullHealth(player.GetComponent<playerDamageRecevier>());
+		World.FullHealth(player.GetComponent<playerDamageRecevier>(), cam);
 		wm = World.Weapons(cam);
 		wm.range = 2;
 

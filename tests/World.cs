@@ -50,6 +50,15 @@ public static class World
 		return g;
 	}
 
+	/// An empty child at the local position `at`.
+	public static Transform Empty(string name, Transform parent, Vector3 at = default(Vector3))
+	{
+		Transform t = new GameObject(name).transform;
+		t.parent = parent;
+		t.localPosition = at;
+		return t;
+	}
+
 	/// A trigger box of `size` at `at` carrying the script T.
 	public static T Trigger<T>(string name, Transform parent, Vector3 at, Vector3 size) where T : Component
 	{
@@ -110,11 +119,14 @@ public static class World
 		return icon;
 	}
 
-	/// Full health (100 of 100) and a hurt sound.
-	public static void FullHealth(playerDamageRecevier pdr)
+	/// The player's damage receiver at full health (100 of 100) with a hurt sound, and the cameras
+	/// it switches between: the main one and, at death, a copy of the death camera prefab.
+	public static void FullHealth(playerDamageRecevier pdr, Camera cam)
 	{
 		pdr.hitPoints = pdr.origHitPoints = pdr.hitPointsMax = 100;
 		pdr.hurtSounds = new[] { Clip("hurt") };
+		pdr.mainCamera = cam.gameObject;
+		pdr.deathCamera = Host.Prefab(Obj("deathCamera", null, Vector3.zero, typeof(Camera), typeof(deathCamera)));
 	}
 
 	/// The health bar: healthBarIcon with its front and back GUITextures and the pause button
@@ -137,6 +149,17 @@ public static class World
 		return b;
 	}
 
+	/// The in-game menu: ingameMenu with its three buttons, the pause button and the fades.
+	public static ingameMenu Menu(Transform parent, GUITexture pause)
+	{
+		ingameMenu menu = Add<ingameMenu>("ingameMenu", parent);
+		menu.allGUI = new[] { "continueIngame", "mainMenu", "goToMainMenu" }.Select(n => Add<GUITexture>(n, menu.transform, typeof(buttonProperties))).ToArray();
+		menu.pauseButtonGUItextrure = pause;
+		menu.fadeGUI = Add<GUITexture>("fade", parent);
+		menu.menuFadeTexture = Add<GUITexture>("menuFade", parent);
+		return menu;
+	}
+
 	/// A ground 200 x 200 whose top is at y 0.
 	public static void Ground(Transform root)
 	{
@@ -151,6 +174,13 @@ public static class World
 		sc.playerPrefab = player;
 		sc.pointToSpawPlayer = spawns.Select((at, i) => Obj("spawn" + i, parent, at).transform).ToArray();
 		return sc;
+	}
+
+	/// The hit effects sceneControll hands the weapons: prefabs named as the surfaces, the second selected.
+	public static void Hits(sceneControll sc, params string[] surfaces)
+	{
+		sc.shootHitsList = surfaces.Select(n => Host.Prefab(new GameObject(n))).ToArray();
+		sc.shootHitSelected = sc.shootHitsList[1];
 	}
 
 	/// The subtitle and save-notice GUITexts with subtitlesManager, and textReader with its 29 dialogues.
@@ -201,6 +231,14 @@ public static class World
 	{
 		Finger(0, x, y, TouchPhase.Began);
 		Finger(0, x, y, TouchPhase.Ended);
+	}
+
+	/// A finger put down at (x, y), moved by (dx, dy) and held there `frames` frames, then lifted.
+	public static void Drag(int id, float x, float y, float dx, float dy, int frames = 1)
+	{
+		Finger(id, x, y, TouchPhase.Began);
+		Finger(id, x + dx, y + dy, TouchPhase.Moved, dx, dy, frames);
+		Finger(id, x + dx, y + dy, TouchPhase.Ended);
 	}
 
 	/// A tap on the centre of a GUITexture.
