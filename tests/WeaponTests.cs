@@ -12,7 +12,8 @@ public class WeaponTests
 		public weaponManager wm;
 		public Camera camera;
 		public GUITexture icon, zoom;
-		public Texture2D[] icons, digits;
+		public Texture2D[] icons;
+		public Texture[] digits;
 		public GUITexture[] number;   // number1..number6 at 1..6
 		public AIZombieV2 zombie;
 		public Transform wall, head;
@@ -30,13 +31,9 @@ public class WeaponTests
 		string[] keys = { "cz75Bulletsleft", "cz75Clip", "ak47Bulletsleft", "ak47Clip", "shotgunBulletsleft", "shotgunClip" };
 		for (int i = 0; i < ammo.Length; i++) PlayerPrefs.SetInt(" " + keys[i], ammo[i]);
 		Level l = new Level();
-		Scenes.Register(n => Build(l, zombieZ));
-		Host.StartLevel(2);
-		Host.StepSeconds(3);   // the save loads after a second, then the weapon is drawn
+		World.Play(2, n => Build(l, zombieZ), 3);   // the save loads after a second, then the weapon is drawn
 		return l;
 	}
-
-	static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
 
 	static T Box<T>(string name, Transform parent, Vector3 at, Vector3 size, string texture) where T : Renderer
 	{
@@ -44,7 +41,7 @@ public class WeaponTests
 		c.transform.position = at;
 		c.size = size;
 		T r = c.GetComponent<T>();
-		r.sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = Tex(texture) };
+		r.sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = World.Tex(texture) };
 		return r;
 	}
 
@@ -56,18 +53,11 @@ public class WeaponTests
 		return c;
 	}
 
-	static Transform Empty(string name, Transform parent)
+	static T Weapon<T>(GameObject slot) where T : Component
 	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent;
-		t.localPosition = Vector3.zero;
-		return t;
-	}
-
-	static T Weapon<T>(GameObject[] slots, int slot, string name, Transform parent) where T : Component
-	{
-		T w = At<T>(name, parent, typeof(Animator), typeof(AudioSource));
-		slots[slot] = w.gameObject;
+		T w = slot.AddComponent<T>();
+		slot.AddComponent<Animator>();
+		slot.AddComponent<AudioSource>();
 		return w;
 	}
 
@@ -76,38 +66,19 @@ public class WeaponTests
 
 	static void Build(Level l, float zombieZ)
 	{
-		AudioClip clip = AudioClip.Create("sound", 0.3f);
-		GameObject[] effects = { new GameObject("zombie"), new GameObject("concrete"), new GameObject("metal") };
+		AudioClip clip = World.Clip("sound", 0.3f);
 		Transform root = new GameObject("level").transform;
-
-		sceneControll sc = World.Add<sceneControll>("sceneControll", root);
-		Transform player = World.Add<Rigidbody>("player", root, typeof(CapsuleCollider), typeof(playerDamageRecevier), typeof(MouseLookTouch)).transform;
-		player.gameObject.tag = "Player";
-		player.position = new Vector3(0, 1, 0);
+		l.camera = World.Player(root, Vector3.up, 0.6f, typeof(playerDamageRecevier), typeof(MouseLookTouch));
+		Transform player = l.camera.transform.parent;
 		player.GetComponent<MouseLookTouch>().axes = RotationAxes.MouseX;
-		l.camera = At<Camera>("camera", player, typeof(MouseLookTouch));
-		l.camera.gameObject.tag = "MainCamera";
-		l.camera.transform.localPosition = new Vector3(0, 0.6f, 0);
-		l.camera.GetComponent<MouseLookTouch>().axes = RotationAxes.MouseY;
-		BoxCollider floor = World.Add<BoxCollider>("floor", root);
-		floor.size = new Vector3(50, 1, 50);
-		floor.transform.position = new Vector3(0, -0.5f, 0);
-		Transform spawn = Empty("spawn", root);
-		spawn.position = player.position;
-		sc.cameraMain = l.camera;
-		sc.shootHitsList = effects;
-		sc.shootHitSelected = effects[1];
-		sc.playerPrefab = player;
-		sc.pointToSpawPlayer = new[] { spawn };
+		l.camera.gameObject.AddComponent<MouseLookTouch>().axes = RotationAxes.MouseY;
+		World.Ground(root);
+		World.Hits(World.Control(root, l.camera, player, player.position), "zombie", "concrete", "metal");
 
 		// The weapons, all of them aiming from the camera.
-		l.wm = At<weaponManager>("weapons", l.camera.transform);
-		l.wm.cameraPlayer = l.camera;
-		l.wm.weaponsList = new int[7];
-		GameObject[] slots = l.wm.weapons = new GameObject[7];
-		Transform w = l.wm.transform;
-		slots[0] = Empty("hands", w).gameObject;
-		crowbar bar = Weapon<crowbar>(slots, 1, "crowbar", w);
+		l.wm = World.Weapons(l.camera);
+		GameObject[] slots = l.wm.weapons;
+		crowbar bar = Weapon<crowbar>(slots[1]);
 		bar.crowbarObject = Mesh(bar);
 		bar.fireSound = clip;
 		l.crowbar = bar.GetComponent<Animator>();
@@ -119,26 +90,22 @@ public class WeaponTests
 		edge.size = new Vector3(0.8f, 0.3f, 0.3f);
 		l.head = thick.transform;
 		l.head.localPosition = new Vector3(0, 0, 0.5f);
-		ak47 ak = Weapon<ak47>(slots, 2, "ak47", w);
+		ak47 ak = Weapon<ak47>(slots[2]);
 		ak.akObject = Mesh(ak); ak.akSObject = Mesh(ak); ak.muzzleFlash = Flash(ak); ak.cam = l.camera.transform;
-		slots[3] = Empty("grenade", w).gameObject;
-		slots[4] = Empty("bomb", w).gameObject;
-		cz75 cz = Weapon<cz75>(slots, 5, "cz75", w);
+		cz75 cz = Weapon<cz75>(slots[5]);
 		cz.akObject = Mesh(cz); cz.muzzleFlash = Flash(cz); cz.cam = l.camera.transform; cz.bulletsPerClip = 12;
-		shotgun sg = Weapon<shotgun>(slots, 6, "shotgun", w);
+		shotgun sg = Weapon<shotgun>(slots[6]);
 		sg.akObject = Mesh(sg); sg.muzzleFlash = Flash(sg); sg.muzzleFlashSecond = Flash(sg); sg.cam = l.camera.transform;
-		sg.shotDirection = Empty("shotDirection", sg.transform);
-		sg.shotPosition = Empty("shotPosition", sg.transform);
-		sg.shotPosition.localPosition = new Vector3(0, 0, 1);
+		sg.shotDirection = World.Empty("shotDirection", sg.transform);
+		sg.shotPosition = World.Empty("shotPosition", sg.transform, new Vector3(0, 0, 1));
 
 		// The HUD: weapon icon, six ammo digits, the touch buttons.
-		l.icon = World.Add<GUITexture>("weaponIcon", root, typeof(weasponsHUD));
-		l.icon.GetComponent<weasponsHUD>().weaponsIcons = l.icons = Enumerable.Range(0, 7).Select(i => Tex("icon" + i)).ToArray();
-		hudWeaponsNumbers hud = World.Add<hudWeaponsNumbers>("ammo", root);
-		hud.numbers = l.digits = Enumerable.Range(0, 12).Select(i => Tex("digit" + i)).ToArray();
-		l.number = Enumerable.Range(0, 7).Select(i => i == 0 ? null : World.Add<GUITexture>("number" + i, root)).ToArray();
-		hud.number1 = l.number[1]; hud.number2 = l.number[2]; hud.number3 = l.number[3];
-		hud.number4 = l.number[4]; hud.number5 = l.number[5]; hud.number6 = l.number[6];
+		weasponsHUD icon = World.Icon(root);
+		l.icon = icon.GetComponent<GUITexture>();
+		l.icons = icon.weaponsIcons;
+		hudWeaponsNumbers hud = World.Digits(root);
+		l.digits = hud.numbers;
+		l.number = new[] { null, hud.number1, hud.number2, hud.number3, hud.number4, hud.number5, hud.number6 };
 		touchControll tc = World.Add<touchControll>("touch", root);
 		tc.guiWeaponsButton = l.icon;
 		l.zoom = tc.guiZoomButton = World.Add<GUITexture>("zoomButton", root, typeof(zoomButton));
@@ -157,38 +124,19 @@ public class WeaponTests
 		l.zombie.attackSopunds = l.zombie.walkSounds = l.zombie.diedSounds = new[] { clip };
 		l.zombie.playerTransform = player;
 		l.zombie.playerTarget = l.camera.transform;
-		l.zombie.waypointContainer = Empty("waypoints", root);
-		Transform point = Empty("point", l.zombie.waypointContainer);
-		point.position = l.zombie.transform.position;
+		l.zombie.waypointContainer = World.Empty("waypoints", root);
+		World.Obj("point", l.zombie.waypointContainer, l.zombie.transform.position);
 		Box<SkinnedMeshRenderer>("spine", l.zombie.transform, new Vector3(0, 1.6f, zombieZ), new Vector3(0.4f, 0.8f, 0.4f), "zombie_giant").gameObject.AddComponent<damegeRecevier>();
 		Box<SkinnedMeshRenderer>("arm", l.zombie.transform, new Vector3(0.3f, 1.6f, zombieZ), new Vector3(0.2f, 0.8f, 0.4f), "zombie_giant").gameObject.AddComponent<damegeRecevier>();
 		l.wall = Box<MeshRenderer>("wall", root, new Vector3(0, 1.6f, 3), new Vector3(40, 40, 0.2f), "metal_door").transform;
 	}
 
-	static void Press(string button, int frames = 10)
-	{
-		Host.SetButton(button, true); Host.Step();
-		Host.SetButton(button, false); Host.Step(frames);
-	}
-
-	static void Tap(GUITexture button)
-	{
-		Rect r = button.pixelInset;
-		Vector2 at = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Began }); Host.Step();
-		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Ended }); Host.Step();
-		Host.SetTouches();
-		Host.Step(20);
-	}
+	static void Press(string button, int frames = 10) { World.Press(button, frames); }
 
 	static void Swipe(Level l, float dx)
 	{
-		Rect r = l.icon.pixelInset;
-		Vector2 from = new Vector2(r.x + r.width / 2 - dx, r.y + r.height / 2);
-		Host.SetTouches(new Touch { position = from, phase = TouchPhase.Began }); Host.Step();
-		Host.SetTouches(new Touch { position = from + new Vector2(dx, 0), deltaPosition = new Vector2(dx, 0), phase = TouchPhase.Moved }); Host.Step();
-		Host.SetTouches(new Touch { position = from + new Vector2(dx, 0), phase = TouchPhase.Ended }); Host.Step();
-		Host.SetTouches();
+		Vector2 to = l.icon.pixelInset.center;
+		World.Drag(0, to.x - dx, to.y, dx, 0);
 		Host.Step(20);   // past the double-tap window
 	}
 
@@ -220,11 +168,13 @@ public class WeaponTests
 		Swipe(l, 30); Held(l, 2);
 		Swipe(l, 30); Held(l, 5);
 		Swipe(l, -30); Held(l, 2);
-		Tap(l.zoom);
+		World.Tap(l.zoom);
+		Host.Step(20);
 		Assert.Equal(35, l.camera.fieldOfView);
 		Swipe(l, -30); Held(l, 1);
 		Assert.Equal(60, l.camera.fieldOfView);
-		Tap(l.zoom);
+		World.Tap(l.zoom);
+		Host.Step(20);
 		Assert.Equal(60, l.camera.fieldOfView);
 	}
 
