@@ -18,24 +18,19 @@ public class TurretArenaTests
 			gun = World.Add<sentryGunAI>("sentryGun", Enemies.root, typeof(AudioSource));
 			gun.gameObject.layer = 9;
 			gun.mask = 1;
-			gun.fireSoundClip = Enemies.Clip("fire");
-			gun.headRotate = new GameObject("head");
-			gun.headRotate.transform.parent = gun.transform;
-			gun.headRotate.transform.localPosition = Vector3.up;
+			gun.fireSoundClip = World.Clip("fire");
+			gun.headRotate = World.Empty("head", gun.transform, Vector3.up).gameObject;
 			gun.topPart = World.Add<MeshRenderer>("top", gun.headRotate.transform, typeof(MeshCollider)).transform;
 			gun.topPart.gameObject.layer = 9;
 			gun.tube = World.Add<MeshRenderer>("tube", gun.headRotate.transform).transform;
 			gun.muzzleFlash = World.Add<MeshRenderer>("flash", gun.headRotate.transform).gameObject;
 			gun.muzzleFlash.renderer.enabled = false;
-			gun.camaraPoint = new GameObject("cameraPoint").transform;
-			gun.camaraPoint.parent = gun.transform;
-			gun.camaraPoint.localPosition = new Vector3(0, 1.1f, 0);
+			gun.camaraPoint = World.Empty("cameraPoint", gun.transform, new Vector3(0, 1.1f, 0));
 			for (int i = 0; i < 4; i++)
 			{
-				gun.startFirePoints[i] = new GameObject("barrel" + i);
-				gun.startFirePoints[i].transform.parent = gun.headRotate.transform;
-				gun.startFirePoints[i].transform.localPosition = Vector3.zero;
-				gun.startFirePoints[i].transform.localRotation = Quaternion.Euler(90, 0, 0);
+				Transform barrel = World.Empty("barrel" + i, gun.headRotate.transform);
+				barrel.localRotation = Quaternion.Euler(90, 0, 0);
+				gun.startFirePoints[i] = barrel.gameObject;
 			}
 			gun.AITargetsEnemies = gun.transform;
 			gun.targets = new[] { Enemies.player.transform };
@@ -45,7 +40,7 @@ public class TurretArenaTests
 		Host.Step(2);
 	}
 
-	int Hits { get { return Object.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == "concrete(Clone)"); } }
+	int Hits { get { return World.Clones("concrete").Length; } }
 
 	[Fact]
 	public void TheTurretWakesForThePlayerTurnsAndFiresAtHimAndStopsWhenHeDies()

@@ -178,18 +178,13 @@ public class WeaponTests
 		Assert.Equal(60, l.camera.fieldOfView);
 	}
 
-	static GameObject[] Effects(string surface)
-	{
-		return Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.name == surface + "(Clone)").Select(t => t.gameObject).ToArray();
-	}
-
 	[Fact]
 	public void FirearmsHitWhatTheRayMeetsWithTheEffectOfItsTextureCountDownAndReload()
 	{
 		Level l = Start(RuntimePlatform.WindowsPlayer, 5, 2, 2, 1, 40, 2, 1, 4);
 		Press("Fire1");
 		Assert.Equal(95, l.zombie.hitPoints);
-		GameObject blood = Effects("zombie").Single();
+		GameObject blood = World.Clones("zombie").Single();
 		Assert.Null(blood.transform.parent);
 		Assert.Equal(new Vector3(0, 1.6f, 1.8f), blood.transform.position);
 		Assert.Equal(1, l.wm.cz75Bulletsleft);
@@ -210,13 +205,13 @@ public class WeaponTests
 		Press("Fire1");
 		Assert.Equal(90, l.zombie.hitPoints);
 		Assert.Equal(39, l.wm.ak47Bulletsleft);
-		Assert.Equal(2, Effects("zombie").Length);
+		Assert.Equal(2, World.Clones("zombie").Length);
 
 		Press("Weapon6", 85);
 		Press("Fire1");
 		Assert.Equal(0, l.wm.shotgunBulletsleft);
-		int pelletsOnZombie = Effects("zombie").Length - 2;
-		GameObject[] onWall = Effects("metal");
+		int pelletsOnZombie = World.Clones("zombie").Length - 2;
+		GameObject[] onWall = World.Clones("metal");
 		Assert.Equal(10, pelletsOnZombie + onWall.Length);   // ten pellets a shot
 		Assert.True(onWall.Length > 0);
 		Assert.All(onWall, e => Assert.Same(l.wall, e.transform.parent));

@@ -200,6 +200,9 @@ public static class World
 
 	public static T[] All<T>() where T : Component { return (T[])UnityEngine.Object.FindObjectsOfType(typeof(T)); }
 
+	/// The copies of the prefab named `name` in the scene.
+	public static GameObject[] Clones(string name) { return All<Transform>().Where(t => t.name == name + "(Clone)").Select(t => t.gameObject).ToArray(); }
+
 	/// The name of the texture the named GUITexture shows.
 	public static string Texture(string gui) { return Find<GUITexture>(gui).texture.name; }
 

@@ -11,7 +11,6 @@ static class Enemies
 {
 	public static Transform root;
 	public static playerDamageRecevier player;
-	public static AudioClip Clip(string name) { return AudioClip.Create(name, 0.5f); }
 
 	public static T Box<T>(string name, Transform parent, Vector3 at, Vector3 size, int layer = 0, bool trigger = false) where T : Component
 	{
@@ -20,44 +19,21 @@ static class Enemies
 		return typeof(T) == typeof(BoxCollider) ? (T)(Component)box : (T)box.gameObject.AddComponent(typeof(T));
 	}
 
-	/// The level root, the ground, the player standing at `at` and the scene controller.
+	/// The level root, the ground, the player standing at `at` with its HUD, and the scene controller.
 	public static void Level(Vector3 at)
 	{
 		root = new GameObject("level").transform;
-		Box<BoxCollider>("ground", root, new Vector3(0, -0.5f, 0), new Vector3(200, 1, 200));
-		Rigidbody body = World.Add<Rigidbody>("player", root, typeof(CapsuleCollider), typeof(FPSWalkerTouch), typeof(playerDamageRecevier));
-		body.tag = "Player";
-		body.transform.position = at + Vector3.up;
-		player = body.GetComponent<playerDamageRecevier>();
-		player.hitPoints = player.origHitPoints = player.hitPointsMax = 100;
-		player.hurtSounds = new[] { Clip("hurt") };
-		Camera cam = World.Add<Camera>("camera", body.transform);
-		cam.tag = "MainCamera";
-		player.mainCamera = cam.gameObject;
-		player.deathCamera = Host.Prefab(new GameObject("deathCamera"));
-		weaponManager wm = World.Add<weaponManager>("weapons", cam.transform);
-		wm.cameraPlayer = cam; wm.weapons = new GameObject[0]; wm.weaponsList = new int[7];
-		World.Add<bloodyScreen>("blood", root).bloodyGUI = World.Add<GUITexture>("bloodGUI", root);
-		healthBarIcon bar = World.Add<healthBarIcon>("healthBar", root);
-		bar.guiTextureObjectFor = World.Add<GUITexture>("healthFor", root);
-		bar.guiTextureObjectBack = World.Add<GUITexture>("healthBack", root);
-		bar.pauseButton = World.Add<GUITexture>("pause", root);
+		World.Ground(root);
+		Camera cam = World.Player(root, at + Vector3.up, 0.6f, typeof(FPSWalkerTouch), typeof(playerDamageRecevier));
+		player = cam.transform.parent.GetComponent<playerDamageRecevier>();
+		World.FullHealth(player, cam);
+		World.Weapons(cam);
+		World.Blood(root);
 		// The in-game menu (J21) only lends its instance and fields here.
-		ingameMenu menu = World.Add<ingameMenu>("menu", root);
-		menu.enabled = false;
-		menu.allGUI = new[] { World.Add<GUITexture>("continueIngame", root), World.Add<GUITexture>("mainMenu", root), World.Add<GUITexture>("goToMainMenu", root) };
-		menu.pauseButtonGUItextrure = bar.pauseButton;
-		menu.fadeGUI = World.Add<GUITexture>("fade", root);
-		menu.menuFadeTexture = World.Add<GUITexture>("menuFade", root);
+		World.Menu(root, World.HealthBar(root).pauseButton).enabled = false;
 
-		sceneControll sc = World.Add<sceneControll>("sceneControll", root);
-		sc.cameraMain = cam;
-		sc.playerPrefab = body.transform;
-		sc.pointToSpawPlayer = new[] { new GameObject("spawn").transform };
-		sc.pointToSpawPlayer[0].parent = root;
-		sc.pointToSpawPlayer[0].position = body.transform.position;
-		sc.shootHitsList = new[] { Host.Prefab(new GameObject("blood")), Host.Prefab(new GameObject("concrete")) };
-		sc.shootHitSelected = sc.shootHitsList[1];
+		sceneControll sc = World.Control(root, cam, player.transform, player.transform.position);
+		World.Hits(sc, "blood", "concrete");
 		sc.zombieRagddols = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
@@ -81,10 +57,10 @@ static class Enemies
 		z.mask = 1;
 		z.waypointContainer = waypoints;
 		z.playerTarget = z.playerTransform = player.transform;
-		z.attackSopunds = new[] { Clip("attack") };
-		z.walkSounds = new[] { Clip("walk") };
-		z.diedSounds = new[] { Clip("died") };
-		z.skinTexture = new Texture2D(1, 1) { name = "skin" + name };
+		z.attackSopunds = new[] { World.Clip("attack") };
+		z.walkSounds = new[] { World.Clip("walk") };
+		z.diedSounds = new[] { World.Clip("died") };
+		z.skinTexture = World.Tex("skin" + name);
 		Box<damegeRecevier>("body", z.transform, new Vector3(0, 1, 0), new Vector3(0.6f, 1.2f, 0.4f), 8).tag = "Enemy";
 		Box<damegeRecevier>("head", z.transform, new Vector3(0, 1.75f, 0), new Vector3(0.3f, 0.3f, 0.3f), 8).headPart = true;
 		if (!inArea) return z;
@@ -95,10 +71,8 @@ static class Enemies
 
 	public static Transform Points(string name, params Vector3[] points)
 	{
-		Transform c = new GameObject(name).transform;
-		c.parent = root;
-		foreach (Vector3 p in points) new GameObject("point").transform.parent = c;
-		for (int i = 0; i < points.Length; i++) c.GetChild(i).position = points[i];
+		Transform c = World.Empty(name, root);
+		foreach (Vector3 p in points) World.Obj("point", c, p);
 		return c;
 	}
 
@@ -214,7 +188,7 @@ public class ZombieTests
 
 		Assert.True(zombie == null);
 		// Dead, it ignored the last shot: one ragdoll, the "gi" one, where it fell, in its skin.
-		ragdollDestroy ragdoll = Object.FindObjectsOfType(typeof(ragdollDestroy)).Cast<ragdollDestroy>().Single();
+		ragdollDestroy ragdoll = World.All<ragdollDestroy>().Single();
 		Assert.Equal("ragdoll0(Clone)", ragdoll.name);
 		Assert.True(ragdoll.transform.position == at);
 		Assert.Equal("skingiZombie", ragdoll.renderer.material.mainTexture.name);
@@ -233,9 +207,9 @@ public class ZombieTests
 			old = World.Add<AiZombie>("oldZombie", Enemies.root, typeof(NavMeshAgent), typeof(AudioSource));
 			old.waypointContainer = Enemies.Points("waypoints", new Vector3(0, 0, 0), new Vector3(12, 0, 0), new Vector3(12, 0, 12));
 			old.playerTarget = World.Add<CapsuleCollider>("player", Enemies.root).transform;
-			old.zombieSoundsWalk = new[] { Enemies.Clip("w0"), Enemies.Clip("w1"), Enemies.Clip("w2"), Enemies.Clip("w3") };
-			old.AiWarnedSounds = new[] { Enemies.Clip("warned") };
-			old.AiAttackSounds = new[] { Enemies.Clip("attack") };
+			old.zombieSoundsWalk = new[] { World.Clip("w0"), World.Clip("w1"), World.Clip("w2"), World.Clip("w3") };
+			old.AiWarnedSounds = new[] { World.Clip("warned") };
+			old.AiAttackSounds = new[] { World.Clip("attack") };
 		});
 		List<Transform> visited = new List<Transform>();
 		for (int i = 0; i < 800; i++)
@@ -288,7 +262,7 @@ public class ZombieTests
 			creator.createThis = new[] { Host.Prefab(HordeZombie().gameObject) };
 		});
 		Host.StepSeconds(1.5f);
-		ZombieBasicBehavior[] horde = Object.FindObjectsOfType(typeof(ZombieBasicBehavior)).Cast<ZombieBasicBehavior>().ToArray();
+		ZombieBasicBehavior[] horde = World.All<ZombieBasicBehavior>();
 		Assert.InRange(horde.Length, 2, 3);
 		foreach (ZombieBasicBehavior z in horde)
 		{
@@ -305,7 +279,7 @@ public class ZombieTests
 			foreach (ZombieBasicBehavior z in horde) { Play(z); states.Add(z.zombieState); }
 		}
 		Assert.True(states.Count >= 3);
-		Assert.True(Object.FindObjectsOfType(typeof(ZombieBasicBehavior)).Length > 25);
+		Assert.True(World.All<ZombieBasicBehavior>().Length > 25);
 	}
 
 	[Fact]
@@ -336,7 +310,7 @@ public class ZombieTests
 		Assert.Equal(7, z.zombieState);
 		Host.Step(2);
 		Play(z);
-		Assert.Equal(3, GameObject.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == "blood(Clone)"));
+		Assert.Equal(3, World.Clones("blood").Length);
 		Host.StepSeconds(1.5f);
 		Assert.True(z == null);
 	}
