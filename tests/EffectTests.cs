@@ -12,7 +12,7 @@ public class EffectTests
 		KicsitMozgatoBasz prop = null;
 		LookatTarget lamp = null;
 		destroyThisTimed smoke = null;
-		Texture[] textures = { new Texture2D(1, 1) { name = "a" }, new Texture2D(1, 1) { name = "b" }, new Texture2D(1, 1) { name = "c" } };
+		Texture[] textures = World.Textures("skin", 3);
 		World.Reset();
 		Host.Build(() =>
 		{
@@ -24,8 +24,7 @@ public class EffectTests
 			prop = World.Add<KicsitMozgatoBasz>("prop");
 			prop.transform.position = new Vector3(2, 0, 3);
 			lamp = World.Add<LookatTarget>("lamp");
-			lamp.lookatTarget = new GameObject("target");
-			lamp.lookatTarget.transform.position = new Vector3(5, 0, 5);
+			lamp.lookatTarget = World.Obj("target", null, new Vector3(5, 0, 5));
 			cam.GetComponent<wordToSCreen>().target = lamp.lookatTarget.transform;
 			smoke = World.Add<destroyThisTimed>("smoke");
 			smoke.destroyTime = 2;

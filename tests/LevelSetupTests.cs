@@ -24,11 +24,7 @@ public class LevelQualityTests
 			GameObject root = new GameObject("level");
 			camera = World.Add<Camera>("camera", root.transform);
 			camera.tag = "MainCamera";
-			player = new GameObject("player").transform;
-			player.parent = root.transform;
-			spawn = new GameObject("spawn0").transform;
-			spawn.parent = root.transform;
-			spawn.position = new Vector3(5, 0, 7);
+			player = World.Empty("player", root.transform);
 
 			sun = World.Add<Light>("sun", root.transform, typeof(lightsSetupScene));
 			sun.shadows = LightShadows.Soft;
@@ -45,10 +41,7 @@ public class LevelQualityTests
 			crate = World.Add<MeshRenderer>("crate", root.transform, typeof(qualitySettingsObjects)).GetComponent<qualitySettingsObjects>();
 			crate.normalMaps = true;
 
-			sceneControll sc = root.AddComponent<sceneControll>();
-			sc.cameraMain = camera;
-			sc.playerPrefab = player;
-			sc.pointToSpawPlayer = new[] { spawn };
+			spawn = World.Control(root.transform, camera, player, new Vector3(5, 0, 7)).pointToSpawPlayer[0];
 		});
 		Host.Step(2);
 	}
@@ -99,40 +92,16 @@ public class LevelQualityTests
 // menu's button reloads the level.
 public class PauseMenuTests
 {
-	static readonly string[] MenuNames = { "continueIngame", "mainMenu", "goToMainMenu" };
-
 	static void Level()
 	{
 		Transform root = new GameObject("level").transform;
-		ingameMenu menu = World.Add<ingameMenu>("ingameMenu", root);
-		menu.allGUI = new GUITexture[3];
-		for (int i = 0; i < 3; i++) menu.allGUI[i] = World.Add<GUITexture>(MenuNames[i], menu.transform, typeof(buttonProperties));
-		menu.pauseButtonGUItextrure = World.Add<GUITexture>("pauseButton", root, typeof(pauseButton));
-		menu.fadeGUI = World.Add<GUITexture>("fade", root);
-		menu.menuFadeTexture = World.Add<GUITexture>("menuFade", root);
-
-		Camera camera = World.Add<Camera>("camera", root, typeof(MouseLookTouch));
-		camera.tag = "MainCamera";
-		weaponManager weapons = World.Add<weaponManager>("weapons", camera.transform);
-		weapons.cameraPlayer = camera;
-		weapons.weapons = new GameObject[0];
-		weapons.weaponsList = new int[7];
-
-		healthBarIcon bar = World.Add<healthBarIcon>("healthBar", root);
-		bar.guiTextureObjectFor = World.Add<GUITexture>("healthFor", bar.transform);
-		bar.guiTextureObjectBack = World.Add<GUITexture>("healthBack", bar.transform);
-		bar.pauseButton = menu.pauseButtonGUItextrure;
-
-		playerDamageRecevier player = World.Add<playerDamageRecevier>("player", root, typeof(Rigidbody), typeof(CapsuleCollider), typeof(bloodyScreen));
-		player.tag = "Player";
-		player.hitPoints = player.origHitPoints = 100;
-		player.hurtSounds = new[] { AudioClip.Create("hurt", 0.5f) };
-		player.mainCamera = camera.gameObject;
-		player.GetComponent<bloodyScreen>().bloodyGUI = World.Add<GUITexture>("blood", root);
-		GameObject deathCam = new GameObject("deathCameraPrefab");
-		deathCam.AddComponent<deathCamera>();
-		deathCam.SetActive(false);
-		player.deathCamera = deathCam;
+		Camera camera = World.Player(root, Vector3.zero, 0, typeof(playerDamageRecevier));
+		camera.gameObject.AddComponent<MouseLookTouch>();
+		World.FullHealth(camera.transform.parent.GetComponent<playerDamageRecevier>(), camera);
+		World.Weapons(camera);
+		ingameMenu menu = World.Menu(root, World.Add<GUITexture>("pauseButton", root, typeof(pauseButton)));
+		World.HealthBar(root, menu.pauseButtonGUItextrure);
+		World.Blood(root);
 	}
 
 	static ingameMenu Start(RuntimePlatform platform)
@@ -143,12 +112,6 @@ public class PauseMenuTests
 		Host.StartLevel(3);
 		Host.Step(2);
 		return ingameMenu.im;
-	}
-
-	static void Escape()
-	{
-		Host.SetButton("Escape", true); Host.Step();
-		Host.SetButton("Escape", false); Host.Step();
 	}
 
 	static bool[] Shown(ingameMenu menu)
@@ -182,7 +145,7 @@ public class PauseMenuTests
 		World.ClickOn("continueIngame");
 		AssertPaused(menu, false);
 
-		Escape();
+		World.Press("Escape");
 		AssertPaused(menu, true);
 		World.ClickOn("mainMenu");
 		Assert.True(menu.modalWindow);
@@ -199,7 +162,7 @@ public class PauseMenuTests
 	{
 		ingameMenu menu = Start(RuntimePlatform.WindowsPlayer);
 		Host.StepSeconds(7);
-		Escape();
+		World.Press("Escape");
 		Host.Click(1200, 100);
 		Host.Step(2);
 		AssertPaused(menu, true);
@@ -224,7 +187,7 @@ public class PauseMenuTests
 		Host.StepSeconds(2.5f);
 		AssertPaused(menu, true);
 		Assert.Equal("loadGame_en", menu.allGUI[0].texture.name);
-		Escape();
+		World.Press("Escape");
 		Assert.True(menu.gamePause);
 
 		World.ClickOn("continueIngame");
