@@ -52,13 +52,11 @@ public class CheckpointTests
 		World.Digits(root);
 
 		// Pickups tagged Item, taken by standing in front of them (z 3.6) looking at them.
-		cz75PickUp pistol = SaveLevel.Trigger<cz75PickUp>("cz75PickUp", 5, 5);
-		pistol.tag = "Item";
+		cz75PickUp pistol = World.Item<cz75PickUp>("cz75PickUp", root, new Vector3(5, 0, 5), Vector3.one * 2);
 		pistol.positionInInventory = 5;
 		pistol.pickSound = clip;
-		pistol.akObject = World.Add<MeshRenderer>("cz75Mesh", pistol.transform).gameObject;
-		crowbarPickUp crowbar = SaveLevel.Trigger<crowbarPickUp>("crowbarPickUp", 15, 5);
-		crowbar.tag = "Item";
+		pistol.akObject = pistol.transform.GetChild(0).gameObject;
+		crowbarPickUp crowbar = World.Item<crowbarPickUp>("crowbarPickUp", root, new Vector3(15, 0, 5), Vector3.one * 2);
 		crowbar.pickSound = clip;
 		crowbar.gameObject.AddComponent<MeshRenderer>();
 

@@ -46,7 +46,7 @@ public class DamageTests
 		Host.StepSeconds(0.5f);
 		Assert.Equal(p, FPSWalkerTouch.fw.transform.position);
 		Assert.False(weaponManager.wm.gameObject.activeInHierarchy);
-		Assert.Single(Object.FindObjectsOfType(typeof(deathCamera)).Cast<deathCamera>(), c => c.transform.root == PlayerLevel.root);
+		Assert.Single(World.All<deathCamera>(), c => c.transform.root == PlayerLevel.root);
 		Host.StepSeconds(3);
 		Assert.True(Blood.enabled);
 		Assert.Equal(0, bar.pixelInset.width);
@@ -66,17 +66,12 @@ public class DamageTests
 	[Fact]
 	public void AHealthPackHealsUpToTheMaximumAndGodModeTakesNoPoints()
 	{
-		MeshRenderer pack = null;
+		Renderer pack = null;
 		PlayerLevel.Start(RuntimePlatform.WindowsPlayer, root =>
 		{
 			Wire(root, 3.5f, 1);
 			Wire(root, 17, 6);
-			addHealth health = World.Trigger<addHealth>("healthPack", root, new Vector3(0, 1.7f, 10), new Vector3(2, 3, 2));
-			health.tag = "Item";
-			health.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-			pack = World.Add<MeshRenderer>("healthPackMesh", health.transform, typeof(BoxCollider));
-			health.entityObject = pack.gameObject;
-			health.pickSound = World.Clip("pick");
+			pack = World.HealthPack(root, new Vector3(0, 1.7f, 10), new Vector3(2, 3, 2)).entityObject.renderer;
 		});
 
 		// One tick of the short wire, then the pack (50) fills up to 100 only.

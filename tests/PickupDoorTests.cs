@@ -105,32 +105,13 @@ public class PickupDoorTests
 	static Transform Player { get { return ObjectsLevel.player; } }
 	static weaponManager Wm { get { return ObjectsLevel.wm; } }
 
-	/// A pickup tagged Item at (0, 1.6, z): its trigger is its reach, its mesh what the player sees.
-	static T Pickup<T>(string name, float z) where T : Component
-	{
-		T pick = World.Trigger<T>(name, ObjectsLevel.root, new Vector3(0, 1.6f, z), Vector3.one * 3);
-		pick.tag = "Item";
-		pick.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-		pick.gameObject.AddComponent<MeshRenderer>();
-		GameObject mesh = World.Obj(name + "Mesh", pick.transform, pick.transform.position, typeof(MeshRenderer), typeof(BoxCollider));
-		mesh.GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
-		return pick;
-	}
-
+	/// A rifle at (0, 1.6, z): its trigger is its reach, its mesh what the player sees.
 	static ak47PickUp Ak(string name, float z)
 	{
-		ak47PickUp ak = Pickup<ak47PickUp>(name, z);
+		ak47PickUp ak = World.Item<ak47PickUp>(name, ObjectsLevel.root, new Vector3(0, 1.6f, z), Vector3.one * 3);
 		ak.pickSound = World.Clip("pick");
 		ak.akObject = ak.akObject2 = ak.transform.GetChild(0).gameObject;
 		return ak;
-	}
-
-	static addHealth Health(float z)
-	{
-		addHealth pack = Pickup<addHealth>("health", z);
-		pack.pickSound = World.Clip("pick");
-		pack.entityObject = pack.transform.GetChild(0).gameObject;
-		return pack;
 	}
 
 	[Fact]
@@ -162,7 +143,7 @@ public class PickupDoorTests
 	public void AHealthPackIsTakenOnlyOnceThePlayerIsHurt()
 	{
 		addHealth pack = null;
-		ObjectsLevel.Start(() => pack = Health(10));
+		ObjectsLevel.Start(() => pack = World.HealthPack(ObjectsLevel.root, new Vector3(0, 1.6f, 10), Vector3.one * 3));
 		playerDamageRecevier pdr = Player.GetComponent<playerDamageRecevier>();
 
 		World.WalkTo(0, 8.8f);

@@ -167,6 +167,13 @@ public class PlayerTests
 		Assert.InRange(Player.position.y, 0.99f, 1.01f);
 	}
 
+	/// Crouched, half a metre lower, or standing.
+	static void Crouched(bool down)
+	{
+		Assert.Equal(down, FPSWalkerTouch.fw.crouched);
+		Assert.InRange(Player.position.y, down ? 0.49f : 0.99f, down ? 0.51f : 1.01f);
+	}
+
 	[Fact]
 	public void TheCrouchButtonCrouchesAndStandsAndAForcedCrouchZoneHoldsThePlayerDown()
 	{
@@ -175,18 +182,14 @@ public class PlayerTests
 		FPSWalkerTouch walker = FPSWalkerTouch.fw;
 		GUITexture button = crouchButtonPosition.cbp.guiCrouchButton;
 
-		World.Tap(button);
-		Host.Step(30);
-		Assert.True(walker.crouched);
-		Assert.Equal("crouch", button.texture.name);
-		Assert.InRange(Player.position.y, 0.49f, 0.51f);
-		Assert.True(walker.grounded);
-		World.Tap(button);
-		Host.Step(30);
-		Assert.False(walker.crouched);
-		Assert.Equal("stay", button.texture.name);
-		Assert.InRange(Player.position.y, 0.99f, 1.01f);
-		Assert.True(walker.grounded);
+		foreach (bool down in new[] { true, false })
+		{
+			World.Tap(button);
+			Host.Step(30);
+			Crouched(down);
+			Assert.Equal(down ? "crouch" : "stay", button.texture.name);
+			Assert.True(walker.grounded);
+		}
 
 		// Into the low zone: down, and the button cannot raise the player there; out: up.
 		World.Drag(0, 200, 200, 0, 60, 75);
@@ -199,21 +202,18 @@ public class PlayerTests
 		Assert.Equal("crouch", button.texture.name);
 		World.Drag(0, 200, 200, 0, 60, 50);
 		Host.Step(30);
-		Assert.False(walker.crouched);
-		Assert.InRange(Player.position.y, 0.99f, 1.01f);
+		Crouched(false);
 
 		// On PC the Crouch button does the same.
 		PlayerLevel.Start(RuntimePlatform.WindowsPlayer);
 		Host.SetButton("Crouch", true);
 		Host.Step(30);
-		Assert.True(FPSWalkerTouch.fw.crouched);
-		Assert.InRange(Player.position.y, 0.49f, 0.51f);
+		Crouched(true);
 		Host.SetButton("Crouch", false);
 		Host.Step();
 		Host.SetButton("Crouch", true);
 		Host.Step(30);
-		Assert.False(FPSWalkerTouch.fw.crouched);
-		Assert.InRange(Player.position.y, 0.99f, 1.01f);
+		Crouched(false);
 		Assert.Empty(Host.errors);
 	}
 

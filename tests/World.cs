@@ -68,6 +68,26 @@ public static class World
 		return box.gameObject.AddComponent<T>();
 	}
 
+	/// A pickup tagged Item: a kinematic trigger (its reach) carrying T, and under it the mesh the
+	/// player sees.
+	public static T Item<T>(string name, Transform parent, Vector3 at, Vector3 size) where T : Component
+	{
+		T pick = Trigger<T>(name, parent, at, size);
+		pick.tag = "Item";
+		pick.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		Obj(name + "Mesh", pick.transform, at, typeof(MeshRenderer), typeof(BoxCollider)).GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
+		return pick;
+	}
+
+	/// A health pack (addHealth) whose mesh hides once it is taken.
+	public static addHealth HealthPack(Transform parent, Vector3 at, Vector3 size)
+	{
+		addHealth pack = Item<addHealth>("healthPack", parent, at, size);
+		pack.pickSound = Clip("pick");
+		pack.entityObject = pack.transform.GetChild(0).gameObject;
+		return pack;
+	}
+
 	public static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
 
 	/// `count` textures named prefix0, prefix1...
