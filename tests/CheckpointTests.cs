@@ -60,10 +60,7 @@ public class CheckpointTests
 		crowbar.pickSound = clip;
 		crowbar.gameObject.AddComponent<MeshRenderer>();
 
-		rigidBodyObject crate = World.Add<rigidBodyObject>("crate", root, typeof(Rigidbody), typeof(BoxCollider));
-		crate.transform.position = new Vector3(30, 0, 10);
-		crate.rigidbody.useGravity = false;
-		crate.impactSounds = new AudioClip[0];
+		World.Crate(root, new Vector3(30, 0, 10)).rigidbody.useGravity = false;
 
 		// A sleeping zombie: the AI is switched off by disableAIScript; its body part takes hits.
 		AIZombieSaveState zombie = World.Add<AIZombieSaveState>("zombie", root);

@@ -100,8 +100,7 @@ public class DamageTests
 	/// a saved game in which the player holds the cz75 (slot 5).
 	static void Minigun(Transform root)
 	{
-		PlayerPrefsX.SetIntArray(" weaponsList", new[] { 0, 0, 0, 0, 0, 1, 0 });
-		PlayerPrefs.SetInt("lastPlayerWeapon ", 5);
+		World.SavedWeapons(5, 5);
 		World.Add<useIcon>("useIcon", root, typeof(GUITexture));
 		World.Icon(root);
 		Transform gun = World.Empty("minigun", root, new Vector3(0, 1.5f, 12));

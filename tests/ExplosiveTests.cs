@@ -9,22 +9,17 @@ public class ExplosiveTests
 	static Transform Player { get { return ObjectsLevel.player; } }
 	static weaponManager Wm { get { return ObjectsLevel.wm; } }
 
-	/// A game saved with `count` of the weapon in `slot`, held.
+	/// A game saved with `n` of the weapon in `slot`, held.
 	static void SavedGame(int slot, string count, int n)
 	{
-		int[] owned = new int[7];
-		owned[slot] = 1;
-		PlayerPrefsX.SetIntArray(" weaponsList", owned);
+		World.SavedWeapons(slot, slot);
 		PlayerPrefs.SetInt(" " + count, n);
-		PlayerPrefs.SetInt("lastPlayerWeapon ", slot);
 	}
 
 	static rigidBodyObject Crate(Vector3 at, Vector3 velocity)
 	{
-		GameObject c = World.Obj("crate", ObjectsLevel.root, at, typeof(Rigidbody), typeof(BoxCollider));
-		c.rigidbody.velocity = velocity;
-		rigidBodyObject prop = c.AddComponent<rigidBodyObject>();
-		prop.impactSounds = new AudioClip[0];
+		rigidBodyObject prop = World.Crate(ObjectsLevel.root, at);
+		prop.rigidbody.velocity = velocity;
 		return prop;
 	}
 

@@ -25,9 +25,8 @@ public class WeaponTests
 		World.Reset(platform);
 		// The save a checkpoint leaves (weaponManager.fcSaveState(" ")), read back by fcLoadGame.
 		PlayerPrefs.SetInt("continuePlayData", 1);
-		PlayerPrefs.SetInt("lastPlayerWeapon ", weapon);
+		World.SavedWeapons(weapon, 1, 2, 5, 6);
 		PlayerPrefs.SetInt(" lastWeapon", weapon);
-		PlayerPrefsX.SetIntArray(" weaponsList", new[] { 0, 1, 1, 0, 0, 1, 1 });
 		string[] keys = { "cz75Bulletsleft", "cz75Clip", "ak47Bulletsleft", "ak47Clip", "shotgunBulletsleft", "shotgunClip" };
 		for (int i = 0; i < ammo.Length; i++) PlayerPrefs.SetInt(" " + keys[i], ammo[i]);
 		Level l = new Level();

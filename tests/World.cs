@@ -22,6 +22,15 @@ public static class World
 		Host.StepSeconds(seconds);
 	}
 
+	/// The weapons a checkpoint saves (weaponManager.fcSaveState(" ")): those owned and the one held.
+	public static void SavedWeapons(int held, params int[] owned)
+	{
+		int[] list = new int[7];
+		foreach (int slot in owned) list[slot] = 1;
+		PlayerPrefsX.SetIntArray(" weaponsList", list);
+		PlayerPrefs.SetInt("lastPlayerWeapon ", held);
+	}
+
 	/// Opens the main menu (level 1) and clicks the named buttons in turn.
 	public static void MainMenu(params string[] clicks)
 	{
@@ -86,6 +95,14 @@ public static class World
 		pack.pickSound = Clip("pick");
 		pack.entityObject = pack.transform.GetChild(0).gameObject;
 		return pack;
+	}
+
+	/// A crate the player and blasts can push (rigidBodyObject, no impact sounds).
+	public static rigidBodyObject Crate(Transform parent, Vector3 at)
+	{
+		rigidBodyObject c = Obj("crate", parent, at, typeof(Rigidbody), typeof(BoxCollider), typeof(rigidBodyObject)).GetComponent<rigidBodyObject>();
+		c.impactSounds = new AudioClip[0];
+		return c;
 	}
 
 	public static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
