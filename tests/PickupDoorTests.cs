@@ -215,8 +215,7 @@ public class PickupDoorTests
 		trigger.doorObject = door.transform;
 		block = World.Trigger<doorTriggerBlockFront>("blockFront", ObjectsLevel.root, new Vector3(0, 1, 23), new Vector3(3, 2, 1));
 		block.transform.parent = trigger.transform;
-		outside = World.Obj("outsideArea", ObjectsLevel.root, new Vector3(0, 0, 40)).transform;
-		World.Obj("outsidePoint", outside, new Vector3(0, 0, 45));
+		outside = World.Points("outsideArea", ObjectsLevel.root, new Vector3(0, 0, 45));
 		block.outSideAIArea = outside;
 	}
 
@@ -262,15 +261,13 @@ public class PickupDoorTests
 		ObjectsLevel.Start(() =>
 		{
 			Door();
-			Transform inside = World.Obj("insideArea", ObjectsLevel.root, new Vector3(0, 0, 10)).transform;
-			World.Obj("insidePoint", inside, new Vector3(0, 0, 10));
 			GameObject z = World.Obj("giZombie", ObjectsLevel.root, new Vector3(0, 0, 30), typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider));
 			z.tag = "Enemy";
 			z.AddComponent<Rigidbody>().isKinematic = true;
 			ai = z.AddComponent<AIZombieV2>();
 			ai.attackSopunds = ai.walkSounds = ai.diedSounds = new[] { World.Clip("growl") };
 			ai.playerTransform = ai.playerTarget = ObjectsLevel.player;
-			ai.waypointContainer = inside;
+			ai.waypointContainer = World.Points("insideArea", ObjectsLevel.root, new Vector3(0, 0, 10));
 			ai.mask = -1;
 		});
 

@@ -116,7 +116,7 @@ public class TurretArenaTests
 			Enemies.Level(new Vector3(0, 0, -20));
 			arena = World.Add<arenaControll>("arena", Enemies.root);
 			arena.gText = World.Add<GUIText>("arenaText", Enemies.root);
-			Transform points = Enemies.Points("waypoints", new Vector3(0, 0, 5), new Vector3(10, 0, 5));
+			Transform points = World.Points("waypoints", Enemies.root, new Vector3(0, 0, 5), new Vector3(10, 0, 5));
 			horde = Enumerable.Range(0, 60).Select(i => Enemies.Zombie("fa" + i, Enemies.root, new Vector3(i % 10 * 3, 0, 10 + i / 10 * 3), points, false)).ToArray();
 			foreach (AIZombieV2 z in horde) z.GetComponent<AIZombieSaveState>().demo2 = true;
 		});

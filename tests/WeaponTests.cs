@@ -123,8 +123,7 @@ public class WeaponTests
 		l.zombie.attackSopunds = l.zombie.walkSounds = l.zombie.diedSounds = new[] { clip };
 		l.zombie.playerTransform = player;
 		l.zombie.playerTarget = l.camera.transform;
-		l.zombie.waypointContainer = World.Empty("waypoints", root);
-		World.Obj("point", l.zombie.waypointContainer, l.zombie.transform.position);
+		l.zombie.waypointContainer = World.Points("waypoints", root, l.zombie.transform.position);
 		Box<SkinnedMeshRenderer>("spine", l.zombie.transform, new Vector3(0, 1.6f, zombieZ), new Vector3(0.4f, 0.8f, 0.4f), "zombie_giant").gameObject.AddComponent<damegeRecevier>();
 		Box<SkinnedMeshRenderer>("arm", l.zombie.transform, new Vector3(0.3f, 1.6f, zombieZ), new Vector3(0.2f, 0.8f, 0.4f), "zombie_giant").gameObject.AddComponent<damegeRecevier>();
 		l.wall = Box<MeshRenderer>("wall", root, new Vector3(0, 1.6f, 3), new Vector3(40, 40, 0.2f), "metal_door").transform;

@@ -68,6 +68,14 @@ public static class World
 		return t;
 	}
 
+	/// A waypoint container under `parent` with a point at each of `points`.
+	public static Transform Points(string name, Transform parent, params Vector3[] points)
+	{
+		Transform c = Empty(name, parent);
+		foreach (Vector3 p in points) Obj("point", c, p);
+		return c;
+	}
+
 	/// A trigger box of `size` at `at` carrying the script T.
 	public static T Trigger<T>(string name, Transform parent, Vector3 at, Vector3 size) where T : Component
 	{

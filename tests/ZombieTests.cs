@@ -69,13 +69,6 @@ static class Enemies
 		return z;
 	}
 
-	public static Transform Points(string name, params Vector3[] points)
-	{
-		Transform c = World.Empty(name, root);
-		foreach (Vector3 p in points) World.Obj("point", c, p);
-		return c;
-	}
-
 	/// A weapon's hit: the message a bullet's ray sends to the collider it hits.
 	public static void Shoot(AIZombieV2 z, string part, float damage)
 	{
@@ -102,7 +95,7 @@ public class ZombieTests
 			Enemies.Level(at);
 			Transform group = new GameObject("zombies").transform;
 			group.parent = Enemies.root;
-			zombie = Enemies.Zombie("giZombie", group, Vector3.zero, Enemies.Points("waypoints", new Vector3(0, 0, 2), new Vector3(0, 0, 10)));
+			zombie = Enemies.Zombie("giZombie", group, Vector3.zero, World.Points("waypoints", Enemies.root, new Vector3(0, 0, 2), new Vector3(0, 0, 10)));
 			Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true).enemyGroup = group.gameObject;
 			Enemies.Box<BoxCollider>("wall", Enemies.root, new Vector3(0, 2, -8), new Vector3(30, 4, 1));
 			Enemies.Box<Rigidbody>("crate", Enemies.root, new Vector3(5, 0.5f, -3), Vector3.one).isKinematic = true;
@@ -205,7 +198,7 @@ public class ZombieTests
 		{
 			Enemies.root = new GameObject("level").transform;
 			old = World.Add<AiZombie>("oldZombie", Enemies.root, typeof(NavMeshAgent), typeof(AudioSource));
-			old.waypointContainer = Enemies.Points("waypoints", new Vector3(0, 0, 0), new Vector3(12, 0, 0), new Vector3(12, 0, 12));
+			old.waypointContainer = World.Points("waypoints", Enemies.root, new Vector3(0, 0, 0), new Vector3(12, 0, 0), new Vector3(12, 0, 12));
 			old.playerTarget = World.Add<CapsuleCollider>("player", Enemies.root).transform;
 			old.zombieSoundsWalk = new[] { World.Clip("w0"), World.Clip("w1"), World.Clip("w2"), World.Clip("w3") };
 			old.AiWarnedSounds = new[] { World.Clip("warned") };
