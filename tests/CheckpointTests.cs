@@ -40,7 +40,7 @@ static class SaveLevel
 // J19: checkpoints (saveGame -> fcSaveGame, sceneControll -> fcLoadGame), the level exit, PlayerPrefsX.
 public class CheckpointTests
 {
-	static readonly AudioClip clip = AudioClip.Create("sound", 0.5f);
+	static readonly AudioClip clip = World.Clip("sound");
 
 	static void Level(int index)
 	{
