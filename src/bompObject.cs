@@ -164,6 +164,8 @@ public class bompObject : MonoBehaviour
                 //if hittten object has tag - Player or Enemy - explode
                 if (hit.collider.CompareTag("Enemy") || hit.collider.CompareTag("Player") || hit.collider.CompareTag("PlayerBox"))
                 {
+                    // spent first, as ApplyDamage does, so the blast reaching the bomb itself does not set it off again
+                    picked = 1;
                     explosion();
                 }
             }

@@ -109,6 +109,8 @@ public class mineObject : MonoBehaviour
 		var _started = true;
 		if (started == _started)
 		{
+			// Spent first, as ApplyDamage does, so the blast reaching the mine itself does not set it off again.
+			picked = 1;
 			explosion();
 		}
 	}

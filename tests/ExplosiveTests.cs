@@ -128,6 +128,8 @@ public class ExplosiveTests
 
 		World.WalkTo(0, -6);
 		Assert.Equal(1, bomb.picked);
+		// One blast: the bomb's own collider, in its radius, does not set it off again.
+		Assert.Single(World.All<AudioSource>(), a => a.name == "TempAudio" && a.clip.name == "boom");
 		Assert.False(bomb.renderer.enabled);
 		Assert.False(bomb.collider.enabled);
 		Assert.InRange(pdr.hitPoints, 1, 99);
