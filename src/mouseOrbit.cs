@@ -51,9 +51,6 @@ public class mouseOrbit : MonoBehaviour
 
     public void AddRotation(Vector2 _delta)
     {
-        // Paused, the gun holds still like the view.
-        if (Time.timeScale == 0) return;
-
         if (axes != RotationAxes.MouseY) rotationX += _delta.x;
         if (axes != RotationAxes.MouseX) rotationY += _delta.y;
 
