@@ -33,7 +33,7 @@ public class buttonProperties : MonoBehaviour
 	}
 
 
-	public virtual void OnEnabled()
+	public virtual void OnEnable()
 	{	
 		languageSwitch= selectLanguage.fcGetLanguage();
 	}
