@@ -231,14 +231,10 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+		internal List<Coroutine> coroutines = new List<Coroutine>();
+		internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
-		internal override void AfterClone()
-		{
-			typeof(MonoBehaviour).GetField("coroutines", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, new List<Coroutine>());
-			typeof(MonoBehaviour).GetField("invokes", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, new List<Engine.Invocation>());
-		}
+		internal override void AfterClone() { coroutines = new List<Coroutine>(); invokes = new List<Engine.Invocation>(); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -272,9 +268,8 @@ namespace UnityEngine
 		Vector3 _localPosition, _localScale = new Vector3(1, 1, 1);
 		Quaternion _localRotation = Quaternion.identity;
 		Transform _parent;
-		internal List<Transform> children = new List<Transform>();
+		internal readonly List<Transform> children = new List<Transform>();
 
-		internal override void AfterClone() { children = new List<Transform>(); _parent = null; }
 
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
@@ -731,14 +726,11 @@ namespace UnityEngine
 		}
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> copies)
 		{
-			bool was = building;
-			building = true;
 			GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer, activeSelf = src.activeSelf };
-			building = was;
 			map[src] = g;
 			Transform t = g.transform;
 			map[src.transform] = t;
-			if (parent != null) { t.AfterClone(); parent.children.Add(t); typeof(Transform).GetField("_parent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, parent); }
+			if (parent != null) t.parent = parent;
 			t.localPosition = src.transform.localPosition; t.localRotation = src.transform.localRotation; t.localScale = src.transform.localScale;
 			foreach (Component c in src.components.Skip(1).Where(x => !x.destroyed).ToList())
 			{
