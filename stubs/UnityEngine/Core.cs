@@ -12,7 +12,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
 
 	public class Object
 	{
@@ -35,12 +34,9 @@ namespace UnityEngine
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (!IsNull(o)) Engine.destroys.Add(new KeyValuePair<float, Object>(Time.time + t, o)); }
 
-		public static Object Instantiate(Object original) { return Instantiate(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, (Vector3?)position, rotation); }
-		static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject src = original is Component c ? c.gameObject : original as GameObject;
-			if (src == null) return original is Texture ? original : (Object)((Object)original).MemberwiseClone();
+			GameObject src = original is Component c ? c.gameObject : (GameObject)original;
 			GameObject copy = Engine.Clone(src, position, rotation);
 			if (original is Component oc) return copy.GetComponents(oc.GetType())[Array.IndexOf(src.GetComponents(oc.GetType()), oc)];
 			return copy;
@@ -327,17 +323,8 @@ namespace UnityEngine
 		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) _localRotation = _localRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+		public void Rotate(Vector3 eulers) { _localRotation = _localRotation * Quaternion.Euler(eulers); }
+		public void Translate(float x, float y, float z) { position += TransformDirection(new Vector3(x, y, z)); }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 point)
 		{
@@ -697,14 +684,14 @@ namespace UnityEngine
 			else o.destroyed = true;
 		}
 
-		internal static GameObject Clone(GameObject src, Vector3? position, Quaternion? rotation)
+		internal static GameObject Clone(GameObject src, Vector3 position, Quaternion rotation)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			List<Component> copies = new List<Component>();
 			GameObject root = CloneTree(src, null, map, copies);
 			root.name = src.name + "(Clone)";
-			if (position.HasValue) root.transform.position = position.Value;
-			if (rotation.HasValue) root.transform.rotation = rotation.Value;
+			root.transform.position = position;
+			root.transform.rotation = rotation;
 			foreach (Component c in copies)
 			{
 				for (Type t = c.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
