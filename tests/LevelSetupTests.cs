@@ -155,6 +155,16 @@ public class PauseMenuTests
 		Host.Step();
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 		Assert.Empty(Host.errors);
+		// Still at timeScale 0, the menu's click sound ends and is heard again.
+		AudioSource click = World.Find<AudioSource>("mainMenu");
+		Host.Step();
+		World.ClickOn("play");
+		Assert.True(click.isPlaying);
+		Host.StepSeconds(1);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(click.isPlaying);
+		World.ClickOn("back");
+		Assert.True(click.isPlaying);
 	}
 
 	[Fact]

@@ -26,6 +26,18 @@ public class MenuTests
 		Host.Step(3);
 	}
 
+	/// Fire1 pressed on the OnGUI slider whose top edge is at y (GUI coordinates), dragged to x, released.
+	static void Drag(float y, float x, float left = 10)
+	{
+		Host.SetMouse(left + 5, Screen.height - (y + 15));
+		Host.SetButton("Fire1", true);
+		Host.Step();
+		Host.SetMouse(x, Screen.height - (y + 15));
+		Host.Step();
+		Host.SetButton("Fire1", false);
+		Host.Step(2);
+	}
+
 	[Fact]
 	public void J2_PlayLoadGameCreditsAndTheExitDialog()
 	{
@@ -211,12 +223,11 @@ public class MenuTests
 			old.optionsON = true;
 		});
 		Host.Step();
-		// What a drag of the sliders leaves: OnGUI reads each value back from its field.
-		old.antiAliasing = 4;
-		old.pixelLightCount = 3;
-		old.shadowResolution = 2;
-		old.fog = 1;
-		Host.Step();
+		// Each slider pressed near its left end and dragged: to its middle, three quarters, past its right end.
+		Drag(115, 110);
+		Drag(25, 160);
+		Drag(175, 300);
+		Drag(85, 1000, Screen.width / 2);
 		Assert.Equal(4, QualitySettings.antiAliasing);
 		Assert.Equal(3, QualitySettings.pixelLightCount);
 		GuiClick(250, 0);

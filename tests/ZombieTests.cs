@@ -136,6 +136,8 @@ public class ZombieTests
 		Assert.Same(Enemies.player.transform, zombie.target);
 		Assert.True(Enemies.player.transform.position == Agent.destination);
 		Host.StepSeconds(2.5f);
+		// It keeps to the ground, though the player's pivot stands 1 above it.
+		Assert.Equal(0f, zombie.transform.position.y);
 		Assert.True(zombie.AIAttack);
 		Assert.True(Anim.GetBool("Attack"));
 		Assert.Equal(3, zombie.AIState);

@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's audio and animation types (UnityEngine): AudioClip, AudioSource, AudioListener,
 // AnimationClip, AnimationState, Animation and Animator. Plain bookkeeping: no sound, no clips played;
-// a source or an animation plays for its clip's length of game time, Animator parameters are stored.
+// a source plays for its clip's length of real time, an animation for its clip's length of game time,
+// Animator parameters are stored.
 // Not Unity's code: written from the scripts' use of it.
 using System;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		bool playing;
-		float startTime;
+		int startFrame;
 		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
@@ -28,14 +29,14 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 		public float minDistance = 1f;
 
-		/// From Play until the clip's length of game time has passed (for ever when looping);
-		/// never without a clip, after Stop, or while the source is disabled or its object inactive.
+		/// From Play until the clip's length of real time has passed, whatever timeScale (for ever when
+		/// looping); never without a clip, after Stop, or while the source is disabled or its object inactive.
 		public bool isPlaying
 		{
-			get { return playing && clip != null && enabled && gameObject.activeInHierarchy && (loop || Time.time < startTime + clip.length); }
+			get { return playing && clip != null && enabled && gameObject.activeInHierarchy && (loop || (Time.frameCount - startFrame) * Host.frameLength < clip.length); }
 		}
 
-		public void Play() { playing = true; startTime = Time.time; }
+		public void Play() { playing = true; startFrame = Time.frameCount; }
 		public void Stop() { playing = false; }
 
 		/// As Unity: a "One shot audio" object at the point plays the clip and is destroyed after its length.

@@ -396,7 +396,8 @@ namespace UnityEngine
 
 	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
 
-	/// Walks its transform in a straight line to the destination (no navigation mesh).
+	/// Walks its transform in a straight line to the destination along the ground: in x and z, its
+	/// height kept (no navigation mesh).
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance;
@@ -411,7 +412,7 @@ namespace UnityEngine
 		public NavMeshPathStatus pathStatus { get; private set; }
 		public Vector3 destination { get { return hasDestination ? _destination : transform.position; } set { SetDestination(value); } }
 		public Vector3 steeringTarget { get { return destination; } }
-		public float remainingDistance { get { return hasDestination ? Vector3.Distance(transform.position, _destination) : 0f; } }
+		public float remainingDistance { get { return hasDestination ? new Vector3(_destination.x - transform.position.x, 0, _destination.z - transform.position.z).magnitude : 0f; } }
 
 		public bool SetDestination(Vector3 target)
 		{
@@ -430,13 +431,13 @@ namespace UnityEngine
 			velocity = desiredVelocity = Vector3.zero;
 			if (stopped || !hasPath) return;
 			Vector3 to = _destination - transform.position;
+			to.y = 0;
 			float dist = to.magnitude;
 			if (dist <= stoppingDistance) { hasPath = false; return; }
 			Vector3 dir = to / dist;
 			float move = Mathf.Min(speed * dt, dist);
 			transform.position += dir * move;
-			Vector3 flat = new Vector3(dir.x, 0, dir.z);
-			if (flat.sqrMagnitude > 0) transform.rotation = Quaternion.LookRotation(flat);
+			transform.rotation = Quaternion.LookRotation(dir);
 			velocity = dir * (move / dt);
 			desiredVelocity = dir * speed;
 			if (dist - move <= stoppingDistance) hasPath = false;

@@ -221,7 +221,8 @@ namespace UnityEngine
 
 	/// The immediate GUI, once a frame: a button is pressed when this frame's Fire1 release lies in
 	/// its rect and the press lay in it too, the button drawn then (GUI coordinates, origin top
-	/// left). What is drawn is recorded in drawn as "Label:text", "Button:text or texture name",
+	/// left); a slider takes its value from the pointer's x while Fire1, pressed in its rect, is
+	/// held. What is drawn is recorded in drawn as "Label:text", "Button:text or texture name",
 	/// "Texture:name"; it is cleared before each OnGUI.
 	public static class GUI
 	{
@@ -247,6 +248,11 @@ namespace UnityEngine
 		public static bool Button(Rect position, Texture image) { drawn.Add("Button:" + (image != null ? image.name : "")); return Clicked(position); }
 		public static void Label(Rect position, string text) { drawn.Add("Label:" + text); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { drawn.Add("Texture:" + (image != null ? image.name : "")); }
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+		{
+			Clicked(position);
+			if (!Input.GetButton("Fire1") || !pressed.Contains(position)) return value;
+			return Mathf.Lerp(leftValue, rightValue, (Input.mousePosition.x - position.x) / position.width);
+		}
 	}
 }
