@@ -196,7 +196,7 @@ public class AiZombie : MonoBehaviour
     /// Called after a reaction delay; while the player stays in the zone, each frame with line of
     /// sight switches the target to the player.
     /// </summary>
-    public virtual IEnumerator AIFollowTarget(bool _active)
+    public virtual IEnumerator fcAIFow(bool _active)
     {
         yield return new WaitForSeconds(reactionTime);
         if (_active == true)

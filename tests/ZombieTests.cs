@@ -190,9 +190,9 @@ public class ZombieTests
 		Assert.Equal("died", World.Find<AudioSource>("TempAudio").clip.name);
 	}
 
-	// J14: the older zombie on its waypoints, shot.
+	// J14: the older zombie on its waypoints, after the player in its sight, shot.
 	[Fact]
-	public void TheOlderZombiePatrolsItsWaypointsAndDiesToItsDamage()
+	public void TheOlderZombiePatrolsFollowsThePlayerInItsSightAndDiesToItsDamage()
 	{
 		AiZombie old = null;
 		World.Reset();
@@ -201,7 +201,11 @@ public class ZombieTests
 			Enemies.root = new GameObject("level").transform;
 			old = World.Add<AiZombie>("oldZombie", Enemies.root, typeof(NavMeshAgent), typeof(AudioSource));
 			old.waypointContainer = World.Points("waypoints", Enemies.root, new Vector3(0, 0, 0), new Vector3(12, 0, 0), new Vector3(12, 0, 12));
-			old.playerTarget = World.Add<CapsuleCollider>("player", Enemies.root).transform;
+			old.playerTarget = World.Add<CapsuleCollider>("player", Enemies.root, typeof(Rigidbody)).transform;
+			old.playerTarget.tag = "Player";
+			old.playerTarget.position = new Vector3(0, 0, -50);
+			old.playerTarget.rigidbody.isKinematic = true;
+			Enemies.Box<triggerEnterAI>("sight", old.transform, Vector3.zero, new Vector3(6, 3, 6), 2, true);
 			old.zombieSoundsWalk = new[] { World.Clip("w0"), World.Clip("w1"), World.Clip("w2"), World.Clip("w3") };
 			old.AiWarnedSounds = new[] { World.Clip("warned") };
 			old.AiAttackSounds = new[] { World.Clip("attack") };
@@ -217,6 +221,20 @@ public class ZombieTests
 		Assert.Equal(3, visited.Distinct().Count());
 		Assert.All(visited, t => Assert.Contains(t, old.waypoints));
 		Assert.True(old.GetComponent<NavMeshAgent>().destination == old.target.position);
+
+		// The player steps into its sight zone in the open: it follows him and, in reach, attacks.
+		old.playerTarget.position = old.transform.position + old.transform.forward * 2;
+		Host.Step(20);
+		Assert.Same(old.playerTarget, old.target);
+		Assert.True(old.GetComponent<NavMeshAgent>().destination == old.playerTarget.position);
+		Host.Step(5);
+		Assert.True(old.AIAttack);
+		Assert.Equal(3, old.AIState);
+		Assert.Equal("attack", old.audio.clip.name);
+		// Out of reach, it stops attacking.
+		old.playerTarget.position = new Vector3(0, 0, -50);
+		Host.StepSeconds(2);
+		Assert.False(old.AIAttack);
 
 		// A hit that does not kill alerts it; the next kills it.
 		old.SendMessage("ApplyDamage", 60f);
