@@ -48,6 +48,7 @@ public static class Scenes
 	{
 		GameObject root = new GameObject("languageScreen");
 		ClickSound(root);
+		root.AddComponent<platformQualitySettings>();
 		languageSelect select = root.AddComponent<languageSelect>();
 		select.allGUI = new GUITexture[2];
 		string[] names = { "languageSelectEnglish", "languageSelectCzech" };
