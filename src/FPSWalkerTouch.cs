@@ -103,7 +103,7 @@ public class FPSWalkerTouch : MonoBehaviour
 		capsule.height = crouched ? crouchHeight : standHeight;
 		if (!crouched) transform.position += Vector3.up * ((standHeight - crouchHeight) / 2);
 
-		crouchButtonPosition.cbp.fcGUICrouch(crouched);
+		if (platformType == 1) crouchButtonPosition.cbp.fcGUICrouch(crouched);
 		detectGrouded.dg.setDetectFloorPlayerPoint();
 	}
 

@@ -204,16 +204,19 @@ public class PlayerTests
 		Host.Step(30);
 		Crouched(false);
 
-		// On PC the Crouch button does the same.
+		// On PC the Crouch button does the same; the touch button keeps no picture.
 		PlayerLevel.Start(RuntimePlatform.WindowsPlayer);
+		button = crouchButtonPosition.cbp.guiCrouchButton;
 		Host.SetButton("Crouch", true);
 		Host.Step(30);
 		Crouched(true);
+		Assert.Null(button.texture);
 		Host.SetButton("Crouch", false);
 		Host.Step();
 		Host.SetButton("Crouch", true);
 		Host.Step(30);
 		Crouched(false);
+		Assert.Null(button.texture);
 		Assert.Empty(Host.errors);
 	}
 
