@@ -128,7 +128,7 @@ public class bombDynamicContent : MonoBehaviour
 				if(this.bombsInScene[n] != Vector3.zero)
 				{					
 					GameObject clone = (GameObject)Instantiate(this.bombObject, this.bombsInScene[n], this.bombInSceneRotation[n]);
-					this.bombObjects[this.bombObjectsIndex] =  clone;
+					this.bombObjects[n] =  clone;
 					
 					// zisti, vytvori bomby , zparentuje ju - ak ima z parentom, inak zparentuje na seba
 					if(this.bombParanted[n] == 1) // ak bola nalepena
@@ -142,9 +142,9 @@ public class bombDynamicContent : MonoBehaviour
 					
 					clone.SendMessage("fcLoadBomb");
 					
-					this.bombObjectsIndex++;
-					// All write indices are moved past the restored bombs, so bombs placed
-					// afterwards don't overwrite them.
+					// Each bomb keeps its saved slot; all write indices are moved past the last
+					// restored one, so bombs placed afterwards don't overwrite them.
+					this.bombObjectsIndex = n + 1;
 					this.bombIndex = this.bombObjectsIndex;
 					this.bombParentIndex =  this.bombObjectsIndex;
 					this.gameObjectIndex =  this.bombObjectsIndex;

@@ -91,7 +91,7 @@ public class ExplosiveTests
 
 	static void BombRoom()
 	{
-		World.Obj("wall", ObjectsLevel.root, new Vector3(0, 1.5f, 2.5f), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(4, 3, 1);
+		World.Obj("wall", ObjectsLevel.root, new Vector3(0, 1.5f, 2.5f), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(40, 3, 1);
 		World.Trigger<saveGame>("1save", ObjectsLevel.root, new Vector3(5, 1, 0), Vector3.one * 2);
 		World.Subtitles(ObjectsLevel.root);
 	}
@@ -134,6 +134,46 @@ public class ExplosiveTests
 		Assert.False(bomb.collider.enabled);
 		Assert.InRange(pdr.hitPoints, 1, 99);
 		Assert.True(Player.rigidbody.velocity.z < -1);
+	}
+
+	/// A bomb placed on the wall in front of x, beyond the blast of the others; the hand is ready again.
+	static void PlaceBomb(float x)
+	{
+		World.WalkTo(x, 0);
+		World.Press("Fire1");
+		Host.StepSeconds(2);
+	}
+
+	[Fact]
+	public void BombsKeepTheirSlotsThroughASaveAfterTheFirstIsSpentAndANewOneTakesAFreeSlot()
+	{
+		ObjectsLevel.Start(BombRoom, () => SavedGame(4, "bombLeft", 4));
+		Host.StepSeconds(1);
+		foreach (float x in new[] { -12f, 0f, 12f }) PlaceBomb(x);
+		World.WalkTo(5, -6);
+		Host.StepSeconds(3);
+		// The first goes off; then the save point.
+		World.WalkTo(-12, -6);
+		World.WalkTo(5, 0);
+		Host.StepSeconds(3);
+
+		Host.StartLevel(2);
+		Host.StepSeconds(2.2f);
+		// Each restored bomb is back in its own slot; each goes off cleanly, and a new one takes slot 3.
+		bombDynamicContent bdc = bombDynamicContent.bdc;
+		Assert.Null(bdc.bombObjects[0]);
+		Assert.Equal(new Vector3(0, 1.6f, 2), bdc.bombObjects[1].transform.position);
+		Assert.Equal(new Vector3(12, 1.6f, 2), bdc.bombObjects[2].transform.position);
+		World.WalkTo(0, -6);
+		Assert.False(bdc.bombObjects[1].renderer.enabled);
+		Assert.False(bdc.bombObjects[1].collider.enabled);
+		GameObject live = bdc.bombObjects[2];
+		PlaceBomb(-12);
+		Assert.Same(live, bdc.bombObjects[2]);
+		Assert.Equal(new Vector3(-12, 1.6f, 2), bdc.bombObjects[3].transform.position);
+		Assert.Equal(new Vector3(-12, 1.6f, 2), bdc.bombsInScene[3]);
+		World.WalkTo(12, -6);
+		Assert.False(live.renderer.enabled);
 	}
 
 	[Fact]
