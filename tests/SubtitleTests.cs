@@ -52,6 +52,25 @@ public class SubtitleTests
 	}
 
 	[Fact]
+	public void TheEditorFillFromTheEnglishFileGivesEachIdItsOwnTextAtItsOwnIndex()
+	{
+		World.Reset();
+		textReader reader = null;
+		Host.Build(() =>
+		{
+			reader = World.Add<textReader>("texts");
+			reader.TextPath = System.IO.Path.Combine(Host.resourcesFolder, "Localizations/English/english.xml");
+			reader.LoadText();
+		});
+		Host.Step();
+		Assert.Equal(29, reader.dialogues.Length);
+		for (int i = 0; i < reader.dialogues.Length; i++) Assert.Equal(i, reader.dialogues[i].id);
+		Assert.Equal("Swipe across the weapon icon to change weapons.", reader.dialogues[15].text);
+		Assert.Equal("Game saved", reader.dialogues[20].text);
+		Assert.Equal("You made it out alive. The end.", reader.dialogues[28].text);
+	}
+
+	[Fact]
 	public void AHintSeenBeforeACheckpointIsGoneAfterLoadingItAndAnUnseenOneStillShows()
 	{
 		Start(0);
