@@ -35,7 +35,7 @@ public class MenuTests
 		Host.SetMouse(x, Screen.height - (y + 15));
 		Host.Step();
 		Host.SetButton("Fire1", false);
-		Host.Step(2);
+		Host.Step();
 	}
 
 	[Fact]

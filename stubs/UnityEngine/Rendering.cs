@@ -232,7 +232,7 @@ namespace UnityEngine
 
 		static readonly List<Rect> pressed = new List<Rect>();
 
-		internal static void BeginFrame() { drawn.Clear(); if (!Input.GetButton("Fire1") && !Input.GetButtonUp("Fire1")) pressed.Clear(); }
+		internal static void BeginFrame() { drawn.Clear(); if (Input.GetButtonDown("Fire1") || !Input.GetButton("Fire1") && !Input.GetButtonUp("Fire1")) pressed.Clear(); }
 		internal static void Reset() { drawn.Clear(); pressed.Clear(); skin = null; color = Color.white; }
 
 		// As Unity's hot control: a button is clicked by a release over it that follows a press over it.
