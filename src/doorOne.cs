@@ -64,6 +64,7 @@ public class doorOne : MonoBehaviour {
 		animation.Play(doorAnimationClose.name);
 		yield return new WaitForSeconds(doorAnimationClose.length);
 		opened = 0;
+		toOpen = 0;
 		opening = false;
 		}
 		}

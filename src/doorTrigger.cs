@@ -19,6 +19,9 @@ public class doorTrigger : MonoBehaviour {
 		// Acts only while the player is in the zone and no enemy is flagged inside.
 		if (iconActiveted == canpress) 
 		if (!ifSomethingInside){
+		// A locked or swinging door ignores the press, so only a free door flips the flags.
+		doorOne door = (doorOne) doorObject.GetComponent (typeof(doorOne));
+		bool doorFree = !door.locked && !door.opening;
 		int count = Input.touchCount;
         for(int i = 0;i<count;i++){
         Touch tempTouch = Input.GetTouch(i);
@@ -27,15 +30,19 @@ public class doorTrigger : MonoBehaviour {
         // A touch released on the use icon opens the door. The return keeps a Use press in the
         // same frame from toggling a second time.
         doorObject.SendMessage ("fcOpenDoor");
+		if (doorFree){
 		this.transform.BroadcastMessage ("fcDoorOpen");
 		this.fcDoorOpened ();
+		}
 		return;
 		}
 		}
 		if (Input.GetButtonDown ("Use")){
 		doorObject.SendMessage ("fcOpenDoor");
+		if (doorFree){
 		this.transform.BroadcastMessage ("fcDoorOpen");
 		this.fcDoorOpened ();
+		}
 		}
 		}
 		}while(false);
@@ -69,7 +76,7 @@ public class doorTrigger : MonoBehaviour {
 		}
 	
 		/// <summary>
-		/// Flips the flag on every call, whether or not the door actually moved.
+		/// Flips the flag; called only for a press the door acts on.
 		/// </summary>
 		public virtual void fcDoorOpened (){
 				if (this.doorOpened==false)

@@ -232,6 +232,9 @@ public class PickupDoorTests
 		Assert.True(door.animation.IsPlaying("open"));
 		Assert.True(trigger.doorOpened);
 		Assert.True(block.doorOpened);
+		// A press during the swing is ignored by the door and by the flags.
+		World.Press("Use");
+		Assert.True(trigger.doorOpened && block.doorOpened);
 		Host.StepSeconds(1.1f);
 		Assert.Equal(1, door.opened);
 
@@ -240,11 +243,15 @@ public class PickupDoorTests
 		Host.StepSeconds(1.1f);
 		Assert.Equal(0, door.opened);
 		Assert.False(block.doorOpened);
+		// A checkpoint now saves the door closed.
+		ObjectsLevel.root.BroadcastMessage("fcSaveGame", 1);
+		Assert.Equal(0, PlayerPrefs.GetInt("level21020opened", -1));
 
 		door.locked = true;
 		World.Press("Use");
 		Host.Step(5);
 		Assert.Equal(0, door.opened);
+		Assert.False(trigger.doorOpened || block.doorOpened);
 		Assert.False(door.animation.isPlaying);
 		Assert.Equal("locked", door.audio.clip.name);
 		Assert.True(door.audio.isPlaying);
