@@ -168,8 +168,9 @@ public class ingameMenu : MonoBehaviour
 		}
 
 
-		// Escape is ignored after death so the death menu cannot be dismissed.
-		if (playerOut == false && Input.GetButtonDown ("Escape")) {
+		// Escape is ignored after death so the death menu cannot be dismissed, and while the exit
+		// dialog is open, as the pause button is.
+		if (playerOut == false && !modalWindow && Input.GetButtonDown ("Escape")) {
 			if (gamePause == false)
 				fcPauseGame ();			
 			else

@@ -150,6 +150,9 @@ public class PauseMenuTests
 		World.ClickOn("mainMenu");
 		Assert.True(menu.modalWindow);
 		Assert.Equal(new[] { false, false, true }, Shown(menu));
+		World.Press("Escape");
+		Assert.True(menu.gamePause);
+		Assert.Equal(new[] { false, false, true }, Shown(menu));
 		Host.Click(menu.rectYES.x + 10, menu.rectYES.y + 10);
 		Assert.Equal("loadingScreen", Application.loadedLevelName);
 		Host.Step();
