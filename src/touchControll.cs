@@ -203,8 +203,9 @@ public class touchControll : ImU.MonoBehaviour
 
 			if (touch.phase == ImU.TouchPhase.Began)
 			{
-				// Pressing the crouch or zoom buttons does not re-centre the stick.
-				if (this.leftMoveScreen.Contains(touch.position) && ((ImU.GUIElement)this.guiCrouchButton).HitTest(touch.position) == false &&
+				// Pressing the crouch or zoom buttons, or a second finger while the stick is held,
+				// does not re-centre the stick.
+				if (this.leftStickDown == false && this.leftMoveScreen.Contains(touch.position) && ((ImU.GUIElement)this.guiCrouchButton).HitTest(touch.position) == false &&
 					((ImU.GUIElement)this.guiZoomButton).HitTest(touch.position) == false)
 				{
 					this.leftStickBounds = new ImU.Rect(touch.position.x - this.touchZoneWidth * 0.5f,

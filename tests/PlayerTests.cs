@@ -128,6 +128,17 @@ public class PlayerTests
 		Host.Step(2);
 		Assert.InRange(Player.position.x - p.x, 1.9f, 2.1f);
 		Assert.InRange(Player.position.z - p.z, -0.01f, 0.01f);
+
+		// A second finger landing on the left half while the stick is held leaves its centre.
+		p = Player.position;
+		World.Finger(0, 200, 200, TouchPhase.Began);
+		Host.SetTouches(new Touch { fingerId = 0, position = new Vector2(200, 260), deltaPosition = new Vector2(0, 60), phase = TouchPhase.Moved },
+			new Touch { fingerId = 1, position = new Vector2(400, 500), phase = TouchPhase.Began });
+		Host.Step(25);
+		World.Finger(0, 200, 260, TouchPhase.Ended);
+		Host.Step(2);
+		Assert.InRange(Player.position.x - p.x, 1.9f, 2.1f);
+		Assert.InRange(Player.position.z - p.z, -0.01f, 0.01f);
 		Assert.Empty(Host.errors);
 	}
 
