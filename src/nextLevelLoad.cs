@@ -115,9 +115,9 @@ public class nextLevelLoad : MonoBehaviour {
 					PlayerPrefs.SetInt("DataSavePositionPointPlayer",0);															// save position index
 					PlayerPrefs.SetInt("DataSceneIndex",nextSceneToLoad);															// index of level or scene
 					PlayerPrefs.SetInt ("continuePlayData", 0);																		// set continue post save play position
-					// The continue record moves on only from a scene at or past the saved one, and
-					// from a point above the saved point.
-					if(Application.loadedLevel >= saveSceneIndexForSavedLoad && savePointIndex > savePointIndexForSavedLoad)		// if is after - bigger if save point is bigger
+					// The continue record moves on only from a scene past the saved one, or from the
+					// saved scene at a point above the saved point.
+					if(Application.loadedLevel > saveSceneIndexForSavedLoad || (Application.loadedLevel == saveSceneIndexForSavedLoad && savePointIndex > savePointIndexForSavedLoad))		// if is after - bigger if save point is bigger
 					{
 						PlayerPrefs.SetInt ("continuePlayData", 1);
 						PlayerPrefs.SetInt ("ActualDataSavePositionPointPlayer", 0);
@@ -131,6 +131,7 @@ public class nextLevelLoad : MonoBehaviour {
 				PlayerPrefs.SetInt("levelToLoadData",nextSceneToLoad);																// load level
 				Application.LoadLevel("loadingScreen");
 			}else if (endGame == true){
+				entered = 1;
 				// Hides continue in the menu and marks the game as finished for later triggers.
 				PlayerPrefs.SetInt("showContinueData",0);																			// end game name
 				PlayerPrefs.SetInt("gameFinishedData",1);

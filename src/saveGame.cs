@@ -112,8 +112,8 @@ public class saveGame : MonoBehaviour {
 					PlayerPrefs.SetInt("DataSceneIndex",Application.loadedLevel);												// index of level scene
 					PlayerPrefs.SetInt ("continuePlayData", 0);																	// set up save post save continue game play
 					// The record only moves forward. With point 2 saved in scene 3, point 3 in
-					// scene 3 moves the record, but point 1 does not.
-					if(Application.loadedLevel >= saveSceneIndexForSavedLoad && savePointIndex > savePointIndexForSavedLoad)	// is in highest level and save point is highest
+					// scene 3 or point 1 in scene 4 moves the record, but point 1 in scene 3 does not.
+					if(Application.loadedLevel > saveSceneIndexForSavedLoad || (Application.loadedLevel == saveSceneIndexForSavedLoad && savePointIndex > savePointIndexForSavedLoad))	// is in a later level, or in the highest level and save point is highest
 					{
 						PlayerPrefs.SetInt ("continuePlayData", 1);																// post save play on continue
 						PlayerPrefs.SetInt ("ActualDataSavePositionPointPlayer", savePointIndex);								// save on higher save point

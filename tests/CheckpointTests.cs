@@ -158,6 +158,25 @@ public class CheckpointTests
 		Assert.Equal(15, weaponManager.wm.cz75Bulletsleft);
 	}
 
+	// Playing on from a loaded save point (continue off) in scene 4, with the record at point 2 of
+	// scene 3: the first checkpoint, or the exit, of the later scene moves the record on.
+	[Fact]
+	public void ALaterScenesFirstCheckpointOrExitMovesTheRecordOn()
+	{
+		foreach (float x in new[] { 10f, 50f })
+		{
+			World.Reset();
+			PlayerPrefs.SetInt("continuePlayData", 0);
+			PlayerPrefs.SetInt("ActualDataSavePositionPointPlayer", 2);
+			PlayerPrefs.SetInt("DataActualSceneIndex", 3);
+			World.Play(4, Level, 1.1f);
+			World.WalkTo(x, 0, 0);
+			Assert.Equal(1, PlayerPrefs.GetInt("continuePlayData"));
+			Assert.Equal(x == 10 ? 1 : 0, PlayerPrefs.GetInt("ActualDataSavePositionPointPlayer"));
+			Assert.Equal(x == 10 ? 4 : 5, PlayerPrefs.GetInt("DataActualSceneIndex"));
+		}
+	}
+
 	[Fact]
 	public void PlayerPrefsXGivesTheDefaultForAMissingKey()
 	{
