@@ -73,27 +73,22 @@ public class subtitlesManager:MonoBehaviour
     }
     else
     {
-    // Text that is too wide but 80 characters or shorter is not shown at all, and the previous
-    // subtitle stays on screen.
-    if (fisrtString.Length>80)
-   	 {
 	 spaces = 0;
 	 n=0;
 	 i=0;
 	 k=0;
 	 StartCoroutine(fcNewLine());
-	 }
 	}
 	}
 	
 	/// <summary>
-	/// Builds up to three lines, with a frame yield between them. It only looks at the first two
-	/// spaces of each scan, so each line holds about two words plus the rest.
+	/// Builds up to three lines, with a frame yield between them. Each line ends at the last space
+	/// that keeps it within 80% of the screen width; what does not fit in three lines is left out.
 	/// </summary>
 	public IEnumerator fcNewLine()
 	{	
 	    #region FIRST LINE
-	    while(spaces <2)
+	    while(n < fisrtString.Length)
 	    {
 	        if(fisrtString[n]==32)
 	        {
@@ -107,27 +102,27 @@ public class subtitlesManager:MonoBehaviour
 	    string1 = fisrtString.Substring(0,i);
 		#endregion
 		#region SECOND LINE
-	    n=0;
+	    // The second line starts after the first line's space; the text's end also ends it.
+	    n=i+1;
 	    spaces = 0;
-	    while(spaces <2)
+	    while(n <= fisrtString.Length)
 	    {
-	        if(fisrtString[n]==32)
+	        if(n==fisrtString.Length || fisrtString[n]==32)
 	        {
-	        leghtTextPixel = (newFontSize/2.7083f)*n;
-	        if (leghtTextPixel<=((screenWidth)-((screenWidth/10)*2))){i = n;}
+	        leghtTextPixel = (newFontSize/2.7083f)*(n-i-1);
+	        if (leghtTextPixel<=((screenWidth)-((screenWidth/10)*2))){k = n;}
 	        spaces = spaces + 1;
-	        if (spaces == 2){k = i;}
 	        }
 	        n = n + 1;
 	    }    
 	    yield return 0;
-	    string2 = fisrtString.Substring(string1.Length,(k-string1.Length)+1);
-	    stringAfterSpace = fisrtString.Substring(string1.Length+string2.Length,fisrtString.Length - (string1.Length+string2.Length));
+	    string2 = fisrtString.Substring(string1.Length+1,k-string1.Length-1);
+	    stringAfterSpace = fisrtString.Substring(Mathf.Min(k+1,fisrtString.Length));
 		#endregion
 		#region THIRD LINE
 	    n=0;
 	    spaces = 0;
-	    while(spaces <2)
+	    while(n < stringAfterSpace.Length)
 	    {
 	        if(stringAfterSpace[n]==32)
 	        {
@@ -138,13 +133,13 @@ public class subtitlesManager:MonoBehaviour
 	        n = n + 1;
 	    }   
 	    yield return 0;
-	    if(spaces == 2){string3 = stringAfterSpace.Substring(0,i);}
+	    if((newFontSize/2.7083f)*stringAfterSpace.Length > ((screenWidth)-((screenWidth/10)*2))){string3 = stringAfterSpace.Substring(0,i);}
 	    else {string3 = stringAfterSpace.Substring(0,stringAfterSpace.Length);}
-	    // Removes a trailing space from the third line. string3 must not be empty here.
-	    string lineThirdMod = string3[string3.Length-1].ToString();
+	    // Removes a trailing space from the third line; a text that fits in two lines has none.
+	    string lineThirdMod = string3.Length == 0 ? "" : string3[string3.Length-1].ToString();
 	    if(lineThirdMod == " "){string3 = string3.Substring(0,string3.Length-1);}
 	    textGUI.text = string.Empty;
-	    textGUI.text = string1+"\n"+string2+"\n"+string3;
+	    textGUI.text = string1+"\n"+string2+(string3.Length == 0 ? "" : "\n"+string3);
 		#endregion
 		fisrtString = string.Empty;
 	}

@@ -30,6 +30,15 @@ public class SubtitleTests
 		Assert.Equal("Tap the crouch button to get through here.", Subtitle);
 		World.WalkTo(0, 0, 0);
 		Assert.Equal(" ", Subtitle);
+
+		// On a narrow screen with a larger font the hint is wider than 80% of it: it wraps at the
+		// last space that fits.
+		Host.SetScreen(480, 320, 250);
+		Host.StartLevel(3);
+		Host.StepSeconds(1.1f);
+		World.WalkTo(-10, 0, 0);
+		Host.Step(3);
+		Assert.Equal("Tap the crouch button to get through\nhere.", Subtitle);
 	}
 
 	[Fact]
