@@ -12,7 +12,7 @@ public class GetRandomTexture : MonoBehaviour
 	{
 		// Picks one texture. With 4 textures, a roll of 0.6 gives ceil(2.4) − 1 = index 2.
 		rndNr = Mathf.Ceil(Random.value * textures.Length);
-		rndNr-=1;
+		rndNr = Mathf.Max(rndNr-1, 0);
 		
 		renderer.material.mainTexture = textures[(int)rndNr];	
 	}

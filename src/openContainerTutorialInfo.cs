@@ -30,15 +30,15 @@ public class openContainerTutorialInfo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// picked is set only after the 6 s wait. A save during the wait stores 0, and re-entering then
-	/// starts a second run.
+	/// picked is set as the hint shows, so re-entering during the 6 s wait starts no second run,
+	/// and a save during the wait stores it as seen.
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter (Collider other) {
 		if(other.CompareTag("Player") && picked == 0) {
 			textReader.tr.fcGetTextPart(17);
+			picked = 1;
 			yield return new WaitForSeconds(6);
 			guiTextTutorial.text = " ";
-			picked = 1;
 		}
 	}
 	

@@ -25,7 +25,7 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 	{
 		bool updated = true;
 		this.disableCastShadows = UnityEngine.PlayerPrefs.GetInt("disableCastShadowsData", 0);
-		this.disableReceiveShadows = UnityEngine.PlayerPrefs.GetInt("disableCastShadowsData", 0);
+		this.disableReceiveShadows = UnityEngine.PlayerPrefs.GetInt("disableReceiveShadowsData", 0);
 		this.disableNormalMaps = UnityEngine.PlayerPrefs.GetInt("disableNormalMapsData", 0);
 		this.PCshader = UnityEngine.PlayerPrefs.GetInt("PCshaderData", 0);
 		if (this.disableReceiveShadows == 1)

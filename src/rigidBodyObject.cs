@@ -88,7 +88,7 @@ public class rigidBodyObject : MonoBehaviour
 	}
 	
 	public virtual bool fingID(int _id){
-		return object.Equals(this.id, _id);
+		return object.Equals(this.id, _id.ToString());
 	}
 	
 	public virtual string asingID(){

@@ -70,7 +70,7 @@ public class LevelQualityTests
 	public void OnTouchThePrefsAloneSetHdrFogShadowsLightsAndMobileShaders()
 	{
 		Level(RuntimePlatform.Android, 2, ("cameraDrawDistanceData", 60), ("hdrData", 1), ("fogData", 1),
-			("lightTypeShadowData", 0), ("pixelLightCountData", 0), ("PCshaderData", 0), ("disableCastShadowsData", 1));
+			("lightTypeShadowData", 0), ("pixelLightCountData", 0), ("PCshaderData", 0), ("disableCastShadowsData", 1), ("disableReceiveShadowsData", 1));
 
 		Assert.Equal(60f, camera.farClipPlane);
 		Assert.True(camera.hdr);
