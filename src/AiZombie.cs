@@ -135,7 +135,9 @@ public class AiZombie : MonoBehaviour
                     timeout = originalTimeOut;
                     playerInAIFow = false;
                     AiSeeTarget = false;
-
+                    // Gives up the chase and heads back to its patrol point.
+                    target = waypoints[indexPointToGo];
+                    yield break;
                 }
 
                 timeout -= Time.deltaTime;
