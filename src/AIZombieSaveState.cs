@@ -41,7 +41,7 @@ public class AIZombieSaveState : MonoBehaviour
 	{
 		// With no saved position, the default is the current AITransform, so AITransform must be
 		// set first.
-		this.transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName+_point+id+id2+"position", AITransform.position);
+		AITransform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName+_point+id+id2+"position", AITransform.position);
 
 		killed = PlayerPrefs.GetInt(Application.loadedLevelName+_point+id+id2+"killed", 0);
 		

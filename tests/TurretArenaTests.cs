@@ -118,7 +118,7 @@ public class TurretArenaTests
 			arena.gText = World.Add<GUIText>("arenaText", Enemies.root);
 			Transform points = World.Points("waypoints", Enemies.root, new Vector3(0, 0, 5), new Vector3(10, 0, 5));
 			horde = Enumerable.Range(0, 60).Select(i => Enemies.Zombie("fa" + i, Enemies.root, new Vector3(i % 10 * 3, 0, 10 + i / 10 * 3), points, false)).ToArray();
-			foreach (AIZombieV2 z in horde) z.GetComponent<AIZombieSaveState>().demo2 = true;
+			foreach (AIZombieV2 z in horde) z.transform.parent.GetComponent<AIZombieSaveState>().demo2 = true;
 		});
 		Host.StepSeconds(7.5f);
 	}

@@ -43,11 +43,13 @@ static class Enemies
 		}
 	}
 
-	/// A zombie with its body and head hit zones; its name's first two letters pick its ragdoll. In an
-	/// area it sleeps (disableAIScript) until the area wakes it, and has hands and a sight zone.
+	/// A zombie with its body and head hit zones, in a holder at `at` that keeps its checkpoint state;
+	/// its name's first two letters pick its ragdoll. In an area it sleeps (disableAIScript) until the
+	/// area wakes it, and has hands and a sight zone.
 	public static AIZombieV2 Zombie(string name, Transform group, Vector3 at, Transform waypoints, bool inArea = true)
 	{
-		Animator anim = World.Add<Animator>(name, group, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(AIZombieSaveState), typeof(Rigidbody));
+		Transform holder = World.Obj("zombie", group, at, typeof(AIZombieSaveState)).transform;
+		Animator anim = World.Add<Animator>(name, holder, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(Rigidbody));
 		if (inArea) anim.gameObject.AddComponent<disableAIScript>();
 		anim.transform.position = at;
 		anim.gameObject.layer = 8;
@@ -118,7 +120,17 @@ public class ZombieTests
 		// Into the area, behind the zombie: it wakes and walks from waypoint to waypoint.
 		Enemies.MovePlayer(new Vector3(0, 0, -12));
 		HashSet<Transform> targets = new HashSet<Transform>();
-		for (int i = 0; i < 110; i++) { Host.Step(); if (zombie.target != null) targets.Add(zombie.target); }
+		float stride = 0;
+		for (int i = 0; i < 110; i++)
+		{
+			Vector3 was = zombie.transform.position;
+			Host.Step();
+			stride = Mathf.Max(stride, Vector3.Distance(was, zombie.transform.position));
+			if (zombie.target != null) targets.Add(zombie.target);
+		}
+		// The checkpoint load a second after the start (nothing saved: it stays where it is) left it
+		// where it had walked to, without a jump.
+		Assert.InRange(stride, 0.01f, 0.1f);
 		Assert.True(zombie.enabled && Agent.enabled && zombie.activeAIArea);
 		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled);
 		Assert.Equal(25, zombie.transform.Find("hands").GetComponent<enemyHands>().damage);
@@ -177,7 +189,7 @@ public class ZombieTests
 		Assert.Equal(Mathf.Max(0, (int)(70 - share)), zombie.hitPoints);
 		while (zombie.hitPoints > 0) Enemies.Shoot(zombie, "head", 10);
 		Enemies.Shoot(zombie, "body", 30);
-		Assert.Equal(1, zombie.GetComponent<AIZombieSaveState>().killed);
+		Assert.Equal(1, zombie.transform.parent.GetComponent<AIZombieSaveState>().killed);
 		Vector3 at = zombie.transform.position;
 		Host.Step();
 
