@@ -747,8 +747,8 @@ namespace UnityEngine
 				Physics.Simulate(Time.deltaTime);
 			}
 			foreach (MonoBehaviour mb in Scripts()) if (Running(mb)) Dispatch(mb, "Update", null);
-			if (Time.deltaTime > 0)
-				foreach (Animator a in Live<Animator>()) if (a.enabled) foreach (MonoBehaviour mb in a.go.components.OfType<MonoBehaviour>().ToList()) if (Running(mb)) Dispatch(mb, "OnAnimatorMove", null);
+			// Animators update every frame, paused (deltaTime 0) too.
+			foreach (Animator a in Live<Animator>()) if (a.enabled) foreach (MonoBehaviour mb in a.go.components.OfType<MonoBehaviour>().ToList()) if (Running(mb)) Dispatch(mb, "OnAnimatorMove", null);
 			foreach (MonoBehaviour mb in Scripts())
 			{
 				foreach (Invocation inv in mb.invokes.ToList())
