@@ -414,8 +414,9 @@ public class AIZombieV2 : MonoBehaviour
     // Root motion from the animator sets the agent's velocity, so walking speed follows the
     // animation, scaled by AIActionSpeed.
     navAgentVelocity = animator.deltaPosition / Time.deltaTime;
-    // Skipped when the agent velocity is NaN, so one bad frame does not get written back.
-    if (!float.IsNaN(((NavMeshAgent) navAgent).velocity.x))
+    // Skipped when that velocity is NaN (a frame with no time passing, as while paused), so one bad
+    // frame does not get written back.
+    if (!float.IsNaN(navAgentVelocity.x))
       ((NavMeshAgent) navAgent).velocity = navAgentVelocity;
     animator.speed = AIActionSpeed;
     if ((UnityEngine.Object) target == (UnityEngine.Object) playerTarget && this.CanSeeTarget() == @bool)

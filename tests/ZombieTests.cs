@@ -147,6 +147,11 @@ public class ZombieTests
 		Assert.True(zombie.followPlayer);
 		Assert.Same(Enemies.player.transform, zombie.target);
 		Assert.True(Enemies.player.transform.position == Agent.destination);
+		// A paused frame (no time passes) leaves its agent a real velocity.
+		Time.timeScale = 0;
+		Host.Step();
+		Assert.False(float.IsNaN(Agent.velocity.x));
+		Time.timeScale = 1;
 		Host.StepSeconds(2.5f);
 		// It keeps to the ground, though the player's pivot stands 1 above it.
 		Assert.Equal(0f, zombie.transform.position.y);
