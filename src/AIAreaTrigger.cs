@@ -51,7 +51,9 @@ public class AIAreaTrigger : MonoBehaviour
             this.enemyGroup.BroadcastMessage("fcDisableOnAI", SendMessageOptions.DontRequireReceiver);
             this.enemyGroup.BroadcastMessage("disableBoxCollider", false, SendMessageOptions.DontRequireReceiver);
             this.enemyGroup.BroadcastMessage("fcActiveAIArea", false, SendMessageOptions.DontRequireReceiver);
-            // Teardown mirrors entry, but renderers go off at once with no delay.
+            // Teardown mirrors entry, but renderers go off at once with no delay, and an entry still
+            // waiting to show them is dropped.
+            this.StopAllCoroutines();
             this.enemyGroup.BroadcastMessage("fcRendererActive", false, SendMessageOptions.DontRequireReceiver);
         }
     }

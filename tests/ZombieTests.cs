@@ -45,7 +45,7 @@ static class Enemies
 
 	/// A zombie with its body and head hit zones, in a holder at `at` that keeps its checkpoint state;
 	/// its name's first two letters pick its ragdoll. In an area it sleeps (disableAIScript) until the
-	/// area wakes it, and has hands and a sight zone.
+	/// area wakes it, and has hands, a sight zone and a skin the area shows and hides.
 	public static AIZombieV2 Zombie(string name, Transform group, Vector3 at, Transform waypoints, bool inArea = true)
 	{
 		Transform holder = World.Obj("zombie", group, at, typeof(AIZombieSaveState)).transform;
@@ -68,6 +68,7 @@ static class Enemies
 		if (!inArea) return z;
 		Box<enemyHands>("hands", z.transform, new Vector3(0, 1.3f, 0.4f), new Vector3(0.6f, 0.2f, 0.2f), 2, true);
 		Box<triggerEnterAI>("sight", z.transform, Vector3.zero, new Vector3(3, 3, 3), 2, true);
+		World.Add<qualitySettingsObjects>("skin", z.transform, typeof(SkinnedMeshRenderer));
 		return z;
 	}
 
@@ -87,7 +88,7 @@ public class ZombieTests
 	AIZombieV2 zombie;
 
 	// The player stands at `at`; the zombie at the origin faces +z, its waypoints ahead of it, in an
-	// area 30 wide around it; a wall across the area at z = -8 hides what is behind it, and a crate
+	// area 30 wide around it that shows it a second after waking it; a wall across the area at z = -8 hides what is behind it, and a crate
 	// lies in the area.
 	void Build(Vector3 at)
 	{
@@ -98,7 +99,9 @@ public class ZombieTests
 			Transform group = new GameObject("zombies").transform;
 			group.parent = Enemies.root;
 			zombie = Enemies.Zombie("giZombie", group, Vector3.zero, World.Points("waypoints", Enemies.root, new Vector3(0, 0, 2), new Vector3(0, 0, 10)));
-			Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true).enemyGroup = group.gameObject;
+			AIAreaTrigger area = Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true);
+			area.enemyGroup = group.gameObject;
+			area.activeRenderDelay = 1;
 			Enemies.Box<BoxCollider>("wall", Enemies.root, new Vector3(0, 2, -8), new Vector3(30, 4, 1));
 			Enemies.Box<Rigidbody>("crate", Enemies.root, new Vector3(5, 0.5f, -3), Vector3.one).isKinematic = true;
 		});
@@ -107,6 +110,7 @@ public class ZombieTests
 
 	NavMeshAgent Agent { get { return zombie.GetComponent<NavMeshAgent>(); } }
 	Animator Anim { get { return zombie.GetComponent<Animator>(); } }
+	Renderer Skin { get { return zombie.transform.Find("skin").renderer; } }
 
 	[Fact]
 	public void TheAreaWakesTheZombieWhichPatrolsChasesAndBitesThePlayerWhileItsAttackCurveRuns()
@@ -132,7 +136,7 @@ public class ZombieTests
 		// where it had walked to, without a jump.
 		Assert.InRange(stride, 0.01f, 0.1f);
 		Assert.True(zombie.enabled && Agent.enabled && zombie.activeAIArea);
-		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled);
+		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled && Skin.enabled);
 		Assert.Equal(25, zombie.transform.Find("hands").GetComponent<enemyHands>().damage);
 		Assert.Equal(2, zombie.waypoints.Length);
 		Assert.Equal(2, targets.Count);
@@ -171,6 +175,12 @@ public class ZombieTests
 		Host.Step(2);
 		Assert.False(zombie.enabled || Agent.enabled || zombie.activeAIArea);
 		Assert.False(zombie.transform.Find("head").GetComponent<Collider>().enabled);
+		// In and out again within the area's delay: it stays hidden.
+		Enemies.MovePlayer(new Vector3(0, 0, -12));
+		Host.Step(5);
+		Enemies.MovePlayer(new Vector3(0, 0, -25));
+		Host.StepSeconds(1.5f);
+		Assert.False(Skin.enabled);
 		ahead = zombie.transform.position + zombie.transform.forward * 1.5f;
 		Enemies.MovePlayer(new Vector3(ahead.x, 0, ahead.z));
 		Anim.SetFloat("attackAnimation", 0.9f);
