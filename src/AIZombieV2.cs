@@ -299,13 +299,16 @@ public class AIZombieV2 : MonoBehaviour
   {
     if (!followPlayer)
     {
-      ((NavMeshAgent) navAgent).Stop();
+      if (((Behaviour) navAgent).enabled)
+        ((NavMeshAgent) navAgent).Stop();
       AIState = 1;
       target = waypoints[UnityEngine.Random.Range(0, waypoints.Length)];
       yield return (object) new WaitForSeconds(0.2f);
-      ((NavMeshAgent) navAgent).SetDestination(target.position);
+      if (((Behaviour) navAgent).enabled)
+        ((NavMeshAgent) navAgent).SetDestination(target.position);
       AIActionSpeed = idleWalkSpeed;
-      ((NavMeshAgent) navAgent).Resume();
+      if (((Behaviour) navAgent).enabled)
+        ((NavMeshAgent) navAgent).Resume();
     }
   }
 

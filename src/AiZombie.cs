@@ -190,7 +190,7 @@ public class AiZombie : MonoBehaviour
 
     public virtual void AttackSound()
     {
-        ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = AiAttackSounds[UnityEngine.Random.Range(0, 1)];
+        ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = AiAttackSounds[UnityEngine.Random.Range(0, AiAttackSounds.Length)];
         audio.Play();
     }
 
@@ -224,7 +224,7 @@ public class AiZombie : MonoBehaviour
         Invoke("playMoveZombieSoundMove", UnityEngine.Random.Range(3f, 15));        
         if (!audio.isPlaying)
         {
-            ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = zombieSoundsWalk[UnityEngine.Random.Range(0, 4)];
+            ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = zombieSoundsWalk[UnityEngine.Random.Range(0, zombieSoundsWalk.Length)];
             audio.Play();
         }
     }
@@ -234,7 +234,7 @@ public class AiZombie : MonoBehaviour
     /// </summary>
     public virtual IEnumerator fcAIWarned(bool _warned)
     {
-        ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = AiWarnedSounds[UnityEngine.Random.Range(0, 1)];
+        ((AudioSource)this.GetComponent(typeof(AudioSource))).clip = AiWarnedSounds[UnityEngine.Random.Range(0, AiWarnedSounds.Length)];
         audio.Play();
 
         yield return new WaitForSeconds(reactionTime);
@@ -253,7 +253,10 @@ public class AiZombie : MonoBehaviour
 
 
         if (!(hitPoints > 0))
+        {
             Detonate();
+            return;
+        }
 
         // Any hit that does not kill alerts an unwarned enemy.
         if (!AIWarned)
