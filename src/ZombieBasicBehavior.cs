@@ -20,7 +20,7 @@ public class ZombieBasicBehavior : MonoBehaviour
 	
 	// XP
 	public int HP = 3;
-	public int HPCD;
+	public float HPCD;
 	
 	public GameObject Zombie;
 	
@@ -35,7 +35,7 @@ public class ZombieBasicBehavior : MonoBehaviour
 		
 		
 		// Random prefab index. With 3 prefabs, a roll of 0.5 gives ceil(1.5) − 1 = 1.
-		rndNr = Mathf.Ceil(Random.value * createThis.Length);
+		rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
 		rndNr-=1;
 	
 		Zombie= (GameObject)Instantiate(createThis[(int) rndNr],transform.position, transform.rotation);
@@ -48,7 +48,7 @@ public class ZombieBasicBehavior : MonoBehaviour
 	{
 		
 		if(HPCD > 0)
-			HPCD = (int)(HPCD - Time.deltaTime);
+			HPCD = HPCD - Time.deltaTime;
 		
 		stateChangerCD -= Time.deltaTime;
 		
@@ -186,7 +186,7 @@ public class ZombieBasicBehavior : MonoBehaviour
 			if(zombieState == 10 || zombieState == 11)
 			{
 				// Keeps attacking, picking attack1 (10) or attack2 (11) every 0.5 s.
-				newZombieState = (int)(Mathf.Ceil(Random.value * 2) + 9);
+				newZombieState = (int)(Mathf.Max(1, Mathf.Ceil(Random.value * 2)) + 9);
 				stateChangerCD = 0.5F;
 			}
 			
@@ -281,8 +281,8 @@ public class ZombieBasicBehavior : MonoBehaviour
 			{
 				stateChangerCD = 0.7F;
 				// 7 + ceil(value × 2) gives 8 (hit1) or 9 (hit2).
-				zombieState = (int)(7 + Mathf.Ceil(Random.value * 2));
-				HPCD = (int)zZero15;	
+				zombieState = (int)(7 + Mathf.Max(1, Mathf.Ceil(Random.value * 2)));
+				HPCD = zZero15;	
 				HP--;
 			}
 		}

@@ -348,6 +348,8 @@ public class ZombieTests
 		Assert.Equal(2, z.HP);
 		Assert.Contains(z.zombieState, new[] { 8, 9 });
 		Play(z);
+		// The next blast past its 0.7 s of hit protection.
+		Host.StepSeconds(0.7f);
 		touch();
 		Assert.Equal(1, z.HP);
 		touch();
