@@ -16,7 +16,7 @@ public void Update (){
       {
       // Scale to an index by rounding up and subtracting one: with 3 prefabs and a value of 0.5,
       // Ceil(1.5) is 2, giving index 1.
-      rndNr = Mathf.Ceil(Random.value * createThis.Length);
+      rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
       rndNr = rndNr-1;
        	// X is spread 5 units either side of the spawner. Y and Z match the spawner.
        	Instantiate (createThis[(int)rndNr], new Vector3(transform.position.x-5+Random.value*10, transform.position.y, transform.position.z), transform.rotation);
@@ -28,7 +28,7 @@ public void Update (){
     if (Input.GetKeyDown("space"))
         {
       // One type is picked per wave, so all nine copies are the same prefab.
-      rndNr = Mathf.Ceil(Random.value * createThis.Length);
+      rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * createThis.Length));
       rndNr = rndNr-1;
        	// Z is pushed forward by 0 to 13 units, so the wave spreads over an area instead of a
        	// line.
