@@ -88,8 +88,8 @@ public class ZombieTests
 	AIZombieV2 zombie;
 
 	// The player stands at `at`; the zombie at the origin faces +z, its waypoints ahead of it, in an
-	// area 30 wide around it that shows it a second after waking it; a wall across the area at z = -8 hides what is behind it, and a crate
-	// lies in the area.
+	// area 30 wide around it that shows it a second after waking it; a wall across the area at z = -8
+	// hides what is behind it, and a crate lies in the area.
 	void Build(Vector3 at)
 	{
 		World.Reset();
