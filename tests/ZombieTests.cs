@@ -262,10 +262,10 @@ public class ZombieTests
 		old.playerTarget.position = new Vector3(0, 0, -50);
 		Host.StepSeconds(2);
 		Assert.False(old.AIAttack);
-		// Out of its sight past its timeout, it gives up and goes back to its waypoints.
+		// Out of its sight past its timeout, it gives up and goes back to its patrol point.
 		Host.StepSeconds(4);
 		Assert.Equal(1, old.AIState);
-		Assert.Contains(old.target, old.waypoints);
+		Assert.Same(old.waypoints[old.indexPointToGo], old.target);
 
 		// A hit that does not kill alerts it; the next kills it.
 		old.SendMessage("ApplyDamage", 60f);
