@@ -43,11 +43,13 @@ static class Enemies
 		}
 	}
 
-	/// A zombie with its body and head hit zones; its name's first two letters pick its ragdoll. In an
-	/// area it sleeps (disableAIScript) until the area wakes it, and has hands and a sight zone.
+	/// A zombie with its body and head hit zones, in a holder at `at` that keeps its checkpoint state;
+	/// its name's first two letters pick its ragdoll. In an area it sleeps (disableAIScript) until the
+	/// area wakes it, and has hands, a sight zone and a skin the area shows and hides.
 	public static AIZombieV2 Zombie(string name, Transform group, Vector3 at, Transform waypoints, bool inArea = true)
 	{
-		Animator anim = World.Add<Animator>(name, group, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(AIZombieSaveState), typeof(Rigidbody));
+		Transform holder = World.Obj("zombie", group, at, typeof(AIZombieSaveState)).transform;
+		Animator anim = World.Add<Animator>(name, holder, typeof(NavMeshAgent), typeof(AIZombieV2), typeof(Rigidbody));
 		if (inArea) anim.gameObject.AddComponent<disableAIScript>();
 		anim.transform.position = at;
 		anim.gameObject.layer = 8;
@@ -66,6 +68,7 @@ static class Enemies
 		if (!inArea) return z;
 		Box<enemyHands>("hands", z.transform, new Vector3(0, 1.3f, 0.4f), new Vector3(0.6f, 0.2f, 0.2f), 2, true);
 		Box<triggerEnterAI>("sight", z.transform, Vector3.zero, new Vector3(3, 3, 3), 2, true);
+		World.Add<qualitySettingsObjects>("skin", z.transform, typeof(SkinnedMeshRenderer));
 		return z;
 	}
 
@@ -85,8 +88,8 @@ public class ZombieTests
 	AIZombieV2 zombie;
 
 	// The player stands at `at`; the zombie at the origin faces +z, its waypoints ahead of it, in an
-	// area 30 wide around it; a wall across the area at z = -8 hides what is behind it, and a crate
-	// lies in the area.
+	// area 30 wide around it that shows it a second after waking it; a wall across the area at z = -8
+	// hides what is behind it, and a crate lies in the area.
 	void Build(Vector3 at)
 	{
 		World.Reset();
@@ -96,7 +99,9 @@ public class ZombieTests
 			Transform group = new GameObject("zombies").transform;
 			group.parent = Enemies.root;
 			zombie = Enemies.Zombie("giZombie", group, Vector3.zero, World.Points("waypoints", Enemies.root, new Vector3(0, 0, 2), new Vector3(0, 0, 10)));
-			Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true).enemyGroup = group.gameObject;
+			AIAreaTrigger area = Enemies.Box<AIAreaTrigger>("area", Enemies.root, new Vector3(0, 1, 0), new Vector3(30, 4, 30), 2, true);
+			area.enemyGroup = group.gameObject;
+			area.activeRenderDelay = 1;
 			Enemies.Box<BoxCollider>("wall", Enemies.root, new Vector3(0, 2, -8), new Vector3(30, 4, 1));
 			Enemies.Box<Rigidbody>("crate", Enemies.root, new Vector3(5, 0.5f, -3), Vector3.one).isKinematic = true;
 		});
@@ -105,6 +110,7 @@ public class ZombieTests
 
 	NavMeshAgent Agent { get { return zombie.GetComponent<NavMeshAgent>(); } }
 	Animator Anim { get { return zombie.GetComponent<Animator>(); } }
+	Renderer Skin { get { return zombie.transform.Find("skin").renderer; } }
 
 	[Fact]
 	public void TheAreaWakesTheZombieWhichPatrolsChasesAndBitesThePlayerWhileItsAttackCurveRuns()
@@ -118,9 +124,19 @@ public class ZombieTests
 		// Into the area, behind the zombie: it wakes and walks from waypoint to waypoint.
 		Enemies.MovePlayer(new Vector3(0, 0, -12));
 		HashSet<Transform> targets = new HashSet<Transform>();
-		for (int i = 0; i < 110; i++) { Host.Step(); if (zombie.target != null) targets.Add(zombie.target); }
+		float stride = 0;
+		for (int i = 0; i < 110; i++)
+		{
+			Vector3 was = zombie.transform.position;
+			Host.Step();
+			stride = Mathf.Max(stride, Vector3.Distance(was, zombie.transform.position));
+			if (zombie.target != null) targets.Add(zombie.target);
+		}
+		// The checkpoint load a second after the start (nothing saved: it stays where it is) left it
+		// where it had walked to, without a jump.
+		Assert.InRange(stride, 0.01f, 0.1f);
 		Assert.True(zombie.enabled && Agent.enabled && zombie.activeAIArea);
-		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled);
+		Assert.True(zombie.transform.Find("body").GetComponent<Collider>().enabled && Skin.enabled);
 		Assert.Equal(25, zombie.transform.Find("hands").GetComponent<enemyHands>().damage);
 		Assert.Equal(2, zombie.waypoints.Length);
 		Assert.Equal(2, targets.Count);
@@ -135,6 +151,11 @@ public class ZombieTests
 		Assert.True(zombie.followPlayer);
 		Assert.Same(Enemies.player.transform, zombie.target);
 		Assert.True(Enemies.player.transform.position == Agent.destination);
+		// A paused frame (no time passes) leaves its agent a real velocity.
+		Time.timeScale = 0;
+		Host.Step();
+		Assert.False(float.IsNaN(Agent.velocity.x));
+		Time.timeScale = 1;
 		Host.StepSeconds(2.5f);
 		// It keeps to the ground, though the player's pivot stands 1 above it.
 		Assert.Equal(0f, zombie.transform.position.y);
@@ -154,6 +175,12 @@ public class ZombieTests
 		Host.Step(2);
 		Assert.False(zombie.enabled || Agent.enabled || zombie.activeAIArea);
 		Assert.False(zombie.transform.Find("head").GetComponent<Collider>().enabled);
+		// In and out again within the area's delay: it stays hidden.
+		Enemies.MovePlayer(new Vector3(0, 0, -12));
+		Host.Step(5);
+		Enemies.MovePlayer(new Vector3(0, 0, -25));
+		Host.StepSeconds(1.5f);
+		Assert.False(Skin.enabled);
 		ahead = zombie.transform.position + zombie.transform.forward * 1.5f;
 		Enemies.MovePlayer(new Vector3(ahead.x, 0, ahead.z));
 		Anim.SetFloat("attackAnimation", 0.9f);
@@ -177,7 +204,7 @@ public class ZombieTests
 		Assert.Equal(Mathf.Max(0, (int)(70 - share)), zombie.hitPoints);
 		while (zombie.hitPoints > 0) Enemies.Shoot(zombie, "head", 10);
 		Enemies.Shoot(zombie, "body", 30);
-		Assert.Equal(1, zombie.GetComponent<AIZombieSaveState>().killed);
+		Assert.Equal(1, zombie.transform.parent.GetComponent<AIZombieSaveState>().killed);
 		Vector3 at = zombie.transform.position;
 		Host.Step();
 
@@ -235,6 +262,10 @@ public class ZombieTests
 		old.playerTarget.position = new Vector3(0, 0, -50);
 		Host.StepSeconds(2);
 		Assert.False(old.AIAttack);
+		// Out of its sight past its timeout, it gives up and goes back to its patrol point.
+		Host.StepSeconds(4);
+		Assert.Equal(1, old.AIState);
+		Assert.Same(old.waypoints[old.indexPointToGo], old.target);
 
 		// A hit that does not kill alerts it; the next kills it.
 		old.SendMessage("ApplyDamage", 60f);
@@ -317,6 +348,8 @@ public class ZombieTests
 		Assert.Equal(2, z.HP);
 		Assert.Contains(z.zombieState, new[] { 8, 9 });
 		Play(z);
+		// The next blast past its 0.7 s of hit protection.
+		Host.StepSeconds(0.7f);
 		touch();
 		Assert.Equal(1, z.HP);
 		touch();
