@@ -205,10 +205,10 @@ public class ak47 : MonoBehaviour
             //send ApplyDamge message to hitten object
             hit.collider.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 
-            //get texture name from hit point
+            //get texture name from hit point (none without a texture: the default effect)
             if (hit.transform.renderer != null)
             {
-                textureName = hit.transform.renderer.material.mainTexture.ToString();
+                textureName = "" + hit.transform.renderer.material.mainTexture;
                 sceneControll.sc.selectShootMaterialType(textureName);
             }
 

@@ -137,8 +137,9 @@ public class cz75 : MonoBehaviour  {
          // Receivers of ApplyDamage are optional, so hitting scenery without one is silent.
          hit.collider.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
          if(hit.transform.renderer != null) {
-           // The hit object's texture name picks which impact effect the scene controller selects.
-           textureName = hit.transform.renderer.material.mainTexture.ToString();
+           // The hit object's texture name picks which impact effect the scene controller selects;
+           // a material with no texture gives an empty name and so the default effect.
+           textureName = "" + hit.transform.renderer.material.mainTexture;
            sceneControll.sc.selectShootMaterialType(textureName);
          }
          GameObject hitObject = (GameObject)Instantiate(sceneControll.sc.shootHitSelected, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));

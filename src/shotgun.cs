@@ -104,6 +104,8 @@ public class shotgun : MonoBehaviour
 		
 		// fire when you change weapon
 		wasInFiring = false;		
+		// a reload wait cut short by a weapon change ends here, so the shotgun fires and reloads again
+		inReload = false;
 	}
 	
 	public virtual IEnumerator showMesh()
@@ -293,8 +295,8 @@ public class shotgun : MonoBehaviour
 			if(hit.transform.renderer != null)
 			{
 				// A hit object without a renderer selects no new material type before the effect
-				// is spawned.
-				textureName = hit.transform.renderer.material.mainTexture.ToString();
+				// is spawned; a material with no texture selects the default one.
+				textureName = "" + hit.transform.renderer.material.mainTexture;
 				sceneControll.sc.selectShootMaterialType(textureName);
 			}
 	

@@ -40,7 +40,7 @@ public class WeaponTests
 		c.transform.position = at;
 		c.size = size;
 		T r = c.GetComponent<T>();
-		r.sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = World.Tex(texture) };
+		r.sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = texture == null ? null : World.Tex(texture) };
 		return r;
 	}
 
@@ -214,6 +214,28 @@ public class WeaponTests
 		Assert.True(onWall.Length > 0);
 		Assert.All(onWall, e => Assert.Same(l.wall, e.transform.parent));
 		Assert.Equal(90 - 5 * pelletsOnZombie, l.zombie.hitPoints);
+
+		// Held on, the empty shotgun waits to reload; a switch away and back in that wait does not
+		// leave it stuck.
+		Press("Fire1", 3);
+		Press("Weapon5", 85);
+		Press("Weapon6", 85);
+		Press("Fire1", 30);
+		Assert.Equal(40, l.wm.shotgunBulletsleft);
+		Assert.Equal(2, l.wm.shotgunClip);
+
+		// A crate whose material has no texture takes the default effect from each firearm.
+		Transform crate = Box<MeshRenderer>("crate", l.wall.parent, new Vector3(0, 1.6f, 1), new Vector3(2, 2, 0.2f), null).transform;
+		Press("Fire1");
+		Assert.Equal(39, l.wm.shotgunBulletsleft);
+		Press("Weapon5", 85);
+		Press("Fire1");
+		Assert.Equal(11, l.wm.cz75Bulletsleft);
+		Press("Weapon2", 70);
+		Press("Fire1");
+		Assert.Equal(38, l.wm.ak47Bulletsleft);
+		Assert.Equal(12, World.Clones("concrete").Length);
+		Assert.All(World.Clones("concrete"), e => Assert.Same(crate, e.transform.parent));
 	}
 
 	// Digits in reading order: number5 number1 number2 (bullets), number6 number3 number4 (clips); 11 is blank.
