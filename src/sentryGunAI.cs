@@ -343,7 +343,8 @@ public class sentryGunAI : MonoBehaviour
 
             if (hit.transform.renderer != null)
             {
-                textureName = hit.transform.renderer.material.mainTexture.ToString();
+                // No texture gives an empty name, so the default effect.
+                textureName = "" + hit.transform.renderer.material.mainTexture;
                 sceneControll.sc.selectShootMaterialType(textureName);
             }
             GameObject sceneObjectTuple = (GameObject)Instantiate(sceneControll.sc.shootHitSelected, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));

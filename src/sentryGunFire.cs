@@ -100,8 +100,14 @@ public class sentryGunFire : MonoBehaviour
 
 	public virtual void Fire ()
 	{
-		// The out-of-ammo sound plays only when both the clip and the spare clips are empty;
-		// nothing here moves a clip into bulletsLeft.
+		// An empty clip is swapped at once for a spare one, if any is left.
+		if(bulletsLeft == 0 && clips > 0)
+		{
+			clips--;
+			bulletsLeft = bulletsPerClip;
+		}
+
+		// The out-of-ammo sound plays only when both the clip and the spare clips are empty.
 		if(bulletsLeft == 0 && clips == 0)
 		{
 			firing=false;
@@ -153,9 +159,9 @@ public class sentryGunFire : MonoBehaviour
 			//SceneControl checa si existe alguin tipo de blood decal
 			if(hit.transform.renderer!=null)
 			{
-				// The material name picks the impact effect; a renderer with no main texture makes
-				// this throw.
-				textureName=hit.transform.renderer.material.mainTexture.ToString();
+				// The material name picks the impact effect; with no main texture the name is empty
+				// and the default effect is picked.
+				textureName=""+hit.transform.renderer.material.mainTexture;
 				sceneControll.sc.selectShootMaterialType(textureName);
 			}
 

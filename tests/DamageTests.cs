@@ -117,7 +117,7 @@ public class DamageTests
 		for (int i = 0; i < 4; i++) fire.startFirePoints[i] = World.Empty("firePoint" + i, gun, new Vector3(i % 2 * 0.2f - 0.1f, i / 2 * 0.2f - 0.1f, 0.6f)).gameObject;
 		fire.fireSound = World.Clip("minigun");
 		fire.outAmmo = World.Clip("empty");
-		World.Add<ShotTarget>("target", root, typeof(BoxCollider)).transform.position = gun.position + new Vector3(10, 0, 17.32f);
+		World.Add<ShotTarget>("target", root, typeof(BoxCollider), typeof(MeshRenderer)).transform.position = gun.position + new Vector3(10, 0, 17.32f);
 		root.Find("target").GetComponent<BoxCollider>().size = Vector3.one * 3;
 	}
 
@@ -174,9 +174,14 @@ public class DamageTests
 		Assert.InRange(gun.eulerAngles.y, 29.9f, 30.1f);
 		Assert.Empty(Host.errors);
 
-		// On PC: Use mounts, the mouse aims, Fire1 fires.
-		PlayerLevel.Start(RuntimePlatform.WindowsPlayer, Minigun);
+		// The target's material has no texture: its hits take the default effect.
+		Assert.Equal(shots, World.Clones("concrete").Length);
+		Assert.All(World.Clones("concrete"), e => Assert.Same(World.Find<ShotTarget>("target").transform, e.transform.parent));
+
+		// On PC: Use mounts, the mouse aims, Fire1 fires; a gun of 4-round clips swaps in its spares.
+		PlayerLevel.Start(RuntimePlatform.WindowsPlayer, r => { Minigun(r); ((sentryGunFire)r.GetComponentInChildren(typeof(sentryGunFire))).bulletsPerClip = 4; });
 		gun = PlayerLevel.root.Find("minigun");
+		fire = (sentryGunFire)gun.GetComponentInChildren(typeof(sentryGunFire));
 		Host.SetAxis("Vertical", 1);
 		Host.StepSeconds(2.3f);
 		Host.SetAxis("Vertical", 0);
@@ -189,6 +194,7 @@ public class DamageTests
 		Host.StepSeconds(0.5f);
 		Host.SetButton("Fire1", false);
 		Assert.InRange(World.Find<ShotTarget>("target").taken, 45, 55);
+		Assert.Equal(1, fire.clips);
 		Assert.Empty(Host.errors);
 	}
 }
