@@ -186,18 +186,20 @@ public class weaponManager : MonoBehaviour
 			// The last slot is left out of the search, so an unowned last slot is simply not
 			// selected.
 			if (weaponIndex!=-1 && weaponIndex<weaponsList.Length-1){
-				// Steps away from lastWeapon toward an owned slot, one per frame. If weaponIndex
-				// equals lastWeapon, or sits at 1 below it, neither branch moves it and the loop
-				// keeps yielding until that slot is owned.
+				// Steps away from lastWeapon toward an owned slot, one per frame; from lastWeapon
+				// itself it steps down. With no step left (slot 1 going down, the last slot going
+				// up) the search ends and the weapon shown stays.
 				while (weaponsList[weaponIndex]==0){
+					int stepFrom=weaponIndex;
 					if (weaponIndex<weaponsList.Length-1){
 						if (weaponIndex>lastWeapon){
 							weaponIndex++;
 						}
-						if (weaponIndex<lastWeapon && weaponIndex>1){
+						if (weaponIndex<=lastWeapon && weaponIndex>1){
 							weaponIndex--;
 						}
 					}
+					if (weaponIndex==stepFrom) break;
 					yield return null;
 				}
 			}
@@ -412,14 +414,16 @@ public class weaponManager : MonoBehaviour
 			cameraPlayer.fieldOfView=originalFOW;
 			if (weaponIndex!=-1 && weaponIndex<weaponsList.Length-1){
 				while (weaponsList[weaponIndex]==0){
+					int stepFrom=weaponIndex;
 					if (weaponIndex<weaponsList.Length-1){
 						if (weaponIndex>lastWeapon){
 							weaponIndex++;
 						}
-						if (weaponIndex<lastWeapon && weaponIndex>1){
+						if (weaponIndex<=lastWeapon && weaponIndex>1){
 							weaponIndex--;
 						}
 					}
+					if (weaponIndex==stepFrom) break;
 					yield return null;
 				}
 			}

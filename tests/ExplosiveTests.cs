@@ -63,7 +63,7 @@ public class ExplosiveTests
 		rigidBodyObject crate = null;
 		ExplosionBarrel barrel = null;
 		ObjectsLevel.Start(() => { crate = Crate(new Vector3(0, 0.5f, 60), Vector3.zero); barrel = Barrel(new Vector3(3, 1, 60)); },
-			() => SavedGame(3, "grenadeLeft", 2));
+			() => { SavedGame(3, "grenadeLeft", 2); World.SavedWeapons(3, 1, 3); });
 		Assert.True(Wm.weapons[3].activeInHierarchy);
 		Assert.Equal("digit2", World.Texture("number5"));
 		Host.StepSeconds(1);
@@ -87,6 +87,17 @@ public class ExplosiveTests
 		Assert.False(grenade.@object.renderer.enabled);
 		Assert.Equal(1, barrel.destroyed);
 		Assert.True(crate.rigidbody.velocity.z > 10);
+
+		// The grenade key pressed again while it is held, then the last grenade thrown: the hand
+		// goes over to the crowbar, the weapon below it.
+		World.Press("Weapon3");
+		Host.StepSeconds(1.1f);
+		World.Press("Fire1");
+		Host.StepSeconds(1.1f);
+		Assert.Equal(0, Wm.grenadeLeft);
+		Assert.Equal(1, Wm.currentWeapon);
+		Assert.True(Wm.weapons[1].activeInHierarchy);
+		Assert.False(Wm.weapons[3].activeInHierarchy);
 	}
 
 	static void BombRoom()

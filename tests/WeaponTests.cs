@@ -161,6 +161,10 @@ public class WeaponTests
 		Press("Weapon1"); Press("Zoom");
 		Assert.Equal(60, l.camera.fieldOfView);
 
+		// A save holding a weapon no longer owned (the grenade) draws the one below it.
+		l = Start(RuntimePlatform.WindowsPlayer, 3, 2);
+		Held(l, 2);
+
 		l = Start(RuntimePlatform.Android, 1, 2);
 		Press("Weapon6"); Held(l, 1);   // touch devices have no weapon keys
 		Swipe(l, 30); Held(l, 2);
