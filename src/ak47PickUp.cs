@@ -59,11 +59,8 @@ public class ak47PickUp : MonoBehaviour
 				entered = true;
 				if (inPlayerSight == _playerEnter)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					weaponManager.wm.playerEnteredItem = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with its ammo and counters, as pickIt does.
+					pickIt();
 				}
 			}
 		}

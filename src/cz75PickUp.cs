@@ -78,11 +78,8 @@ public class cz75PickUp : MonoBehaviour
 				entered = true;
 				if (inPlayerSight == flag)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					weaponManager.wm.playerEnteredItem = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with its ammo and counters, as pickIt does.
+					pickIt();
 				}
 			}
 		}

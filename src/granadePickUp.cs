@@ -74,12 +74,8 @@ public class granadePickUp : MonoBehaviour
 				weaponManager.wm.playerEnteredItem = true;
 				if (inPlayerSight == flag)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					weaponClips = weaponManager.wm.grenadeLeft;
-					weaponManager.wm.grenadeLeft = weaponClips + clips;
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					fcDeactiveObject();
+					// Already seen: taken at once, with the counter redrawn, as PickIt does.
+					PickIt();
 				}
 			}
 		}

@@ -71,11 +71,8 @@ public class shotgunPickUp : MonoBehaviour
 				entered = true;
 				if (inPlayerSight == flag)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					weaponManager.wm.playerEnteredItem = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with its shells and counters, as pickIt does.
+					pickIt();
 				}
 			}
 		}

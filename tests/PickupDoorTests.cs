@@ -117,8 +117,21 @@ public class PickupDoorTests
 	[Fact]
 	public void AWeaponInSightAndReachIsTakenAndASecondOneAddsAClip()
 	{
-		ak47PickUp first = null, second = null;
-		ObjectsLevel.Start(() => { first = Ak("ak1", 10); second = Ak("ak2", 20); });
+		ak47PickUp first = null, second = null, third = null;
+		ObjectsLevel.Start(() =>
+		{
+			first = Ak("ak1", 10); second = Ak("ak2", 20);
+			// A long rack whose own mesh stays out of sight, and along it a metre apart a pistol, a
+			// shotgun and a rifle, each reached only by stepping up to it.
+			Ak("rack", 30).GetComponent<BoxCollider>().size = new Vector3(12, 3, 3);
+			cz75PickUp cz = World.Item<cz75PickUp>("cz75", ObjectsLevel.root, new Vector3(1.7f, 1.6f, 28.8f), Vector3.one);
+			cz.positionInInventory = 5; cz.pickSound = World.Clip("pick"); cz.akObject = cz.transform.GetChild(0).gameObject;
+			shotgunPickUp sg = World.Item<shotgunPickUp>("shotgun", ObjectsLevel.root, new Vector3(3.4f, 1.6f, 28.8f), Vector3.one);
+			sg.positionInInventory = 6; sg.pickSound = World.Clip("pick"); sg.akObject = sg.transform.GetChild(0).gameObject;
+			third = Ak("ak3", 28.8f);
+			third.transform.position = new Vector3(5.1f, 1.6f, 28.8f);
+			third.GetComponent<BoxCollider>().size = Vector3.one;
+		});
 
 		World.WalkTo(0, 8.8f);
 		Assert.Equal(1, first.picked);
@@ -137,6 +150,16 @@ public class PickupDoorTests
 		Assert.Equal(1, Wm.ak47Clip);
 		Assert.Equal(40, Wm.ak47Bulletsleft);
 		Assert.Equal("digit1", World.Texture("number6"));
+
+		// In the rack's reach, looking along it: each weapon is seen before its own reach is entered,
+		// and comes with its ammo.
+		Player.rotation = Quaternion.Euler(0, 90, 0);
+		foreach (float x in new[] { 0, 1.7f, 3.4f, 5.1f }) World.WalkTo(x, 28.8f);
+		Assert.Equal(new[] { 0, 0, 1, 0, 0, 1, 1 }, Wm.weaponsList);
+		Assert.Equal(15, Wm.cz75Bulletsleft);
+		Assert.Equal(2, Wm.shotgunBulletsleft);
+		Assert.Equal(1, third.picked);
+		Assert.Equal(2, Wm.ak47Clip);
 	}
 
 	[Fact]
