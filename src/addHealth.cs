@@ -105,8 +105,8 @@ public class addHealth : MonoBehaviour {
 		weaponManager.wm.playerEnteredItem = false;
 		Destroy (((Rigidbody) this.gameObject.GetComponent (typeof(Rigidbody))));
 		Destroy (((BoxCollider)this.entityObject.GetComponent (typeof(BoxCollider))));
-		// The object is hidden, not destroyed, so fcSaveGame can still record picked. Loading then
-		// destroys it.
+		// The object is hidden, not destroyed, so fcSaveGame can still record picked, also after a
+		// load.
 		this.entityObject.renderer.enabled = false;
 	}
 	
@@ -129,7 +129,8 @@ public class addHealth : MonoBehaviour {
 		//vector3 of Rotation
 		this.transform.rotation = PlayerPrefsX.GetQuaternion (Application.loadedLevelName + point + this.id + this.id2 + "rotation",this.transform.rotation);
 		this.picked = PlayerPrefs.GetInt (Application.loadedLevelName + point + this.id + this.id2 + "picked", 0);
+		// Hidden as when taken, not destroyed, so each later save still writes it as picked.
 		if (this.picked==1)
-		Destroy (this.gameObject);
+		this.fcHideObject ();
 	}
 }

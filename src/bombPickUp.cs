@@ -139,7 +139,8 @@ public class bombPickUp : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 }

@@ -96,8 +96,9 @@ public class crowbarPickUp : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
-			// A crowbar saved as picked is removed on load instead of being shown again.
-			Destroy(gameObject);
+			// A crowbar saved as picked is hidden on load as when taken, not destroyed, so each
+			// later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 

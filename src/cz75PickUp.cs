@@ -163,7 +163,8 @@ public class cz75PickUp : MonoBehaviour
 		// A missing entry reads as 0, so a pickup that was never saved stays in the level.
 		if (picked == 1)
 		{
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 

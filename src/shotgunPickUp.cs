@@ -158,7 +158,8 @@ public class shotgunPickUp : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 

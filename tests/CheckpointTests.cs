@@ -126,7 +126,7 @@ public class CheckpointTests
 			Assert.Equal("level3", Application.loadedLevelName);
 			Assert.Equal(clicks.Length == 2 ? 1 : 0, PlayerPrefs.GetInt("continuePlayData"));
 			Assert.Equal(saved, World.Find<Transform>("crate").position);
-			Assert.Equal(0, World.All<cz75PickUp>().Length);
+			Assert.Equal(1, World.Find<cz75PickUp>("cz75PickUp").picked);
 			Assert.Equal(1, World.All<crowbarPickUp>().Length);
 			Assert.Equal(0, World.All<AIZombieSaveState>().Length);
 			Assert.Equal(new[] { 0, 0, 0, 0, 0, 1, 0 }, weaponManager.wm.weaponsList);

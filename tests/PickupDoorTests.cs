@@ -131,6 +131,12 @@ public class PickupDoorTests
 			third = Ak("ak3", 28.8f);
 			third.transform.position = new Vector3(5.1f, 1.6f, 28.8f);
 			third.GetComponent<BoxCollider>().size = Vector3.one;
+			// Checkpoints 1 and 2, with spawn point 2 at the second.
+			World.Trigger<saveGame>("1save", ObjectsLevel.root, new Vector3(5, 1, 0), Vector3.one * 2);
+			World.Trigger<saveGame>("2save", ObjectsLevel.root, new Vector3(-5, 1, 0), Vector3.one * 2);
+			sceneControll sc = World.Find<sceneControll>("sceneControll");
+			sc.pointToSpawPlayer = sc.pointToSpawPlayer.Concat(new[] { World.Empty("spawn2", ObjectsLevel.root, new Vector3(-5, 1, 0)) }).ToArray();
+			World.Subtitles(ObjectsLevel.root);
 		});
 
 		World.WalkTo(0, 8.8f);
@@ -160,6 +166,21 @@ public class PickupDoorTests
 		Assert.Equal(2, Wm.shotgunBulletsleft);
 		Assert.Equal(1, third.picked);
 		Assert.Equal(2, Wm.ak47Clip);
+
+		// Saved at checkpoint 1 and loaded there, then saved at checkpoint 2 and loaded there: what
+		// was taken before the first stays taken.
+		foreach (float x in new[] { 5, -5 })
+		{
+			World.WalkTo(x, 0);
+			Host.StartLevel(2);
+			Host.StepSeconds(1.2f);
+		}
+		Assert.Equal(-5, Player.position.x);
+		Assert.Equal(1, first.picked);
+		Assert.Equal(1, World.Find<cz75PickUp>("cz75").picked);
+		Assert.Equal(1, World.Find<shotgunPickUp>("shotgun").picked);
+		Assert.False(first.akObject.renderer.enabled);
+		Assert.False(first.collider.enabled);
 	}
 
 	[Fact]
