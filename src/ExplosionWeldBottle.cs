@@ -146,6 +146,7 @@ public class ExplosionWeldBottle : MonoBehaviour
 		audio.Stop();
 		if (collider != null) collider.sharedMaterial = oldPhyMaterial;
 		direction.z = 0;
+		direction.y = 0;
 		toDestroy.constantForce.relativeForce = direction;
 		crazyBottle = false;
 		destroyed = true;

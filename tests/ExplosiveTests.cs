@@ -249,6 +249,7 @@ public class ExplosiveTests
 
 		Host.StepSeconds(21);
 		Assert.Equal(1, bottle.empty);
+		Assert.Equal(Vector3.zero, bottle.constantForce.relativeForce);
 		Assert.False(bottle.gasOut.activeInHierarchy);
 		Assert.False(bottle.audio.isPlaying);
 		bottle.collider.SendMessage("ApplyDamage", 50f);
