@@ -53,17 +53,8 @@ public class bombPickUp : MonoBehaviour
 				weaponManager.wm.playerEnteredItem = true;
 				if (inPlayerSight == _playerEnter)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					weaponClips = weaponManager.wm.bombLeft;
-					// Adds clips to the current stock, so with the default of 1, a stock of 2
-					// becomes 3.
-					weaponManager.wm.bombLeft = weaponClips + clips;
-					weaponManager.wm.playerEnteredItem = false;
-		
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					playerEnter = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with the counter redrawn, as PickIt does.
+					StartCoroutine(PickIt());
 				}
 			}
 		}

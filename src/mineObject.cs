@@ -87,8 +87,8 @@ public class mineObject : MonoBehaviour
 		
 		// destroy
 		picked = 1;
-		// picked = 1 makes a later save record the mine as spent. The GameObject is only hidden
-		// here, and destroyed on the next load.
+		// picked = 1 makes a later save record the mine as spent. The GameObject is only hidden,
+		// here and on a load.
 		disableObject();
 	}
 
@@ -151,7 +151,8 @@ public class mineObject : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{ 
-			Destroy(gameObject);
+			// Hidden as when spent, not destroyed, so each later save still writes it as spent.
+			disableObject();
 		}
 	}
 }
