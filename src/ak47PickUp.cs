@@ -59,11 +59,8 @@ public class ak47PickUp : MonoBehaviour
 				entered = true;
 				if (inPlayerSight == _playerEnter)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					weaponManager.wm.playerEnteredItem = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with its ammo and counters, as pickIt does.
+					pickIt();
 				}
 			}
 		}
@@ -143,7 +140,8 @@ public class ak47PickUp : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{ 
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 

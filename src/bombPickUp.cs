@@ -53,17 +53,8 @@ public class bombPickUp : MonoBehaviour
 				weaponManager.wm.playerEnteredItem = true;
 				if (inPlayerSight == _playerEnter)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					weaponClips = weaponManager.wm.bombLeft;
-					// Adds clips to the current stock, so with the default of 1, a stock of 2
-					// becomes 3.
-					weaponManager.wm.bombLeft = weaponClips + clips;
-					weaponManager.wm.playerEnteredItem = false;
-		
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					playerEnter = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with the counter redrawn, as PickIt does.
+					StartCoroutine(PickIt());
 				}
 			}
 		}
@@ -139,7 +130,8 @@ public class bombPickUp : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 }

@@ -78,11 +78,8 @@ public class cz75PickUp : MonoBehaviour
 				entered = true;
 				if (inPlayerSight == flag)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					weaponManager.wm.playerEnteredItem = false;
-					fcDeactiveObject();
+					// Already seen: taken at once, with its ammo and counters, as pickIt does.
+					pickIt();
 				}
 			}
 		}
@@ -166,7 +163,8 @@ public class cz75PickUp : MonoBehaviour
 		// A missing entry reads as 0, so a pickup that was never saved stays in the level.
 		if (picked == 1)
 		{
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 

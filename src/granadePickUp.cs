@@ -74,12 +74,8 @@ public class granadePickUp : MonoBehaviour
 				weaponManager.wm.playerEnteredItem = true;
 				if (inPlayerSight == flag)
 				{
-					weaponManager.wm.fcPickedWeapon(positionInInventory);
-					weaponClips = weaponManager.wm.grenadeLeft;
-					weaponManager.wm.grenadeLeft = weaponClips + clips;
-					AudioSource.PlayClipAtPoint(pickSound, transform.position);
-					picked = 1;
-					fcDeactiveObject();
+					// Already seen: taken at once, with the counter redrawn, as PickIt does.
+					PickIt();
 				}
 			}
 		}
@@ -150,7 +146,8 @@ public class granadePickUp : MonoBehaviour
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
-			Destroy(gameObject);
+			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
+			fcDeactiveObject();
 		}
 	}
 
