@@ -107,9 +107,10 @@ public class ExplosionBarrel : MonoBehaviour
 
     public void fcLoadGame (int _point){
     	destroyed=PlayerPrefs.GetInt(Application.loadedLevelName+_point+id+id2+"destroyed",0);
-    	// A barrel already exploded in the saved game is removed on load.
+    	// A barrel already exploded in the saved game is hidden on load as its blast leaves it, not
+    	// destroyed, so each later save still writes it as exploded.
     	if (destroyed==1){
-    		Destroy(gameObject);
+    		damageHideObject();
     	}
     }
     

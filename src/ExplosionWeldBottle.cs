@@ -71,7 +71,7 @@ public class ExplosionWeldBottle : MonoBehaviour
 		
 		AudioSource expAudio = sceneControll.PlayClipAt(explosionSound, transform.position);
 		expAudio.minDistance = 10.0f;
-		// Marks the bottle as gone so fcSaveGame stores it and a later load destroys toDestroy.
+		// Marks the bottle as gone so fcSaveGame stores it and a later load hides it again.
 		destroy = 1;
 		Destroy(gasOut);
 		transform.BroadcastMessage("disableBombObject", SendMessageOptions.DontRequireReceiver);
@@ -177,7 +177,13 @@ public class ExplosionWeldBottle : MonoBehaviour
 	{
 		int point = _point;
 		destroy = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2  + "destroy", 0);
-		if (destroy == 1) Destroy(toDestroy);
+		// A spent bottle is hidden as its blast leaves it, not destroyed, so each later save still
+		// writes it as spent.
+		if (destroy == 1) {
+			destroyed = true;
+			Destroy(noz);
+			StartCoroutine(fcHideObject());
+		}
 		empty = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2  + "empty", 0);
 		
 		

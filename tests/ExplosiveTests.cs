@@ -227,6 +227,16 @@ public class ExplosiveTests
 		Assert.True(crate.rigidbody.velocity.magnitude > 20);
 		Assert.InRange(Player.GetComponent<playerDamageRecevier>().hitPoints, 1, 99);
 		Assert.True(Player.rigidbody.velocity.x > 1);
+
+		// Saved at a checkpoint and loaded there, the barrel and the bottle are still saved as spent
+		// at the next one.
+		ObjectsLevel.root.BroadcastMessage("fcSaveGame", 1);
+		ObjectsLevel.root.BroadcastMessage("fcLoadGame", 1);
+		Host.Step();
+		ObjectsLevel.root.BroadcastMessage("fcSaveGame", 2);
+		Assert.Equal(1, PlayerPrefs.GetInt(Application.loadedLevelName + 2 + barrel.id + barrel.id2 + "destroyed"));
+		Assert.Equal(1, PlayerPrefs.GetInt(Application.loadedLevelName + 2 + bottle.id + bottle.id2 + "destroy"));
+		Assert.False(bottle.renderer.enabled);
 	}
 
 	[Fact]
