@@ -11,8 +11,8 @@ public class GetRandomTexture : MonoBehaviour
 	public virtual void Awake ()
 	{
 		// Picks one texture. With 4 textures, a roll of 0.6 gives ceil(2.4) − 1 = index 2.
-		rndNr = Mathf.Ceil(Random.value * textures.Length);
-		rndNr = Mathf.Max(rndNr-1, 0);
+		rndNr = Mathf.Max(1, Mathf.Ceil(Random.value * textures.Length));
+		rndNr-=1;
 		
 		renderer.material.mainTexture = textures[(int)rndNr];	
 	}
