@@ -37,16 +37,15 @@ public class AIAreaTrigger : MonoBehaviour
             this.enemyGroup.BroadcastMessage("fcActiveAIArea", true, SendMessageOptions.DontRequireReceiver);
             // Renderers stay off for activeRenderDelay seconds after the AI is woken; Unity runs
             // OnTriggerEnter as a coroutine because it returns IEnumerator.
-            yield return (object)new WaitForSeconds(this.activeRenderDelay);
+            yield return new WaitForSeconds(this.activeRenderDelay);
             this.enemyGroup.BroadcastMessage("fcRendererActive", true, SendMessageOptions.DontRequireReceiver);
         }
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        bool flag = true;
         // Exits during pause are ignored, so the group stays awake while the game is paused.
-        if (other.CompareTag("Player") && this.disableOnTriggerExitPlayer == flag && !ingameMenu.im.gamePause)
+        if (other.CompareTag("Player") && this.disableOnTriggerExitPlayer && !ingameMenu.im.gamePause)
         {
             this.enemyGroup.BroadcastMessage("fcDisableOnAI", SendMessageOptions.DontRequireReceiver);
             this.enemyGroup.BroadcastMessage("disableBoxCollider", false, SendMessageOptions.DontRequireReceiver);

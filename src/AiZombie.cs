@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class AiZombie : MonoBehaviour
@@ -265,16 +263,16 @@ public class AiZombie : MonoBehaviour
 
     public virtual void Detonate()
     {
-        UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public virtual void GetWaypoints()
     {
-        UnityScript.Lang.Array val = new UnityScript.Lang.Array((System.Array)waypointContainer.GetComponentsInChildren(typeof(Transform)));
+        UnityScript.Lang.Array children = new UnityScript.Lang.Array((System.Array)waypointContainer.GetComponentsInChildren(typeof(Transform)));
         // GetComponentsInChildren includes the container's own Transform first; removing it leaves
         // only the child points.
-        val.RemoveAt(0);
-        waypoints = (Transform[])val.ToBuiltin(typeof(Transform));
+        children.RemoveAt(0);
+        waypoints = (Transform[])children.ToBuiltin(typeof(Transform));
     }
 
     public virtual bool CanSeeTarget()
@@ -285,12 +283,12 @@ public class AiZombie : MonoBehaviour
         {
             return false;
         }
-        RaycastHit val = default(RaycastHit);
-        if (Physics.Linecast(transform.position, playerTarget.position, out val))
+        RaycastHit hit = default(RaycastHit);
+        if (Physics.Linecast(transform.position, playerTarget.position, out hit))
         {
             // Sight counts only if the first collider hit is the player itself; anything in
             // between blocks it.
-            return val.transform == playerTarget;
+            return hit.transform == playerTarget;
         }
         return false;
     }

@@ -253,8 +253,6 @@ public class ZombieBasicBehavior : MonoBehaviour
 
 	public virtual void OnTriggerEnter (Collider other)
 	{
-		float zZero15 = 0.7F;
-		
 		// The state check keeps repeated barrier contacts from resetting the timer. The 0.01 s
 		// timer makes the next Update pick attack 10 or 11.
 		if(other.tag == "barrier" && zombieState != 10)
@@ -282,7 +280,7 @@ public class ZombieBasicBehavior : MonoBehaviour
 				stateChangerCD = 0.7F;
 				// 7 + ceil(value × 2) gives 8 (hit1) or 9 (hit2).
 				zombieState = (int)(7 + Mathf.Max(1, Mathf.Ceil(Random.value * 2)));
-				HPCD = zZero15;	
+				HPCD = 0.7F;	
 				HP--;
 			}
 		}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Body or head hit zone that forwards damage up to the owner through ApplyDamageMain.
@@ -36,10 +35,10 @@ public class damegeRecevier : MonoBehaviour
             damageToApply = damageToApply;
 
         if(!headPart)
-            ((Component)this.transform).SendMessageUpwards("ApplyDamageMain", (object)damage);
+            this.transform.SendMessageUpwards("ApplyDamageMain", damage);
         else
         {
-            ((Component)this.transform).SendMessageUpwards("ApplyDamageMain", (object)damageToApply);
+            this.transform.SendMessageUpwards("ApplyDamageMain", damageToApply);
             // Only head zones track their own remaining points.
             hitPoints -= damageToApply;
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Turns off the AI, animator and nav agent on Awake so the enemy stays inert until fcEnableOnAI
@@ -17,9 +16,9 @@ public class disableAIScript : MonoBehaviour
     public virtual void Awake()
     {
         // All three components must be on this GameObject, or the disable call throws.
-        AIScript = (AIZombieV2)((Component)this).gameObject.GetComponent(typeof(AIZombieV2));
-        navAgent = (NavMeshAgent)((Component)this).gameObject.GetComponent(typeof(NavMeshAgent));
-        animator = (Animator)((Component)this).gameObject.GetComponent(typeof(Animator));
+        AIScript = (AIZombieV2)gameObject.GetComponent(typeof(AIZombieV2));
+        navAgent = (NavMeshAgent)gameObject.GetComponent(typeof(NavMeshAgent));
+        animator = (Animator)gameObject.GetComponent(typeof(Animator));
 
         fcDisableOnAI();
     }

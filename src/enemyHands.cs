@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Hand hit zone; its damage is set from outside by setDamageToHand.
@@ -24,7 +23,7 @@ public class enemyHands : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (((Component)other).CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
         }
     }

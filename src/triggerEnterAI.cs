@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Zone around the enemy that reports the player entering and leaving it to the parent through
@@ -23,20 +22,20 @@ public class triggerEnterAI : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (((Component)other).CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             // activeted mirrors whether the player is inside: 1 inside, 0 outside.
             activeted = 1;
-            ((Component)this.transform).SendMessageUpwards("fcAIFow", (object)true);
+            this.transform.SendMessageUpwards("fcAIFow", true);
         }
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if (((Component)other).CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             activeted = 0;
-            ((Component)this.transform).SendMessageUpwards("fcAIFow", (object)false);
+            this.transform.SendMessageUpwards("fcAIFow", false);
         }
     }
 
