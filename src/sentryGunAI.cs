@@ -125,8 +125,6 @@ public class sentryGunAI : MonoBehaviour
     public virtual Transform FindClosestEnemy()
     {
 
-        bool visibleOnly = true;
-
         Transform bestTarget = null;
         // Squared distances avoid a square root and keep the same order.
         float closestDistanceSqr = Mathf.Infinity;
@@ -141,7 +139,7 @@ public class sentryGunAI : MonoBehaviour
                 // than the current best.
                 if (dSqrToTarget < closestDistanceSqr)
                 {
-                    if (CanSelectTarget(potentialTarget.transform) == visibleOnly)
+                    if (CanSelectTarget(potentialTarget.transform))
                     {
                         bestTarget = potentialTarget;
                         closestDistanceSqr = dSqrToTarget;
@@ -168,8 +166,7 @@ public class sentryGunAI : MonoBehaviour
 
     void Update()
     {
-        bool accept = true;
-        if (playerEnter == accept)
+        if (playerEnter)
         {
             if (picked == 0)
             {
@@ -293,7 +290,6 @@ public class sentryGunAI : MonoBehaviour
 
     public virtual void Fire()
     {
-        bool accept = true;
         if (bulletsLeft == 0) return;
 
         // If firing has lagged more than one fireRate, the clock resets to one frame ago. Without
@@ -310,7 +306,7 @@ public class sentryGunAI : MonoBehaviour
         }
         // The barrel spins at 1000 degrees per second, and only while there is ammo.
         tube.Rotate(new Vector3(0, -1, 0) * Time.deltaTime * 1000);
-        if (CanSeeTarget() == accept)
+        if (CanSeeTarget())
         {
 
             audio.clip = fireSoundClip;
@@ -327,8 +323,6 @@ public class sentryGunAI : MonoBehaviour
 
     public virtual void FireOneShot()
     {
-        bool accept = true;
-
         bloodHit = false;
 
         StartCoroutine(fcMuzzfleFlash());
@@ -347,20 +341,20 @@ public class sentryGunAI : MonoBehaviour
                 textureName = "" + hit.transform.renderer.material.mainTexture;
                 sceneControll.sc.selectShootMaterialType(textureName);
             }
-            GameObject sceneObjectTuple = (GameObject)Instantiate(sceneControll.sc.shootHitSelected, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
+            GameObject hitEffect = (GameObject)Instantiate(sceneControll.sc.shootHitSelected, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal));
 
             // A hitIndex of 0 counts as a blood hit. That impact effect is not parented to the hit
             // object.
             if (sceneControll.sc.hitIndex != 0)
-                sceneObjectTuple.transform.parent = hit.transform;
+                hitEffect.transform.parent = hit.transform;
             else
                 bloodHit = true;
 
             // Only rigidbodies using gravity are pushed. With force 10, a blood hit pushes with
             // 150 and any other hit with 1000.
-            if (hit.rigidbody && hit.rigidbody.useGravity == accept)
+            if (hit.rigidbody && hit.rigidbody.useGravity)
             {
-                if (bloodHit == accept)
+                if (bloodHit)
                     hit.rigidbody.AddForceAtPosition(force * 15 * direction.normalized, hit.point);
                 else hit.rigidbody.AddForceAtPosition(force * 100 * direction.normalized, hit.point);
             }
@@ -484,9 +478,8 @@ public class sentryGunAI : MonoBehaviour
     }
     //---------------------------------------------------------------------------------------------------
 
-    public virtual void fcSaveGame(int _point)
+    public virtual void fcSaveGame(int point)
     {
-        int point = _point;
         // Keys are level name + point + id + id2 joined with no separator. Ammo and picked are
         // always saved.
         PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2, bulletsLeft);
@@ -502,9 +495,8 @@ public class sentryGunAI : MonoBehaviour
     }
     //---------------------------------------------------------------------------------------------------
 
-    public virtual void fcLoadGame(int _point)
+    public virtual void fcLoadGame(int point)
     {
-        int point = _point;
         // A missing entry means the turret is still intact.
         picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
         if (picked == 1)

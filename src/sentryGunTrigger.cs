@@ -26,8 +26,7 @@ public class sentryGunTrigger : MonoBehaviour
 
     void Update()
     {
-        bool accept = true;
-        if (iconActiveted == accept)
+        if (iconActiveted)
         {
             int touchCount = Input.touchCount;
             for (int i = 0; i < touchCount; i++)
@@ -83,7 +82,6 @@ public class sentryGunTrigger : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        bool accept = true;
         // Exits are ignored while the game is paused or just after the player is moved onto the
         // gun.
         if (other.CompareTag("Player") && !ingameMenu.im.gamePause && !stopTemporaryExit)
@@ -92,7 +90,7 @@ public class sentryGunTrigger : MonoBehaviour
 
 
             // Mount state is only undone if the player was actually mounted.
-            if (playerMouted == accept)
+            if (playerMouted)
             {
                 objectRoot.BroadcastMessage("fcDeviceAreaActivate", false);
                 touchControll.tc.fcDeviceAreaActivate(false);
