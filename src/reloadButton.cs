@@ -1,32 +1,31 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class reloadButton : ImU.MonoBehaviour
+public class reloadButton : MonoBehaviour
 {
     public int screenWidth;
     public int screenHeight;
     public float screenDPI;
-    public ImU.GUITexture guiFireButton;
-    public ImU.Texture2D fireTexture;
+    public GUITexture guiFireButton;
+    public Texture2D fireTexture;
     public int guiW;
     public int guiH;
     public int fx;
     public int fy;
     public int platformType;
 
-    public new void Awake()
+    public void Awake()
     {
         this.platformType = selectPlatform.fcPlatformType();
 
-        this.screenWidth = ImU.Screen.width;
-        this.screenHeight = ImU.Screen.height;
+        this.screenWidth = Screen.width;
+        this.screenHeight = Screen.height;
 
-        this.screenDPI = ImU.Screen.dpi;
+        this.screenDPI = Screen.dpi;
 
         if (this.screenDPI == 0) this.screenDPI = 100;
 
-        ImU.Rect inset = this.guiFireButton.pixelInset;
+        Rect inset = this.guiFireButton.pixelInset;
         inset.width = this.screenDPI * 0.4f;
         this.guiFireButton.pixelInset = inset;
 
@@ -49,14 +48,14 @@ public class reloadButton : ImU.MonoBehaviour
         this.guiFireButton.pixelInset = inset;
 
         if (this.platformType == 0)
-            ((ImU.GUITexture)this.gameObject.GetComponent(typeof(UnityEngine.GUITexture))).texture = null;
+            ((GUITexture)this.gameObject.GetComponent(typeof(GUITexture))).texture = null;
     }
 
-    public new void Start()
+    public void Start()
     {
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 
