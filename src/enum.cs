@@ -1,5 +1,3 @@
-using System;
-
 [System.Serializable]
 public enum WeaponList
 {

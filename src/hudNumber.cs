@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Wraps the GUITexture on this object so it can be shown or hidden.
@@ -12,7 +11,7 @@ public class hudNumber : MonoBehaviour
 
     public virtual void Awake()
     {
-        guiTextureObject = (GUITexture)((Component)this).gameObject.GetComponent(typeof(GUITexture));
+        guiTextureObject = (GUITexture)gameObject.GetComponent(typeof(GUITexture));
     }
 
     public virtual void Start()
