@@ -191,9 +191,6 @@ public class ak47 : MonoBehaviour
 
     public void FireOneShot()
     {
-        //like true
-        bool _true = true;
-
         bloodHit = false;
 
         //cameras z axis
@@ -222,10 +219,10 @@ public class ak47 : MonoBehaviour
                 bloodHit = true;
 
             //if hitten object has rigidbody
-            if (hit.rigidbody && hit.rigidbody.useGravity == _true)
+            if (hit.rigidbody && hit.rigidbody.useGravity)
             {
                 //add force to rigidbody
-                if (bloodHit == _true)
+                if (bloodHit)
                     hit.rigidbody.AddForceAtPosition(force * 15 * direction.normalized, hit.point);
                 else
                     hit.rigidbody.AddForceAtPosition(force * 100 * direction.normalized, hit.point);

@@ -107,10 +107,9 @@ public class crowbar : MonoBehaviour
     //fire method
     public virtual void Fire(bool _fire)
     {
-        bool _true = true;
         animator.SetBool("Fire", _fire);
 
-        if (_fire == _true && !draw)
+        if (_fire && !draw)
         {
             // The sound is not restarted while it still plays, so holding the button does not
             // retrigger it every frame.

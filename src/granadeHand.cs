@@ -62,11 +62,10 @@ public class granadeHand : MonoBehaviour  {
         }   
         
        public void Fire (bool _fire) {
-       bool t = true;
        if(weaponManager.wm.grenadeLeft == 0 || weaponManager.wm.grenadeLeft < 0) {
           firing = false;
        } else
-       if(_fire == t) {
+       if(_fire) {
           // If the last scheduled time is more than one fire interval old, it restarts just before
           // now so the loop fires once instead of catching up on missed shots.
           if (Time.time - fireRate > nextFireTime) nextFireTime = Time.time - Time.deltaTime;

@@ -190,9 +190,7 @@ public class shotgun : MonoBehaviour
 	
 	public virtual void Fire ()
 	{
-		bool level = true;
-		
-		// if no bullet&& clip > o && level
+		// if no bullet&& clip > o
 		if(weaponManager.wm.shotgunBulletsleft == 0 && weaponManager.wm.shotgunClip > 0 && !inReload)
 		{
 			if(!wasInFiring)
@@ -213,7 +211,7 @@ public class shotgun : MonoBehaviour
 			
 			if(!audio.isPlaying)
 			{
-				if(wasInFiring == level)
+				if(wasInFiring)
 					StartCoroutine(OutOfAmmo());	
 				else if(!inOutOfAmmo)
 				{
@@ -265,29 +263,28 @@ public class shotgun : MonoBehaviour
 	
 	public virtual void shellFire ()
 	{
-		bool k = true;
 		firing = true;
 		bloodHit = false;
 		
 		// fire when end reload but dont end fire
 		wasInFiring = true;
 		
-		Vector3 sceneVelocityVector;
+		Vector3 shotVector;
 		
 		// Each pellet nudges the aim point by up to 0.4 units on local x and y. It then casts from
 		// the camera along the line from shotDirection to the nudged point.
-		float rAngleX = Random.Range(-0.4F, 0.4F);
-		float rAngleY = Random.Range(-0.4F, 0.4F);
+		float spreadX = Random.Range(-0.4F, 0.4F);
+		float spreadY = Random.Range(-0.4F, 0.4F);
 		
 		// Set Position
 		Vector3 spreadPosition = shotPosition.localPosition;
-		spreadPosition.y += rAngleY;
-		spreadPosition.x += rAngleX;
+		spreadPosition.y += spreadY;
+		spreadPosition.x += spreadX;
 		shotPosition.localPosition = spreadPosition;
-		sceneVelocityVector = (shotPosition.position - shotDirection.position);
+		shotVector = (shotPosition.position - shotDirection.position);
 		
 		// Raycast
-		if (Physics.Raycast( cam.transform.position, sceneVelocityVector, out hit, range, mask.value)) 
+		if (Physics.Raycast( cam.transform.position, shotVector, out hit, range, mask.value)) 
 		{
 			// Colliders without an ApplyDamage receiver are passed over without error.
 			hit.collider.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
@@ -310,14 +307,14 @@ public class shotgun : MonoBehaviour
 				bloodHit = true;
 				
 			// Hit Physics
-			if(hit.rigidbody && hit.rigidbody.useGravity == k)
+			if(hit.rigidbody && hit.rigidbody.useGravity)
 			{	
 				// Blood hits push with force × 15 and other hits with force × 100. At force 10
 				// that is 150 against 1000.
-				if(bloodHit == k)
-					hit.rigidbody.AddForceAtPosition(force * 15 * sceneVelocityVector.normalized, hit.point);
+				if(bloodHit)
+					hit.rigidbody.AddForceAtPosition(force * 15 * shotVector.normalized, hit.point);
 				else
-					hit.rigidbody.AddForceAtPosition(force * 100 * sceneVelocityVector.normalized, hit.point);
+					hit.rigidbody.AddForceAtPosition(force * 100 * shotVector.normalized, hit.point);
 			}
 			
 		}
