@@ -68,9 +68,8 @@ public class bombDynamicContent : MonoBehaviour
 		}
 	}
     
-    public virtual void fcSaveGame(int _point)
+    public virtual void fcSaveGame(int point)
 	{
-		int point = _point;
 		// Positions are refreshed before writing, so bombs that have moved or been destroyed are
 		// saved as they are now.
 		this.fcUpdatePositionsBombs();
@@ -89,11 +88,9 @@ public class bombDynamicContent : MonoBehaviour
     /// The loop runs once and ends at the break; it only serves to wait one second before
     /// restoring.
     /// </summary>
-    public virtual IEnumerator fcLoadGame(int _point){
+    public virtual IEnumerator fcLoadGame(int point){
         for(;;)
         {
-			int point = _point;
-			
 			yield return new WaitForSeconds(1);
 			
 			// Every array is read back with length 100, so the saved state holds at most 100
