@@ -62,10 +62,10 @@ public class bompObject : MonoBehaviour
         Collider[] hitColliders = Physics.OverlapSphere(explosionCenter, explosionRadius);
 
         //explosion damage
-        foreach (Collider hit1 in hitColliders)
+        foreach (Collider hitCollider in hitColliders)
         {
 
-            Vector3 closestPoint = hit1.ClosestPointOnBounds(explosionCenter);
+            Vector3 closestPoint = hitCollider.ClosestPointOnBounds(explosionCenter);
 
             float distance = Vector3.Distance(closestPoint, explosionCenter);
 
@@ -74,7 +74,7 @@ public class bompObject : MonoBehaviour
             checkedDamage *= explosionDamage;
 
             //Apply damge to every objects in explosion area
-            hit1.SendMessageUpwards("ApplyDamage", checkedDamage, SendMessageOptions.DontRequireReceiver);
+            hitCollider.SendMessageUpwards("ApplyDamage", checkedDamage, SendMessageOptions.DontRequireReceiver);
 
         }
 
@@ -102,9 +102,9 @@ public class bompObject : MonoBehaviour
         }
 
         //create audio instance
-        AudioSource a = sceneControll.PlayClipAt(explosionSound, transform.position);
+        AudioSource explosionAudio = sceneControll.PlayClipAt(explosionSound, transform.position);
         // Raises the explosion audio's minDistance so it stays loud over a wider area.
-        a.minDistance = 10f;
+        explosionAudio.minDistance = 10f;
 
         //set picked = 1
         picked = 1;
