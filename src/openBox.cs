@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 using System.Collections;
 
 /// <summary>
@@ -47,12 +47,11 @@ public class openBox : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator fcOpenDoor()
 	{
-		bool updated = true;
 		if (!this.locked)
 		{
 			if (!this.opening)
 			{
-				if ((UnityEngine.Object)this.doorSound != (UnityEngine.Object)null)
+				if (this.doorSound != null)
 				{
 					this.doorAudioSource.clip = this.doorSound;
 				}
@@ -61,12 +60,12 @@ public class openBox : UnityEngine.MonoBehaviour
 					// The collider is removed one second after opening starts and is not restored
 					// on close.
 					this.StartCoroutine(this.DestroyBox());
-					if (this.tutorialInfoDoor == updated)
+					if (this.tutorialInfoDoor)
 					{
 						this.transform.root.BroadcastMessage("tutorialInfoDoorEnd", UnityEngine.SendMessageOptions.DontRequireReceiver);
 					}
 					this.opening = true;
-					if ((UnityEngine.Object)this.doorSound != (UnityEngine.Object)null)
+					if (this.doorSound != null)
 					{
 						this.audio.Play();
 					}
@@ -77,7 +76,7 @@ public class openBox : UnityEngine.MonoBehaviour
 					this.toOpen = 1;
 					this.opening = false;
 				}
-				else if ((UnityEngine.Object)this.doorAnimationClose != (UnityEngine.Object)null)
+				else if (this.doorAnimationClose != null)
 				{
 					this.opening = true;
 					this.audio.Play();
@@ -91,19 +90,18 @@ public class openBox : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		else if (!this.audio.isPlaying && (UnityEngine.Object)this.lockledSoundDoor != (UnityEngine.Object)null)
+		else if (!this.audio.isPlaying && this.lockledSoundDoor != null)
 		{
 			this.doorAudioSource.clip = this.lockledSoundDoor;
 			this.audio.Play();
 		}
 	}
 	
-	public virtual void fcSaveGame(int _point)
+	public virtual void fcSaveGame(int point)
 	{
-		int point = _point;
 		// The key is the level name, point, x and z, then "opened". Level "L" at point 2 gives
 		// "L212.5-3opened".
-		UnityEngine.PlayerPrefs.SetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.Application.loadedLevelName, (object)point), this.id), this.id2), "opened"), this.toOpen);
+		PlayerPrefs.SetInt(Application.loadedLevelName + point + this.id + this.id2 + "opened", this.toOpen);
 	}
 	
 	public virtual IEnumerator fcLoadGame(int _point)
@@ -112,7 +110,7 @@ public class openBox : UnityEngine.MonoBehaviour
 		if (this.loaded == 0)
 		{
 			this.loaded = 1;
-			this.toOpen = UnityEngine.PlayerPrefs.GetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.Application.loadedLevelName, (object)_point), this.id), this.id2), "opened"), 0);
+			this.toOpen = PlayerPrefs.GetInt(Application.loadedLevelName + _point + this.id + this.id2 + "opened", 0);
 			if (this.toOpen == 1)
 			{
 				this.StartCoroutine(this.fcOpenDoor());
@@ -127,7 +125,7 @@ public class openBox : UnityEngine.MonoBehaviour
 	public virtual IEnumerator DestroyBox()
 	{
 		yield return new UnityEngine.WaitForSeconds(1);
-		UnityEngine.Object.Destroy((UnityEngine.Object)(UnityEngine.BoxCollider)this.gameObject.GetComponent(typeof(UnityEngine.BoxCollider)));
+		Destroy((BoxCollider)this.gameObject.GetComponent(typeof(BoxCollider)));
 	}
 	
 	public virtual void Main()

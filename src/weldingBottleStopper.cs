@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 [System.Serializable]
 public class weldingBottleStopper : UnityEngine.MonoBehaviour
@@ -38,21 +38,19 @@ public class weldingBottleStopper : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual void fcSaveGame(int _point)
+	public virtual void fcSaveGame(int point)
 	{
-		int point = _point;
-		UnityEngine.PlayerPrefs.SetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.Application.loadedLevelName, (object)point), this.id), this.id2), "destroied"), this.deystoyed);
+		PlayerPrefs.SetInt(Application.loadedLevelName + point + this.id + this.id2 + "destroied", this.deystoyed);
 	}
 	
-	public virtual void fcLoadGame(int _point)
+	public virtual void fcLoadGame(int point)
 	{
-		int point = _point;
 		// id and id2 are set by fcSetID1 and fcSetID2 from weldingBottleDetails. This key ends in
 		// "destroied".
-		this.deystoyed = UnityEngine.PlayerPrefs.GetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(UnityEngine.Application.loadedLevelName, (object)point), this.id), this.id2), "destroied"), 0);
+		this.deystoyed = PlayerPrefs.GetInt(Application.loadedLevelName + point + this.id + this.id2 + "destroied", 0);
 		if (this.deystoyed == 1)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			Destroy(this.gameObject);
 		}
 	}
 	
