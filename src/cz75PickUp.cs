@@ -40,12 +40,8 @@ public class cz75PickUp : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		cz75PickUp expr_06 = this;
-		Vector3 expr_0B = transform.position;
-		expr_06.id = expr_0B.x.ToString();
-		cz75PickUp expr_2E = this;
-		Vector3 expr_33 = transform.position;
-		expr_2E.id2 = expr_33.z.ToString();
+		id = transform.position.x.ToString();
+		id2 = transform.position.z.ToString();
 	}
 
 	public virtual void Start()
@@ -58,8 +54,7 @@ public class cz75PickUp : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (playerEnter == flag)
+		if (playerEnter)
 		{
 			pickIt();
 		}
@@ -67,7 +62,6 @@ public class cz75PickUp : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag = true;
 		if (other.CompareTag("Player") && picked == 0)
 		{
 			playerOther = other;
@@ -76,7 +70,7 @@ public class cz75PickUp : MonoBehaviour
 			{
 				weaponManager.wm.playerEnteredItem = true;
 				entered = true;
-				if (inPlayerSight == flag)
+				if (inPlayerSight)
 				{
 					// Already seen: taken at once, with its ammo and counters, as pickIt does.
 					pickIt();
@@ -87,14 +81,13 @@ public class cz75PickUp : MonoBehaviour
 
 	public virtual void pickIt()
 	{
-		bool flag = true;
 		// playerOther is assigned only in OnTriggerEnter, together with playerEnter, so this check
 		// never runs before it is set.
-		if (playerEnter == flag && playerOther.CompareTag("Player") && picked == 0 && !weaponManager.wm.isReolading && !weaponManager.wm.zooming)
+		if (playerEnter && playerOther.CompareTag("Player") && picked == 0 && !weaponManager.wm.isReolading && !weaponManager.wm.zooming)
 		{
 			weaponManager.wm.playerEnteredItem = true;
 			entered = true;
-			if (inPlayerSight == flag)
+			if (inPlayerSight)
 			{
 				playerEnter = false;
 				weaponManager.wm.fcPickedWeapon(positionInInventory);
@@ -143,23 +136,21 @@ public class cz75PickUp : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The key uses _point, not the field. For level "L1", point 4, x 12.5 and z -3 it is
+	/// The key uses point, not positionInInventory. For level "L1", point 4, x 12.5 and z -3 it is
 	/// "L1412.5-3position".
 	/// </summary>
-	public virtual void fcSaveGame(int _point)
+	public virtual void fcSaveGame(int point)
 	{
-		int positionInInventory = _point;
-		PlayerPrefsX.SetVector3(Application.loadedLevelName + positionInInventory + id + id2 + "position", transform.position);
-		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + positionInInventory + id + id2 + "rotation", transform.rotation);
-		PlayerPrefs.SetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", picked);
+		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
+		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
+		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
-	public virtual void fcLoadGame(int _point)
+	public virtual void fcLoadGame(int point)
 	{
-		int positionInInventory = _point;
-		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + positionInInventory + id + id2 + "position", transform.position);
-		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + positionInInventory + id + id2 + "rotation", transform.rotation);
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", 0);
+		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
+		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		// A missing entry reads as 0, so a pickup that was never saved stays in the level.
 		if (picked == 1)
 		{

@@ -38,12 +38,8 @@ public class granadePickUp : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		granadePickUp expr_06 = this;
-		Vector3 expr_0B = transform.position;
-		expr_06.id = expr_0B.x.ToString();
-		granadePickUp expr_2E = this;
-		Vector3 expr_33 = transform.position;
-		expr_2E.id2 = expr_33.z.ToString();
+		id = transform.position.x.ToString();
+		id2 = transform.position.z.ToString();
 	}
 
 	public virtual void Start()
@@ -52,8 +48,7 @@ public class granadePickUp : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (playerEnter == flag)
+		if (playerEnter)
 		{
 			PickIt();
 		}
@@ -65,14 +60,13 @@ public class granadePickUp : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag = true;
 		if (other.CompareTag("Player"))
 		{
 			playerEnter = true;
 			if (!weaponManager.wm.isReolading && !weaponManager.wm.zooming)
 			{
 				weaponManager.wm.playerEnteredItem = true;
-				if (inPlayerSight == flag)
+				if (inPlayerSight)
 				{
 					// Already seen: taken at once, with the counter redrawn, as PickIt does.
 					PickIt();
@@ -87,11 +81,10 @@ public class granadePickUp : MonoBehaviour
 	/// </summary>
 	public virtual void PickIt()
 	{
-		bool flag = true;
-		if (playerEnter == flag && !weaponManager.wm.isReolading && !weaponManager.wm.zooming)
+		if (playerEnter && !weaponManager.wm.isReolading && !weaponManager.wm.zooming)
 		{
 			weaponManager.wm.playerEnteredItem = true;
-			if (inPlayerSight == flag)
+			if (inPlayerSight)
 			{
 				weaponManager.wm.fcPickedWeapon(positionInInventory);
 				weaponClips = weaponManager.wm.grenadeLeft;
@@ -127,23 +120,21 @@ public class granadePickUp : MonoBehaviour
 		inPlayerSight = true;
 	}
 
-	public virtual void fcSaveGame(int _point)
+	public virtual void fcSaveGame(int point)
 	{
-		int positionInInventory = _point;
-		PlayerPrefsX.SetVector3(Application.loadedLevelName + positionInInventory + id + id2 + "position", transform.position);
-		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + positionInInventory + id + id2 + "rotation", transform.rotation);
-		PlayerPrefs.SetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", picked);
+		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
+		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
+		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
 	/// <summary>
 	/// A picked value of 1 destroys the whole object. A missing entry counts as not picked.
 	/// </summary>
-	public virtual void fcLoadGame(int _point)
+	public virtual void fcLoadGame(int point)
 	{
-		int positionInInventory = _point;
-		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + positionInInventory + id + id2 + "position", transform.position);
-		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + positionInInventory + id + id2 + "rotation", transform.rotation);
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", 0);
+		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
+		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
 			// Hidden as when taken, not destroyed, so each later save still writes it as picked.

@@ -33,12 +33,8 @@ public class shotgunPickUp : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		shotgunPickUp expr_06 = this;
-		Vector3 expr_0B = transform.position;
-		expr_06.id = expr_0B.x.ToString();
-		shotgunPickUp expr_2E = this;
-		Vector3 expr_33 = transform.position;
-		expr_2E.id2 = expr_33.z.ToString();
+		id = transform.position.x.ToString();
+		id2 = transform.position.z.ToString();
 	}
 
 	public virtual void Start()
@@ -51,8 +47,7 @@ public class shotgunPickUp : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (playerEnter == flag)
+		if (playerEnter)
 		{
 			pickIt();
 		}
@@ -60,7 +55,6 @@ public class shotgunPickUp : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool flag = true;
 		if (other.CompareTag("Player") && picked == 0)
 		{
 			playerOther = other;
@@ -69,7 +63,7 @@ public class shotgunPickUp : MonoBehaviour
 			{
 				weaponManager.wm.playerEnteredItem = true;
 				entered = true;
-				if (inPlayerSight == flag)
+				if (inPlayerSight)
 				{
 					// Already seen: taken at once, with its shells and counters, as pickIt does.
 					pickIt();
@@ -84,17 +78,15 @@ public class shotgunPickUp : MonoBehaviour
 	/// </summary>
 	public virtual void pickIt()
 	{
-		bool flag = true;
-		if (playerEnter == flag && playerOther.CompareTag("Player") && picked == 0 && !weaponManager.wm.isReolading && !weaponManager.wm.zooming)
+		if (playerEnter && playerOther.CompareTag("Player") && picked == 0 && !weaponManager.wm.isReolading && !weaponManager.wm.zooming)
 		{
 			weaponManager.wm.playerEnteredItem = true;
 			entered = true;
-			if (inPlayerSight == flag)
+			if (inPlayerSight)
 			{
 				playerEnter = false;
 				weaponManager.wm.fcPickedWeapon(positionInInventory);
-				int newAmmo = default(int);
-				newAmmo = weaponManager.wm.shotgunClip;
+				int newAmmo = weaponManager.wm.shotgunClip;
 				// When the magazine is empty it gets 2 shells. Otherwise one clip is added: clip 0
 				// with 1 shell becomes clip 1 with 1 shell.
 				if (weaponManager.wm.shotgunClip == 0 && weaponManager.wm.shotgunBulletsleft == 0)
@@ -139,23 +131,21 @@ public class shotgunPickUp : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The key uses _point, not the field. For level "L1", point 4, x 12.5 and z -3 it is
+	/// The key uses point, not positionInInventory. For level "L1", point 4, x 12.5 and z -3 it is
 	/// "L1412.5-3picked".
 	/// </summary>
-	public virtual void fcSaveGame(int _point)
+	public virtual void fcSaveGame(int point)
 	{
-		int positionInInventory = _point;
-		PlayerPrefsX.SetVector3(Application.loadedLevelName + positionInInventory + id + id2 + "position", transform.position);
-		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + positionInInventory + id + id2 + "rotation", transform.rotation);
-		PlayerPrefs.SetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", picked);
+		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
+		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
+		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
-	public virtual void fcLoadGame(int _point)
+	public virtual void fcLoadGame(int point)
 	{
-		int positionInInventory = _point;
-		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + positionInInventory + id + id2 + "position", transform.position);
-		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + positionInInventory + id + id2 + "rotation", transform.rotation);
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + positionInInventory + id + id2 + "picked", 0);
+		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
+		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
 		if (picked == 1)
 		{
 			// Hidden as when taken, not destroyed, so each later save still writes it as picked.
