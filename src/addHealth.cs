@@ -31,17 +31,15 @@ public class addHealth : MonoBehaviour {
 		public virtual void Start (){}
 	
 		public virtual void Update (){
-		bool playerOnTrigger = true;
 		// Retries every frame while the player stays inside, so a pack skipped on entry is taken
 		// once health drops, it is seen, or reloading and zooming end.
-		if (playerEnter==playerOnTrigger)
+		if (playerEnter)
 		this.pickIt ();
 	}
 	
 	
 	
 		public virtual void OnTriggerEnter (Collider other){
-		bool playerOnTrigger = true; 
 		if (other.CompareTag ("Player") && picked==0){
 		this.playerOther = other;
 		this.playerEnter = true;	
@@ -49,7 +47,7 @@ public class addHealth : MonoBehaviour {
 		weaponManager.wm.playerEnteredItem=true;
 		// inPlayerSight is set only through fcInPlayerSight, so a pack that is never seen is never
 		// taken.
-		if (this.entered==false && this.inPlayerSight==playerOnTrigger){
+		if (this.entered==false && this.inPlayerSight){
 		// At full health the pack stays.
 		if (playerDamageRecevier.pdr.hitPoints<playerDamageRecevier.pdr.origHitPoints){
 		playerDamageRecevier.pdr.AddHealth (this.amout);
@@ -67,12 +65,11 @@ public class addHealth : MonoBehaviour {
 	}
 		//add pick
 		public virtual void pickIt (){
-		bool playerOnTrigger = true; 
-		if (playerEnter==playerOnTrigger && picked==0){
+		if (playerEnter && picked==0){
 		this.playerEnter = true;	
 		if (weaponManager.wm.isReolading==false && weaponManager.wm.zooming==false){
 		weaponManager.wm.playerEnteredItem=true;
-		if (this.entered==false && this.inPlayerSight==playerOnTrigger){
+		if (this.entered==false && this.inPlayerSight){
 		if (playerDamageRecevier.pdr.hitPoints<playerDamageRecevier.pdr.origHitPoints){
 		playerDamageRecevier.pdr.AddHealth (this.amout);
 		this.entered = true;
@@ -110,9 +107,8 @@ public class addHealth : MonoBehaviour {
 		this.entityObject.renderer.enabled = false;
 	}
 	
-		public virtual void fcSaveGame (int _point){
+		public virtual void fcSaveGame (int point){
 		//save transform.position
-		int point = _point;
 		PlayerPrefsX.SetVector3 (Application.loadedLevelName + point + this.id + this.id2 + "position", this.transform.position);
 		
 		//save transform rotation
@@ -122,8 +118,7 @@ public class addHealth : MonoBehaviour {
 		PlayerPrefs.SetInt(Application.loadedLevelName + point +this.id + this.id2 + "picked", this.picked);
 	}
 	
-		public virtual void fcLoadGame (int _point){
-		int point = _point;
+		public virtual void fcLoadGame (int point){
 		// Missing keys fall back to the current position and rotation.
 		this.transform.position = PlayerPrefsX.GetVector3 (Application.loadedLevelName + point + this.id + this.id2 + "position", this.transform.position);
 		//vector3 of Rotation

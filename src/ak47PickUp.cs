@@ -37,8 +37,7 @@ public class ak47PickUp : MonoBehaviour
 	{
 		// Polled every frame while the player stays inside, so looking at the item after entering
 		// still picks it up.
-		var _playerEnter = true;
-		if (playerEnter == _playerEnter)
+		if (playerEnter)
 		{
 			pickIt();
 		}
@@ -46,7 +45,6 @@ public class ak47PickUp : MonoBehaviour
 
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		var _playerEnter = true;
 		if ((other.CompareTag("Player")) && (picked == 0))
 		{
 			playerOther = other;
@@ -57,7 +55,7 @@ public class ak47PickUp : MonoBehaviour
 			{
 				weaponManager.wm.playerEnteredItem = true;
 				entered = true;
-				if (inPlayerSight == _playerEnter)
+				if (inPlayerSight)
 				{
 					// Already seen: taken at once, with its ammo and counters, as pickIt does.
 					pickIt();
@@ -68,15 +66,14 @@ public class ak47PickUp : MonoBehaviour
 
 	public virtual void  pickIt()
 	{
-		var _playerEnter = true;
-		if (playerEnter == _playerEnter)
+		if (playerEnter)
 		{
 			if ((!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 			{
 				weaponManager.wm.playerEnteredItem = true;
 				entered = true;
 				// The picked check stops a second pickup within the same stay.
-				if ((inPlayerSight == _playerEnter) && (picked == 0))
+				if ((inPlayerSight) && (picked == 0))
 				{
 					picked = 1;
 					playerEnter = false;
@@ -124,17 +121,15 @@ public class ak47PickUp : MonoBehaviour
 		inPlayerSight = true;
 	}
 
-	public virtual void  fcSaveGame(int _point)
+	public virtual void  fcSaveGame(int point)
 	{
-		int point = _point;
 		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
-	public virtual void  fcLoadGame(int _point)
+	public virtual void  fcLoadGame(int point)
 	{
-		int point = _point;
 		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);

@@ -33,8 +33,7 @@ public class bombPickUp : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		var _playerEnter = true;
-		if (playerEnter == _playerEnter)
+		if (playerEnter)
 		{
 			// A new coroutine starts each frame while playerEnter is true. Ones started after
 			// picked is set exit without adding bombs.
@@ -44,14 +43,13 @@ public class bombPickUp : MonoBehaviour
 
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		var _playerEnter = true;
 		if (other.CompareTag("Player"))
 		{
 			playerEnter = true;
 			if ((!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 			{
 				weaponManager.wm.playerEnteredItem = true;
-				if (inPlayerSight == _playerEnter)
+				if (inPlayerSight)
 				{
 					// Already seen: taken at once, with the counter redrawn, as PickIt does.
 					StartCoroutine(PickIt());
@@ -62,11 +60,10 @@ public class bombPickUp : MonoBehaviour
 
 	public virtual IEnumerator  PickIt()
 	{
-		var _playerEnter = true;
-		if ((playerEnter == _playerEnter) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
+		if ((playerEnter) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 		{
 			weaponManager.wm.playerEnteredItem = true;
-			if ((inPlayerSight == _playerEnter) && (picked == 0))
+			if ((inPlayerSight) && (picked == 0))
 			{
 				// picked is set before the yield below, so coroutines started during the wait
 				// cannot add again.
@@ -114,17 +111,15 @@ public class bombPickUp : MonoBehaviour
 		playerEnter = false;
 	}
 
-	public virtual void  fcSaveGame(int _point)
+	public virtual void  fcSaveGame(int point)
 	{
-		int point = _point;
 		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
-	public virtual void  fcLoadGame(int _point)
+	public virtual void  fcLoadGame(int point)
 	{
-		int point = _point;
 		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);

@@ -30,8 +30,7 @@ public class crowbarPickUp : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		var _playerEnter = true;
-		if (playerEnter == _playerEnter)
+		if (playerEnter)
 		{
 			pickIt();
 		}
@@ -39,14 +38,13 @@ public class crowbarPickUp : MonoBehaviour
 
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		var _playerEnter = true;
 		if ((other.CompareTag("Player")) && (picked == 0))
 		{
 			playerEnter = true;
 			if ((!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 			{
 				weaponManager.wm.playerEnteredItem = true;
-				if (inPlayerSight == _playerEnter)
+				if (inPlayerSight)
 				{
 					weaponManager.wm.fcPickedWeapon(positionInInventory);
 		
@@ -61,13 +59,12 @@ public class crowbarPickUp : MonoBehaviour
 
 	public virtual void  pickIt()
 	{
-		var _playerEnter = true;
 		// Reload, zoom and picked guards are checked together. If any fails, playerEnter stays set
 		// and Update tries again.
-		if ((playerEnter == _playerEnter) && (picked == 0) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
+		if ((playerEnter) && (picked == 0) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 		{
 			weaponManager.wm.playerEnteredItem = true;
-			if (inPlayerSight == _playerEnter)
+			if (inPlayerSight)
 			{
 				weaponManager.wm.fcPickedWeapon(positionInInventory);
 		
@@ -80,17 +77,15 @@ public class crowbarPickUp : MonoBehaviour
 		}
 	}
 
-	public virtual void  fcSaveGame(int _point)
+	public virtual void  fcSaveGame(int point)
 	{
-		int point = _point;
 		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
-	public virtual void  fcLoadGame(int _point)
+	public virtual void  fcLoadGame(int point)
 	{
-		int point = _point;
 		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);

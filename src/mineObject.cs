@@ -106,8 +106,7 @@ public class mineObject : MonoBehaviour
 
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		var _started = true;
-		if (started == _started)
+		if (started)
 		{
 			// Spent first, as ApplyDamage does, so the blast reaching the mine itself does not set it off again.
 			picked = 1;
@@ -134,17 +133,15 @@ public class mineObject : MonoBehaviour
 		((BoxCollider) @object.GetComponent(typeof(BoxCollider))).enabled = false;
 	}
 
-	public virtual void  fcSaveGame(int _point)
+	public virtual void  fcSaveGame(int point)
 	{
-		int point = _point;
 		PlayerPrefsX.SetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		PlayerPrefsX.SetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
 		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
 	}
 
-	public virtual void  fcLoadGame(int _point)
+	public virtual void  fcLoadGame(int point)
 	{
-		int point = _point;
 		// With no saved key, the current transform and picked = 0 are kept.
 		transform.position = PlayerPrefsX.GetVector3(Application.loadedLevelName + point + id + id2 + "position", transform.position);
 		transform.rotation = PlayerPrefsX.GetQuaternion(Application.loadedLevelName + point + id + id2 + "rotation", transform.rotation);
