@@ -113,9 +113,7 @@ public class ExplosionWeldBottle : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		bool bAct = true;
-
-		if (crazyBottle == bAct && toDestroy.constantForce != null) toDestroy.constantForce.relativeForce = direction;						
+		if (crazyBottle && toDestroy.constantForce != null) toDestroy.constantForce.relativeForce = direction;						
 	}
 
 	/// <summary>
@@ -124,9 +122,8 @@ public class ExplosionWeldBottle : MonoBehaviour
 	/// </summary>
 	void fcSetForceMove()
 	{
-		bool bAct = true;
 		gasOut.active = true;
-		if (gameObject.active == bAct) {
+		if (gameObject.active) {
 			audio.Play();
 			audio.loop = true;
 		}
@@ -163,9 +160,8 @@ public class ExplosionWeldBottle : MonoBehaviour
 		}
 	}
 
-	void fcSaveGame (int _point)
+	void fcSaveGame (int point)
 	{
-		int point = _point;
 		
 		// The key joins level name, checkpoint, id and id2, so each bottle keeps its own state per
 		// checkpoint; fcSetID1 and fcSetID2 must run before saving or loading.
@@ -173,9 +169,8 @@ public class ExplosionWeldBottle : MonoBehaviour
 		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2  + "empty", empty);
 	}
 	
-	void fcLoadGame (int _point)
+	void fcLoadGame (int point)
 	{
-		int point = _point;
 		destroy = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2  + "destroy", 0);
 		// A spent bottle is hidden as its blast leaves it, not destroyed, so each later save still
 		// writes it as spent.

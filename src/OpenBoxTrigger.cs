@@ -17,10 +17,9 @@ public class OpenBoxTrigger : MonoBehaviour
 	
 	void Update ()
 	{
-		bool bAct = true;
 		// Touch and the Use button are read only while the player is inside the trigger and the
 		// door has not been opened.
-		if (iconActiveted == bAct) {
+		if (iconActiveted) {
 
 			int touches = Input.touchCount;
 		  for (int i=0; i < touches; i++)

@@ -16,8 +16,7 @@ public class demoEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		bool updated = true;
-		if (this.demo == updated)
+		if (this.demo)
 		{
 			if (other.CompareTag("Player"))
 			{

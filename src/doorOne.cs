@@ -81,13 +81,11 @@ public class doorOne : MonoBehaviour {
 		}while(false);
 	}
 	
-		public virtual void fcSaveGame (int _point){
-		int point = _point;
+		public virtual void fcSaveGame (int point){
 		PlayerPrefs.SetInt (Application.loadedLevelName + point + this.id + this.id2 + "opened", this.toOpen);
 	}
 	
-		public virtual IEnumerator fcLoadGame (int _point){
-		int point = _point;
+		public virtual IEnumerator fcLoadGame (int point){
 		// Loading runs once per instance; later calls do nothing.
 		if (this.loaded==0){
 		this.loaded = 1;

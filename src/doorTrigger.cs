@@ -15,18 +15,17 @@ public class doorTrigger : MonoBehaviour {
 	
 		public virtual void Update (){
 		do{
-		bool canpress = true;
 		// Acts only while the player is in the zone and no enemy is flagged inside.
-		if (iconActiveted == canpress) 
+		if (iconActiveted) 
 		if (!ifSomethingInside){
 		// A locked or swinging door ignores the press, so only a free door flips the flags.
 		doorOne door = (doorOne) doorObject.GetComponent (typeof(doorOne));
 		bool doorFree = !door.locked && !door.opening;
 		int count = Input.touchCount;
         for(int i = 0;i<count;i++){
-        Touch tempTouch = Input.GetTouch(i);
-        if (useIcon.HitTest (tempTouch.position))
-        if (tempTouch.phase == TouchPhase.Ended){
+        Touch touch = Input.GetTouch(i);
+        if (useIcon.HitTest (touch.position))
+        if (touch.phase == TouchPhase.Ended){
         // A touch released on the use icon opens the door. The return keeps a Use press in the
         // same frame from toggling a second time.
         doorObject.SendMessage ("fcOpenDoor");
@@ -49,13 +48,12 @@ public class doorTrigger : MonoBehaviour {
 	}
 	
 		public virtual void OnTriggerEnter (Collider other){
-		bool enter = true;
 		if (other.CompareTag ("Player")){
 		this.transform.root.BroadcastMessage ("disableGUIShowIcon", true);
 		this.iconActiveted = true;
 		}
 		if (other.CompareTag ("Enemy"))
-		if (doorOpened==enter)
+		if (doorOpened)
 		this.ifSomethingInside = true;
 	}
 		public virtual void OnTriggerExit (Collider other){

@@ -12,11 +12,10 @@ public class doorTriggerBlockFront : MonoBehaviour {
 		public virtual void Update (){}
 		
 		public virtual void OnTriggerEnter (Collider other){
-		bool doorIsOpened = true;
 		if (other.CompareTag ("Player")){} if (other.CompareTag ("Enemy")){
 		// An open door lets enemies pass. A closed one redirects them outside and stops them, and
 		// does nothing if no area is set.
-		if (doorOpened==doorIsOpened){
+		if (doorOpened){
 		return;
 		}else{
 		if (this.outSideAIArea!=null){

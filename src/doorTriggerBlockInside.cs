@@ -13,10 +13,9 @@ public class doorTriggerBlockInside : MonoBehaviour {
 		public virtual void Update (){}
 		
 		public virtual void OnTriggerEnter (Collider other){
-		bool doorIsOpened = true;
 		if (other.CompareTag ("Player")){}
 		if (other.CompareTag ("Enemy"))
-		if (doorOpened==doorIsOpened){
+		if (doorOpened){
 		//someting inside- stay open
 		ifSomethingInside = true;
 		if (nextAIArea != null)

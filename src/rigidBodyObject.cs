@@ -31,11 +31,9 @@ public class rigidBodyObject : MonoBehaviour
 	}
     
     public virtual void OnCollisionEnter(Collision collision){
-		bool startDelayLocal = true;
-		
 		// Collisions with Player or PlayerBox are ignored, so the player never takes impact damage
 		// from these objects.
-		if(this.startDelay == startDelayLocal && !collision.collider.CompareTag("Player") && !collision.collider.CompareTag("PlayerBox"))
+		if(this.startDelay && !collision.collider.CompareTag("Player") && !collision.collider.CompareTag("PlayerBox"))
 		{
 			AudioSource audioSource;
 			foreach (ContactPoint contact in collision.contacts)
@@ -63,8 +61,7 @@ public class rigidBodyObject : MonoBehaviour
 		}
     }
 	
-	public virtual void fcSaveGame(int _point){
-		int point = _point;
+	public virtual void fcSaveGame(int point){
 		
 		// Child objects are neither saved nor loaded here, since their place follows their parent.
 		if(this.childPosition == false)
@@ -74,8 +71,7 @@ public class rigidBodyObject : MonoBehaviour
 		}
 	}
 	
-	public virtual void fcLoadGame(int _point){
-		int point = _point;
+	public virtual void fcLoadGame(int point){
 		
 		if(this.childPosition == false)
 		{
