@@ -1,8 +1,10 @@
+using UnityEngine;
+
 [System.Serializable]
-public class arenaControll : UnityEngine.MonoBehaviour {
+public class arenaControll : MonoBehaviour {
     public string timeText;
     
-    public UnityEngine.GUIText gText;
+    public GUIText gText;
     
     public int countZombies;
     
@@ -21,9 +23,9 @@ public class arenaControll : UnityEngine.MonoBehaviour {
     
     public virtual void Start() {
         gText.text = " ";
-        bestTime = UnityEngine.PlayerPrefs.GetFloat("DataBestTime", ((float)(0)));
+        bestTime = PlayerPrefs.GetFloat("DataBestTime", 0f);
         // First tick after six seconds, then one second per tick, so myTime counts whole seconds.
-        InvokeRepeating("fcMyTime", ((float)(6)), ((float)(1)));
+        InvokeRepeating("fcMyTime", 6f, 1f);
     }
     
     public virtual void fcMyTime() {
@@ -53,25 +55,25 @@ public class arenaControll : UnityEngine.MonoBehaviour {
             // Zero is read as no saved run yet, so the first finished run is stored as the best.
             if ((bestTime == 0)) {
                 bestTime = endTime;
-                UnityEngine.PlayerPrefs.SetFloat("DataBestTime", endTime);
+                PlayerPrefs.SetFloat("DataBestTime", endTime);
             }
             // A run is saved only when strictly faster than the stored best; bestTime itself keeps
             // the old value so the end screen can show it as the previous best.
             if ((!(endTime >= bestTime))) {
-                UnityEngine.PlayerPrefs.SetFloat("DataBestTime", endTime);
+                PlayerPrefs.SetFloat("DataBestTime", endTime);
             }
-            StartCoroutine_Auto(ingameMenu.im.fcFadeToBlackEndGame());
-            yield return new UnityEngine.WaitForSeconds(((float)(0.1f)));
-            yield return new UnityEngine.WaitForSeconds(((float)(1)));
+            StartCoroutine(ingameMenu.im.fcFadeToBlackEndGame());
+            yield return new WaitForSeconds(0.1f);
+            yield return new WaitForSeconds(1f);
             // Clears the kill count so FormatTime returns the time followed only by padding.
             killedZombies = " ";
             gText.text = (((((("Your time: " + FormatTime(endTime)) + "\n") + "The last best time: ") + FormatTime(bestTime))));
-            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform.root)).BroadcastMessage("fcDisableWalk", ((object)(true)));
+            transform.root.BroadcastMessage("fcDisableWalk", true);
             FPSWalkerTouch.fw.fcFreezPlayer();
-            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform.root)).BroadcastMessage("disableGUI", ((object)(false)));
-            yield return new UnityEngine.WaitForSeconds(((float)(1)));
+            transform.root.BroadcastMessage("disableGUI", false);
+            yield return new WaitForSeconds(1f);
             weaponManager.wm.fcDisableWeaponsObject();
-            StartCoroutine_Auto(ingameMenu.im.fcDeathPlayerMenu());
+            StartCoroutine(ingameMenu.im.fcDeathPlayerMenu());
         }
     }
     

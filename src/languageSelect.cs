@@ -29,7 +29,6 @@ public class languageSelect : MonoBehaviour
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool active = true;
 		
 		
 		inputPosition = Input.mousePosition;
@@ -38,7 +37,7 @@ public class languageSelect : MonoBehaviour
 		
 		
 		//english - make normal
-		if (allGUI [0].HitTest (inputPosition) && inputDown == active) {
+		if (allGUI [0].HitTest (inputPosition) && inputDown) {
 			fcPlayMenuClickSound ();
 			selectedLanguage = 0;
 
@@ -52,7 +51,7 @@ public class languageSelect : MonoBehaviour
 		}
 		
 		// check its czs
-		if (allGUI [1].HitTest (inputPosition) && inputDown == active) {
+		if (allGUI [1].HitTest (inputPosition) && inputDown) {
 			fcPlayMenuClickSound ();
 			selectedLanguage = 1;
 

@@ -12,11 +12,10 @@ public class lightsToDisable : MonoBehaviour
 	}
 	
 	public virtual void Start(){
-		bool lightDisableLocal = true;
 		
 		// The object is turned off only when the saved pixel light count is 0 and lightDisable is
 		// set, so 0 doubles as a request to drop these lights.
-		if(this.pixelLightCount == 0 && this.lightDisable == lightDisableLocal)
+		if(this.pixelLightCount == 0 && this.lightDisable)
 		{
 			this.gameObject.active = false;
 		}

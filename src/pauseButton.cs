@@ -18,11 +18,11 @@ public class pauseButton : MonoBehaviour
         this.platformType = selectPlatform.fcGetPlatform();
         if (this.platformType == 11)
         {
-            ((Component)this).gameObject.SetActive(true);
+            this.gameObject.SetActive(true);
         }
         else
         {
-            ((Component)this).gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
         }
     }
 

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// At Start, sets shadow flags and a shader for this renderer from the saved quality prefs.
@@ -23,7 +21,6 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool updated = true;
 		this.disableCastShadows = UnityEngine.PlayerPrefs.GetInt("disableCastShadowsData", 0);
 		this.disableReceiveShadows = UnityEngine.PlayerPrefs.GetInt("disableReceiveShadowsData", 0);
 		this.disableNormalMaps = UnityEngine.PlayerPrefs.GetInt("disableNormalMapsData", 0);
@@ -45,11 +42,11 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 			this.gameObject.renderer.castShadows = true;
 		}
 		// The force flags are applied after the saved options, so they override them.
-		if (this.forceDisableCastShadow == updated)
+		if (this.forceDisableCastShadow)
 		{
 			this.gameObject.renderer.castShadows = false;
 		}
-		if (this.forceDisableReceiveShadows == updated)
+		if (this.forceDisableReceiveShadows)
 		{
 			this.gameObject.renderer.receiveShadows = false;
 		}
@@ -79,7 +76,7 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 		if (this.disableNormalMaps == 1)
 		{
 			// specularColor defaults to true, so bumped objects use specular unless it is cleared.
-			if (this.specularColor == updated)
+			if (this.specularColor)
 			{
 				if (this.PCshader == 1)
 				{
@@ -99,7 +96,7 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 				this.renderer.material.shader = UnityEngine.Shader.Find("Mobile/Bumped Diffuse");
 			}
 		}
-		if (this.skinRender == updated)
+		if (this.skinRender)
 		{
 			// This is sent after the shader change. SendMessageUpwards logs an error if nothing
 			// receives it.
