@@ -48,8 +48,8 @@ public class ingameMenu : MonoBehaviour
 	public void Awake ()
 	{
 		im = this;
-		// -1 keeps the device screen from dimming during play.
-		Screen.sleepTimeout = -1;
+		// NeverSleep keeps the device screen from dimming during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	// Use this for initialization
@@ -88,7 +88,6 @@ public class ingameMenu : MonoBehaviour
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool active = true;
 
 
 		inputPosition = Input.mousePosition;
@@ -96,9 +95,9 @@ public class ingameMenu : MonoBehaviour
 		inputDown = Input.GetButtonUp ("Fire1");
 				
 				//modal window
-		if (modalWindow == active) {
+		if (modalWindow) {
 			//confirm exit game
-			if (rectYES.Contains (inputPosition) && inputDown == active) {
+			if (rectYES.Contains (inputPosition) && inputDown) {
 				// Overwritten by the loading screen target below; the loading screen reads
 				// levelToLoadData, which is set to 1.
 				levelToLoad = 2; // to splash
@@ -109,7 +108,7 @@ public class ingameMenu : MonoBehaviour
 				Application.LoadLevel ("loadingScreen");	
 				}																			
 				//confirm - no exit
-				if (rectNO.Contains (inputPosition) && inputDown == active) {
+				if (rectNO.Contains (inputPosition) && inputDown) {
 					// Leaving the exit dialog restores the two pause buttons, index 0 play and 1
 					// end; index 2 is the dialog.
 					modalWindow = false;
@@ -120,8 +119,8 @@ public class ingameMenu : MonoBehaviour
 		}
 
 		// Ignored while the exit dialog is open, so pausing cannot change underneath it.
-		if (pauseButtonGUItextrure.HitTest (inputPosition) && inputDown == active	
-				&& pauseButtonGUItextrure.gameObject.activeInHierarchy==active		
+		if (pauseButtonGUItextrure.HitTest (inputPosition) && inputDown	
+				&& pauseButtonGUItextrure.gameObject.activeInHierarchy		
 					&& !modalWindow
 				) 
 			{
@@ -133,10 +132,10 @@ public class ingameMenu : MonoBehaviour
 					
 			
 		//if paused
-		if (gamePause == active) {
+		if (gamePause) {
 			//game not over - player alive				
 			//play
-			if (playerOut==false && allGUI [0].HitTest (inputPosition) && inputDown == active && allGUI [0].gameObject.activeInHierarchy == active	
+			if (playerOut==false && allGUI [0].HitTest (inputPosition) && inputDown && allGUI [0].gameObject.activeInHierarchy	
 					&& !modalWindow) {
 					
 				fcUnPauseGame ();
@@ -147,7 +146,7 @@ public class ingameMenu : MonoBehaviour
 						
 
 			// end
-			if (allGUI [1].HitTest (inputPosition) && inputDown == active && allGUI [1].gameObject.activeInHierarchy == active		
+			if (allGUI [1].HitTest (inputPosition) && inputDown && allGUI [1].gameObject.activeInHierarchy		
 					&& !modalWindow) {
 				fcDisableAllGUI ();
 				fcActiveGUI (2);
@@ -159,7 +158,7 @@ public class ingameMenu : MonoBehaviour
 
 		}
 		//play again if game over
-		if (playerOut == active && allGUI [0].HitTest (inputPosition) && inputDown == active && allGUI [0].gameObject.activeInHierarchy == active	
+		if (playerOut && allGUI [0].HitTest (inputPosition) && inputDown && allGUI [0].gameObject.activeInHierarchy	
 				&& !modalWindow) {
 			// Restart reloads the current scene through the loading screen.
 			levelToLoad = Application.loadedLevel;
@@ -184,9 +183,8 @@ public class ingameMenu : MonoBehaviour
 		
 	public void fcPauseGame ()
 	{
-		bool active = true;
 
-		if (playerOut == active) {
+		if (playerOut) {
 			
 			
 			// Uses languageSwitch, which is only set in fcDeathPlayerMenu, so this path is only

@@ -169,7 +169,6 @@ public class mainMenuGUI : MonoBehaviour {
 	/// </summary>
 	public virtual void Update ()
 	{
-        bool buttonPress = true;
 
 		if(isPirated==false)
 		{
@@ -181,7 +180,7 @@ public class mainMenuGUI : MonoBehaviour {
 
         // Back is ignored while a modal is open, so the modal's own YES/NO rects are the only way
         // out.
-        if(allGUI[7].HitTest(inputPosition)&&inputDown==buttonPress&&modalWindow ==  false) // back button
+        if(allGUI[7].HitTest(inputPosition)&&inputDown==true&&modalWindow ==  false) // back button
         {
 			//update sound
 			if(stateMenu != guiMenu.mainMenu)
@@ -247,14 +246,14 @@ public class mainMenuGUI : MonoBehaviour {
 		{
 			if(stateMenu == guiMenu.modalNewGame)
 			{
-				if(rectYES.Contains(inputPosition)&&inputDown == buttonPress)
+				if(rectYES.Contains(inputPosition)&&inputDown == true)
 				{
 						// fcPlayNewGame loads another scene, so nothing after this branch matters
 						// for the menu.
 						fcPlayNewGame();
 						fcPlayMenuClickSound();
 				}
-				if(rectNO.Contains(inputPosition)&&inputDown == buttonPress)
+				if(rectNO.Contains(inputPosition)&&inputDown == true)
 				{
 					StartCoroutine(fcPlayScreen());
 					modalWindow=false;
@@ -264,14 +263,14 @@ public class mainMenuGUI : MonoBehaviour {
 			if(stateMenu == guiMenu.modalQuitGame)
 			{
 				
-				if(rectNO.Contains(inputPosition)&&inputDown == buttonPress)
+				if(rectNO.Contains(inputPosition)&&inputDown == true)
 				{
 					fcDisableAllGUI();
 					fcmainMenuGUI();
 					modalWindow=false;
 					fcPlayMenuClickSound();
 				}
-				if(rectYES.Contains(inputPosition)&&inputDown == buttonPress)
+				if(rectYES.Contains(inputPosition)&&inputDown == true)
 				{
 					fcPlayMenuClickSound();
                     Application.Quit();
@@ -280,7 +279,7 @@ public class mainMenuGUI : MonoBehaviour {
 		}
         // Each handler also checks activeInHierarchy because hidden GUITextures still pass
         // HitTest. Without the check, invisible buttons would react.
-        if(allGUI[0].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[0].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false) // Play button
+        if(allGUI[0].HitTest(inputPosition)&&inputDown==true&&allGUI[0].gameObject.activeInHierarchy==true&&modalWindow ==  false) // Play button
         {
 			StartCoroutine(fcPlayScreen());
 			// Clearing inputDown keeps later handlers in this frame from reacting to the same
@@ -289,7 +288,7 @@ public class mainMenuGUI : MonoBehaviour {
 			fcPlayMenuClickSound();
 				
         }
-		if(allGUI[4].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[4].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false) // Options button
+		if(allGUI[4].HitTest(inputPosition)&&inputDown==true&&allGUI[4].gameObject.activeInHierarchy==true&&modalWindow ==  false) // Options button
         {
 			fcDisableAllGUI();
 			fcPlayMenuClickSound();
@@ -297,7 +296,7 @@ public class mainMenuGUI : MonoBehaviour {
 			stateMenu = guiMenu.Options;
 			StartCoroutine(fcOptionsScreen());
         }
-        if(allGUI[2].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[2].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)// New Game
+        if(allGUI[2].HitTest(inputPosition)&&inputDown==true&&allGUI[2].gameObject.activeInHierarchy==true&&modalWindow ==  false)// New Game
         {
 			fcPlayMenuClickSound();
 			fcDisableAllGUI();
@@ -305,7 +304,7 @@ public class mainMenuGUI : MonoBehaviour {
 			fcActiveGUI(8);
 			modalWindow=true;
         }
-        if(allGUI[1].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[1].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//continue
+        if(allGUI[1].HitTest(inputPosition)&&inputDown==true&&allGUI[1].gameObject.activeInHierarchy==true&&modalWindow ==  false)//continue
         {
 			fcPlayMenuClickSound();
 			// The default of 2 is used when no scene index has been stored yet.
@@ -314,7 +313,7 @@ public class mainMenuGUI : MonoBehaviour {
 			PlayerPrefs.SetInt("levelToLoadData",levelToLoad);
 	        Application.LoadLevel("loadingScreen");
         }
-        if(allGUI[3].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[3].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false) // Load Game
+        if(allGUI[3].HitTest(inputPosition)&&inputDown==true&&allGUI[3].gameObject.activeInHierarchy==true&&modalWindow ==  false) // Load Game
         {
 			// The save-point buttons 10–13 are enabled below and tested later in this same pass.
 			// Clearing the click first stops them from firing at once.
@@ -345,7 +344,7 @@ public class mainMenuGUI : MonoBehaviour {
 					fcActiveGUI(17);
 			fcActiveGUI(7);
         }
-        if(allGUI[6].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[6].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//Exit
+        if(allGUI[6].HitTest(inputPosition)&&inputDown==true&&allGUI[6].gameObject.activeInHierarchy==true&&modalWindow ==  false)//Exit
         {
 			stateMenu = guiMenu.modalQuitGame;
 			fcActiveGUI(9);
@@ -354,7 +353,7 @@ public class mainMenuGUI : MonoBehaviour {
         }
         // Save points map to scene indices 3, 5, 7 and 9 in build order. All four go through the
         // loading scene, which reads levelToLoadData.
-        if(allGUI[10].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[10].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false) // Load save point 1
+        if(allGUI[10].HitTest(inputPosition)&&inputDown==true&&allGUI[10].gameObject.activeInHierarchy==true&&modalWindow ==  false) // Load save point 1
         {
 			fcPlayMenuClickSound();
 			// continuePlayData 0 marks a checkpoint load rather than a continue.
@@ -364,7 +363,7 @@ public class mainMenuGUI : MonoBehaviour {
 			PlayerPrefs.SetInt("DataSavePositionPointPlayer",1);
         	Application.LoadLevel("loadingScreen");
         }
-        if(allGUI[11].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[11].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)  // Load save point 2
+        if(allGUI[11].HitTest(inputPosition)&&inputDown==true&&allGUI[11].gameObject.activeInHierarchy==true&&modalWindow ==  false)  // Load save point 2
         {
 			PlayerPrefs.SetInt("continuePlayData",0);
 			fcPlayMenuClickSound();
@@ -373,7 +372,7 @@ public class mainMenuGUI : MonoBehaviour {
 			PlayerPrefs.SetInt("DataSavePositionPointPlayer",1);
 			Application.LoadLevel("loadingScreen");
         }
-        if(allGUI[12].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[12].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)  // Load save point 3
+        if(allGUI[12].HitTest(inputPosition)&&inputDown==true&&allGUI[12].gameObject.activeInHierarchy==true&&modalWindow ==  false)  // Load save point 3
         {
 			PlayerPrefs.SetInt("continuePlayData",0);
 			fcPlayMenuClickSound();
@@ -382,7 +381,7 @@ public class mainMenuGUI : MonoBehaviour {
 			PlayerPrefs.SetInt("DataSavePositionPointPlayer",1);
 			Application.LoadLevel("loadingScreen");
         }
-        if(allGUI[13].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[13].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)  // Load save point 4
+        if(allGUI[13].HitTest(inputPosition)&&inputDown==true&&allGUI[13].gameObject.activeInHierarchy==true&&modalWindow ==  false)  // Load save point 4
         {
 			fcPlayMenuClickSound();
 			PlayerPrefs.SetInt("continuePlayData",0);
@@ -391,7 +390,7 @@ public class mainMenuGUI : MonoBehaviour {
 			PlayerPrefs.SetInt("DataSavePositionPointPlayer",1);
 			Application.LoadLevel("loadingScreen");
         }
-        if(allGUI[5].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[5].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//Credits
+        if(allGUI[5].HitTest(inputPosition)&&inputDown==true&&allGUI[5].gameObject.activeInHierarchy==true&&modalWindow ==  false)//Credits
         {
 			 stateMenu = guiMenu.Credits;
 			fcDisableAllGUI();
@@ -403,7 +402,7 @@ public class mainMenuGUI : MonoBehaviour {
 			colliderWeb.enabled = true;
         }
 		//options
-		if(allGUI[19].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[19].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false) //Languaje
+		if(allGUI[19].HitTest(inputPosition)&&inputDown==true&&allGUI[19].gameObject.activeInHierarchy==true&&modalWindow ==  false) //Languaje
 		{
 			stateMenu = guiMenu.Language;
 			fcDisableAllGUI();
@@ -414,7 +413,7 @@ public class mainMenuGUI : MonoBehaviour {
 		}
 		// Button 23 selects language index 0 and 24 selects index 1. Both are stored at once, not
 		// only when Options closes.
-		if(allGUI[23].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[23].gameObject.activeInHierarchy == buttonPress&&modalWindow == false)
+		if(allGUI[23].HitTest(inputPosition)&&inputDown==true&&allGUI[23].gameObject.activeInHierarchy == true&&modalWindow == false)
 		{
 			languageIndex = 0;
 			fcPlayMenuClickSound();
@@ -422,7 +421,7 @@ public class mainMenuGUI : MonoBehaviour {
 			buttonProperties.bp.setButton();
 	
 		}
-		if(allGUI[24].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[24].gameObject.activeInHierarchy == buttonPress&&modalWindow == false)
+		if(allGUI[24].HitTest(inputPosition)&&inputDown==true&&allGUI[24].gameObject.activeInHierarchy == true&&modalWindow == false)
 		{
 			languageIndex = 1;
 			fcPlayMenuClickSound();
@@ -430,7 +429,7 @@ public class mainMenuGUI : MonoBehaviour {
 			buttonProperties.bp.setButton();
 	
 		}
-		if(allGUI[20].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[20].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//audio
+		if(allGUI[20].HitTest(inputPosition)&&inputDown==true&&allGUI[20].gameObject.activeInHierarchy==true&&modalWindow ==  false)//audio
 		{
 			stateMenu = guiMenu.Audio;
 			fcDisableAllGUI();
@@ -443,7 +442,7 @@ public class mainMenuGUI : MonoBehaviour {
 			fcActiveGUI(28);
 			fcActiveGUI(30);
 		}
-		if(allGUI[27].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[27].gameObject.activeInHierarchy ==buttonPress&&modalWindow ==false)//button mute on;
+		if(allGUI[27].HitTest(inputPosition)&&inputDown==true&&allGUI[27].gameObject.activeInHierarchy ==true&&modalWindow ==false)//button mute on;
 		{
 			// Muting sets the listener to 0 but keeps volume, so unmuting restores the last level.
 			if(mute==0)
@@ -465,7 +464,7 @@ public class mainMenuGUI : MonoBehaviour {
 		}
 		// The volume buttons do nothing while muted. Lowering needs volume above 0.1, and any
 		// result under 0.1 snaps to 0. For example, 0.15 − 0.1 = 0.05 becomes 0.
-		if(allGUI[29].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[29].gameObject.activeInHierarchy ==buttonPress&&modalWindow ==false&&volume>0.1f&&mute==0)//button volume less
+		if(allGUI[29].HitTest(inputPosition)&&inputDown==true&&allGUI[29].gameObject.activeInHierarchy ==true&&modalWindow ==false&&volume>0.1f&&mute==0)//button volume less
 		{
 			volume -= 0.1f;
 			fcPlayMenuClickSound();
@@ -476,7 +475,7 @@ public class mainMenuGUI : MonoBehaviour {
 			transform.root.BroadcastMessage("fcChangeButton");
 		}
 		// Volume rises in steps of 0.1 while it is below 1.0.
-		if(allGUI[30].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[30].gameObject.activeInHierarchy ==buttonPress&&modalWindow ==false&&volume<1.0f&&mute==0)//button volume more
+		if(allGUI[30].HitTest(inputPosition)&&inputDown==true&&allGUI[30].gameObject.activeInHierarchy ==true&&modalWindow ==false&&volume<1.0f&&mute==0)//button volume more
 		{
 			volume += 0.1f;
 			fcPlayMenuClickSound();
@@ -484,7 +483,7 @@ public class mainMenuGUI : MonoBehaviour {
 			transform.root.BroadcastMessage("fcChangeButton");
 			AudioListener.volume = volume;
 		}
-		if(allGUI[21].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[21].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//video
+		if(allGUI[21].HitTest(inputPosition)&&inputDown==true&&allGUI[21].gameObject.activeInHierarchy==true&&modalWindow ==  false)//video
 		{
 			stateMenu = guiMenu.Video;
 			fcDisableAllGUI();
@@ -493,7 +492,7 @@ public class mainMenuGUI : MonoBehaviour {
 			fcLoadVideoGUITextures();
 
 		}
-		if(allGUI[22].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[22].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//controls
+		if(allGUI[22].HitTest(inputPosition)&&inputDown==true&&allGUI[22].gameObject.activeInHierarchy==true&&modalWindow ==  false)//controls
 		{
 			// The state is set to Video here, but fcSensitivityScreen replaces it with Controls
 			// after one frame.
@@ -502,7 +501,7 @@ public class mainMenuGUI : MonoBehaviour {
 			fcPlayMenuClickSound();
 			StartCoroutine(fcSensitivityScreen());
 		}
-		if(allGUI[31].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[31].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false)//difficulty
+		if(allGUI[31].HitTest(inputPosition)&&inputDown==true&&allGUI[31].gameObject.activeInHierarchy==true&&modalWindow ==  false)//difficulty
 		{
 			stateMenu = guiMenu.difficultyEnum;
 			fcDisableAllGUI();
@@ -511,14 +510,14 @@ public class mainMenuGUI : MonoBehaviour {
 			fcActiveGUI(7);
 		}
 		// Difficulty stays within 0..2 because of the guards on this button and the next.
-		if(allGUI[33].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[32].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false&&difficulty > 0)//difficulty less
+		if(allGUI[33].HitTest(inputPosition)&&inputDown==true&&allGUI[32].gameObject.activeInHierarchy==true&&modalWindow ==  false&&difficulty > 0)//difficulty less
 		{
 			difficulty --;
 			fcPlayMenuClickSound();
 			transform.root.BroadcastMessage("fcChangeButton");
 			PlayerPrefs.SetInt("difficultyIndexData",difficulty);
 		}
-		if(allGUI[34].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[34].gameObject.activeInHierarchy==buttonPress&&modalWindow ==  false&&difficulty < 2)//difficulty more
+		if(allGUI[34].HitTest(inputPosition)&&inputDown==true&&allGUI[34].gameObject.activeInHierarchy==true&&modalWindow ==  false&&difficulty < 2)//difficulty more
 		{
 			difficulty ++;
 			fcPlayMenuClickSound();
@@ -527,14 +526,14 @@ public class mainMenuGUI : MonoBehaviour {
 		}
 		// Sensitivity moves in steps of 0.1. The lower guard of 0.2 stops it near 0.1, and the
 		// upper guard of 1.0 caps it near 1.0.
-		if(allGUI[38].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[38].gameObject.activeInHierarchy ==buttonPress&&modalWindow == false &&sensitivity >0.2f)
+		if(allGUI[38].HitTest(inputPosition)&&inputDown==true&&allGUI[38].gameObject.activeInHierarchy ==true&&modalWindow == false &&sensitivity >0.2f)
 		{
 			sensitivity-=0.1f;
 			fcPlayMenuClickSound();
 			PlayerPrefs.SetFloat("SensitivityData",sensitivity);
 			transform.root.BroadcastMessage("fcChangeButton");
 		}
-		if(allGUI[39].HitTest(inputPosition)&&inputDown==buttonPress&&allGUI[39].gameObject.activeInHierarchy ==buttonPress&&modalWindow == false && sensitivity <1.0f)
+		if(allGUI[39].HitTest(inputPosition)&&inputDown==true&&allGUI[39].gameObject.activeInHierarchy ==true&&modalWindow == false && sensitivity <1.0f)
 		{
 			sensitivity+=0.1f;
 			fcPlayMenuClickSound();
@@ -676,11 +675,10 @@ public class mainMenuGUI : MonoBehaviour {
     /// </summary>
     public virtual void OnGUI ()
     {
-        bool select = true;
         GUI.skin = guiSkin;
      // While optionsON is true, a slider panel writes most QualitySettings values live every
      // frame.
-     if(optionsON == select)
+     if(optionsON == true)
      {
         GUI.Label(new Rect(10, 10, 200, 30), "Pixel light Count:"+ QualitySettings.pixelLightCount);
         pixelLightCount = (int)GUI.HorizontalSlider(new Rect(10, 25, 200, 30), (float)pixelLightCount, 0, 4);
