@@ -62,7 +62,7 @@ public class arenaControll : MonoBehaviour {
             if ((!(endTime >= bestTime))) {
                 PlayerPrefs.SetFloat("DataBestTime", endTime);
             }
-            StartCoroutine(ingameMenu.im.fcFadeToBlackEndGame());
+            StartCoroutine_Auto(ingameMenu.im.fcFadeToBlackEndGame());
             yield return new WaitForSeconds(0.1f);
             yield return new WaitForSeconds(1f);
             // Clears the kill count so FormatTime returns the time followed only by padding.
@@ -73,7 +73,7 @@ public class arenaControll : MonoBehaviour {
             transform.root.BroadcastMessage("disableGUI", false);
             yield return new WaitForSeconds(1f);
             weaponManager.wm.fcDisableWeaponsObject();
-            StartCoroutine(ingameMenu.im.fcDeathPlayerMenu());
+            StartCoroutine_Auto(ingameMenu.im.fcDeathPlayerMenu());
         }
     }
     

@@ -613,16 +613,16 @@ public class buttonProperties : MonoBehaviour
 		{
 			// The bar width scales with volume, so a volume of 1 fills the full buttonWidth and
 			// 0.5 gives 52 px at bw 104.
-			float temp2 = (buttonWidth * mainMenuGUI.mmg.volume);
+			float barWidth = (buttonWidth * mainMenuGUI.mmg.volume);
 			Rect inset = guiTex.pixelInset;
-			inset.width = temp2;
+			inset.width = barWidth;
 			guiTex.pixelInset = inset;
 		}
 		if (this.gameObject.name=="sensitivityBar")
 		{
-			float temp3 = (buttonWidth * mainMenuGUI.mmg.sensitivity);
+			float barWidth = (buttonWidth * mainMenuGUI.mmg.sensitivity);
 			Rect inset = guiTex.pixelInset;
-			inset.width = temp3;
+			inset.width = barWidth;
 			guiTex.pixelInset = inset;
 		}
 		if (this.gameObject.name=="difficultyLevel")

@@ -144,13 +144,13 @@ public class sceneControll : MonoBehaviour {
 	/// </summary>
 	public void spawnRagdoll(string _zombie, Texture _texture,Transform _tran)
 	{
-	int _zs=0;
-	if(_zombie=="gi"){_zs = 0;}
-	else if(_zombie=="so"){_zs = 1;}
-	else if(_zombie=="fa"){_zs = 2;}
-	else if(_zombie=="fe"){_zs = 3;}
-	else {_zs = 4;}
-	Transform RagdollZombie = (Transform) Instantiate (zombieRagddols[_zs].transform, _tran.position,_tran.rotation);
+	int ragdollIndex=0;
+	if(_zombie=="gi"){ragdollIndex = 0;}
+	else if(_zombie=="so"){ragdollIndex = 1;}
+	else if(_zombie=="fa"){ragdollIndex = 2;}
+	else if(_zombie=="fe"){ragdollIndex = 3;}
+	else {ragdollIndex = 4;}
+	Transform RagdollZombie = (Transform) Instantiate (zombieRagddols[ragdollIndex].transform, _tran.position,_tran.rotation);
 	RagdollZombie.BroadcastMessage("fcRagdollSetTexture", _texture);
 	// Copies the live zombie's pose onto the ragdoll so it starts in the same posture instead of a
 	// default pose.
