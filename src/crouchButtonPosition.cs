@@ -1,15 +1,14 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class crouchButtonPosition : ImU.MonoBehaviour
+public class crouchButtonPosition : MonoBehaviour
 {
     public int screenWidth;
     public int screenHeight;
     public float screenDPI;
-    public ImU.GUITexture guiCrouchButton;
-    public ImU.Texture2D crouchTexture;
-    public ImU.Texture2D stayTexture;
+    public GUITexture guiCrouchButton;
+    public Texture2D crouchTexture;
+    public Texture2D stayTexture;
     public int guiW;
     public int guiH;
     public int fx;
@@ -19,20 +18,20 @@ public class crouchButtonPosition : ImU.MonoBehaviour
     [System.NonSerialized]
     public static crouchButtonPosition cbp;
 
-    public new void Awake()
+    public void Awake()
     {
         this.platformType = selectPlatform.fcPlatformType();
 
-        this.screenWidth = ImU.Screen.width;
-        this.screenHeight = ImU.Screen.height;
+        this.screenWidth = Screen.width;
+        this.screenHeight = Screen.height;
 
-        this.screenDPI = ImU.Screen.dpi;
+        this.screenDPI = Screen.dpi;
 
         // Screen.dpi reports 0 when the device does not know its density, so 100 is assumed to
         // keep the button from collapsing to zero size.
         if (this.screenDPI == 0) this.screenDPI = 100;
 
-        ImU.Rect inset = this.guiCrouchButton.pixelInset;
+        Rect inset = this.guiCrouchButton.pixelInset;
         // The button is 0.4 of the dpi on each side, so at 160 dpi it is 64 by 64 pixels.
         inset.width = this.screenDPI * 0.4f;
         this.guiCrouchButton.pixelInset = inset;
@@ -60,20 +59,20 @@ public class crouchButtonPosition : ImU.MonoBehaviour
         // Platform type 0 clears the texture, so the button is invisible there while it still
         // keeps its inset.
         if (this.platformType == 0)
-            ((ImU.GUITexture)this.gameObject.GetComponent(typeof(UnityEngine.GUITexture))).texture = null;
+            ((GUITexture)this.gameObject.GetComponent(typeof(GUITexture))).texture = null;
     }
 
-    public new void Start()
+    public void Start()
     {
         // The static instance is set in Start, so other scripts reach it through cbp only after
         // Start has run.
         crouchButtonPosition.cbp = this;
 
         if (this.platformType == 1)
-            ((ImU.GUITexture)this.gameObject.GetComponent(typeof(UnityEngine.GUITexture))).texture = this.stayTexture;
+            ((GUITexture)this.gameObject.GetComponent(typeof(GUITexture))).texture = this.stayTexture;
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 
@@ -83,15 +82,13 @@ public class crouchButtonPosition : ImU.MonoBehaviour
             this.guiCrouchButton.enabled = _value;
     }
 
-    public void fcGUICrouch(bool _value)
+    public void fcGUICrouch(bool crouched)
     {
-        bool isTrue = true;
-
         // True shows the crouch texture and false shows the stay texture, so the icon mirrors the
         // current stance.
-        if (_value == isTrue)
-            ((ImU.GUITexture)this.gameObject.GetComponent(typeof(UnityEngine.GUITexture))).texture = this.crouchTexture;
+        if (crouched)
+            ((GUITexture)this.gameObject.GetComponent(typeof(GUITexture))).texture = this.crouchTexture;
         else
-            ((ImU.GUITexture)this.gameObject.GetComponent(typeof(UnityEngine.GUITexture))).texture = this.stayTexture;
+            ((GUITexture)this.gameObject.GetComponent(typeof(GUITexture))).texture = this.stayTexture;
     }
 }

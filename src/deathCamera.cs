@@ -1,15 +1,14 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class deathCamera : ImU.MonoBehaviour
+public class deathCamera : MonoBehaviour
 {
-    public new void Start()
+    public void Start()
     {
-        ((ImU.Component)((ImU.Component)this).transform.root).BroadcastMessage("setPlayerTargetDeath", (ImU.Component)((ImU.Component)this).transform, ImU.SendMessageOptions.DontRequireReceiver);
+        transform.root.BroadcastMessage("setPlayerTargetDeath", transform, SendMessageOptions.DontRequireReceiver);
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 }

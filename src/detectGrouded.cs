@@ -1,19 +1,18 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class detectGrouded : ImU.MonoBehaviour
+public class detectGrouded : MonoBehaviour
 {
-    public ImU.Transform detectPoint;
-    public ImU.Transform detectPointCrouch;
-    public ImU.Transform selectedPoint;
+    public Transform detectPoint;
+    public Transform detectPointCrouch;
+    public Transform selectedPoint;
     public bool crouched;
     public bool detect;
 
     [System.NonSerialized]
     public static detectGrouded dg;
 
-    public new void Start()
+    public void Start()
     {
         detectGrouded.dg = this;
         // The standing point is chosen first, so the detector follows the standing height until
@@ -21,12 +20,12 @@ public class detectGrouded : ImU.MonoBehaviour
         this.selectedPoint = this.detectPoint;
     }
 
-    public new void FixedUpdate()
+    public void FixedUpdate()
     {
-        ((ImU.Component)this).transform.position = ((ImU.Component)this.selectedPoint).transform.position;
+        this.transform.position = this.selectedPoint.transform.position;
     }
 
-    public new void OnCollisionStay()
+    public void OnCollisionStay()
     {
         // Once the player is dead, grounded is left as it is, so collisions during the death
         // sequence cannot change it.
@@ -37,7 +36,7 @@ public class detectGrouded : ImU.MonoBehaviour
         }
     }
 
-    public new void OnCollisionEnter()
+    public void OnCollisionEnter()
     {
         if (!FPSWalkerTouch.fw.playerDead)
         {
@@ -46,7 +45,7 @@ public class detectGrouded : ImU.MonoBehaviour
         }
     }
 
-    public new void OnCollisionExit()
+    public void OnCollisionExit()
     {
         if (!FPSWalkerTouch.fw.playerDead)
         {

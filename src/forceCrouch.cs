@@ -1,46 +1,41 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class forceCrouch : ImU.MonoBehaviour
+public class forceCrouch : MonoBehaviour
 {
     public bool rg;
 
-    public new void Start()
+    public void Start()
     {
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 
-    public new void OnTriggerEnter(ImU.Collider other)
+    public void OnTriggerEnter(Collider other)
     {
-        bool isTrue = true;
-
-        if (((ImU.Component)other).CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             // Only zones with rg set force a crouch, while every zone stops the player from
             // rising.
-            if (this.rg == isTrue)
-                ((ImU.Component)other).BroadcastMessage("fcForceCrouch", true, ImU.SendMessageOptions.DontRequireReceiver);
+            if (this.rg)
+                other.BroadcastMessage("fcForceCrouch", true, SendMessageOptions.DontRequireReceiver);
 
-            ((ImU.Component)other).BroadcastMessage("fcCanPlayerRise", false, ImU.SendMessageOptions.DontRequireReceiver);
+            other.BroadcastMessage("fcCanPlayerRise", false, SendMessageOptions.DontRequireReceiver);
         }
     }
 
-    public new void OnTriggerExit(ImU.Collider other)
+    public void OnTriggerExit(Collider other)
     {
-        bool isTrue = true;
-
         // Exit undoes enter in the reverse order, allowing rise first and then releasing the
         // forced crouch.
-        if (((ImU.Component)other).CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
-            ((ImU.Component)other).BroadcastMessage("fcCanPlayerRise", true, ImU.SendMessageOptions.DontRequireReceiver);
+            other.BroadcastMessage("fcCanPlayerRise", true, SendMessageOptions.DontRequireReceiver);
 
-            if (this.rg == isTrue)
-                ((ImU.Component)other).BroadcastMessage("fcForceCrouch", false, ImU.SendMessageOptions.DontRequireReceiver);
+            if (this.rg)
+                other.BroadcastMessage("fcForceCrouch", false, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

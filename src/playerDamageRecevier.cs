@@ -1,21 +1,20 @@
-using ImV = System;
-using ImU = UnityEngine;
-using ImI = System.Collections;
+using UnityEngine;
+using System.Collections;
 
 [System.Serializable]
-public class playerDamageRecevier : ImU.MonoBehaviour
+public class playerDamageRecevier : MonoBehaviour
 {
     public bool godMode;
     public string godText = "OFF";
     public int hitPoints;
     public int origHitPoints;
-    public ImU.AudioClip dieSound;
-    public ImU.GameObject textHealth;
-    public ImU.AudioClip[] hurtSounds;
-    public ImU.AudioSource hurtAudioSource;
+    public AudioClip dieSound;
+    public GameObject textHealth;
+    public AudioClip[] hurtSounds;
+    public AudioSource hurtAudioSource;
     public int hitPointsMax;
-    public ImU.GameObject mainCamera;
-    public ImU.GameObject deathCamera;
+    public GameObject mainCamera;
+    public GameObject deathCamera;
     public int difficulty = 1;
 
     [System.NonSerialized]
@@ -23,18 +22,16 @@ public class playerDamageRecevier : ImU.MonoBehaviour
 
     public bool showGodMode;
 
-    public new void Awake()
+    public void Awake()
     {
         playerDamageRecevier.pdr = this;
     }
 
-    public ImI.IEnumerator ApplyDamage(float damage)
+    public IEnumerator ApplyDamage(float damage)
     {
-        int deadHitPoints = 0;
-
         // Damage is ignored while time is paused, but the health bar is still refreshed at the
         // end.
-        if (ImU.Time.timeScale != 0)
+        if (Time.timeScale != 0)
         {
             // A player already at 0 hit points takes no further damage, so the death sequence runs
             // only once.
@@ -47,41 +44,41 @@ public class playerDamageRecevier : ImU.MonoBehaviour
             if (!(this.hitPoints > 0))
             {
                 // Negative hit points are clamped to 0 before the death sequence starts.
-                this.hitPoints = deadHitPoints;
+                this.hitPoints = 0;
 
                 this.StartCoroutine(bloodyScreen.bscr.fcSetBloodyScreen());
 
                 // Random.Range with ints excludes the upper bound, so every index is valid. An
                 // empty hurtSounds array would throw here.
-                this.hurtAudioSource.clip = this.hurtSounds[ImU.Random.Range(0, this.hurtSounds.Length)];
+                this.hurtAudioSource.clip = this.hurtSounds[Random.Range(0, this.hurtSounds.Length)];
                 this.hurtAudioSource.Play();
 
                 this.StartCoroutine(bloodyScreen.bscr.fcDeathEndBloodyScreen());
 
-                ((ImU.Component)((ImU.Component)this).transform.root).BroadcastMessage("fcDisableWalk", true);
+                this.transform.root.BroadcastMessage("fcDisableWalk", true);
                 weaponManager.wm.fcDisableWeaponsObject();
 
                 this.StartCoroutine(ingameMenu.im.fcDeathPlayerMenu());
 
                 // The short waits spread the steps out: the GUI and AI shut down after about 0.05
                 // s, and the death camera appears 0.2 s later.
-                yield return new ImU.WaitForSeconds(0.05f);
+                yield return new WaitForSeconds(0.05f);
 
-                ((ImU.Component)((ImU.Component)this).transform.root).BroadcastMessage("disableGUI", false);
-                ((ImU.Component)((ImU.Component)this).transform.root).BroadcastMessage("fcDisableShootingAI", ImU.SendMessageOptions.DontRequireReceiver);
-                ((ImU.Component)((ImU.Component)this).transform).rigidbody.drag = 1.0f;
+                this.transform.root.BroadcastMessage("disableGUI", false);
+                this.transform.root.BroadcastMessage("fcDisableShootingAI", SendMessageOptions.DontRequireReceiver);
+                this.transform.rigidbody.drag = 1.0f;
 
-                yield return new ImU.WaitForSeconds(0.2f);
+                yield return new WaitForSeconds(0.2f);
 
-                ImU.GameObject clone = (ImU.GameObject)ImU.Object.Instantiate(this.deathCamera, this.mainCamera.transform.position, this.mainCamera.transform.rotation);
+                GameObject clone = (GameObject)Object.Instantiate(this.deathCamera, this.mainCamera.transform.position, this.mainCamera.transform.rotation);
                 // The death camera is parented under the main camera's root, so its Start
                 // broadcast reaches the scripts under the player.
                 clone.transform.parent = this.mainCamera.transform.root;
 
                 // endPlayerAI is sent 1.5 s after the death camera appears.
-                yield return new ImU.WaitForSeconds(1.5f);
+                yield return new WaitForSeconds(1.5f);
 
-                ((ImU.Component)((ImU.Component)this).transform.root).BroadcastMessage("endPlayerAI", ImU.SendMessageOptions.DontRequireReceiver);
+                this.transform.root.BroadcastMessage("endPlayerAI", SendMessageOptions.DontRequireReceiver);
             }
 
             // A living player only gets new hurt feedback once the previous hurt sound has
@@ -90,7 +87,7 @@ public class playerDamageRecevier : ImU.MonoBehaviour
             {
                 this.StartCoroutine(bloodyScreen.bscr.fcSetBloodyScreen());
 
-                this.hurtAudioSource.clip = this.hurtSounds[ImU.Random.Range(0, this.hurtSounds.Length)];
+                this.hurtAudioSource.clip = this.hurtSounds[Random.Range(0, this.hurtSounds.Length)];
                 this.hurtAudioSource.Play();
             }
         }
@@ -98,15 +95,15 @@ public class playerDamageRecevier : ImU.MonoBehaviour
         healthBarIcon.hb.fcUpdateHealth();
     }
 
-    public new void Start()
+    public void Start()
     {
         // The hurt AudioSource is created in Start, so ApplyDamage calls made before Start would
         // find it null.
-        this.hurtAudioSource = (ImU.AudioSource)((ImU.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.hurtAudioSource = (AudioSource)this.gameObject.AddComponent(typeof(AudioSource));
         this.hurtAudioSource.playOnAwake = false;
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 
@@ -122,21 +119,19 @@ public class playerDamageRecevier : ImU.MonoBehaviour
         healthBarIcon.hb.fcUpdateHealth();
     }
 
-    public new void OnCollisionEnter(ImU.Collision collision)
+    public void OnCollisionEnter(Collision collision)
     {
-        if ((bool)collision.rigidbody)
+        if (collision.rigidbody)
         {
         }
     }
 
-    public void fcSaveGame(int _point)
+    public void fcSaveGame(int point)
     {
-        int point = _point;
     }
 
-    public void fcLoadGame(int _point)
+    public void fcLoadGame(int point)
     {
-        int point = _point;
     }
 
     public void fcSetPlayerHealt(int _health)

@@ -1,14 +1,13 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class playerHead : ImU.MonoBehaviour
+public class playerHead : MonoBehaviour
 {
-    public new void Start()
+    public void Start()
     {
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 }

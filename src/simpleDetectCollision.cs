@@ -1,18 +1,17 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class simpleDetectCollision : ImU.MonoBehaviour
+public class simpleDetectCollision : MonoBehaviour
 {
-    public new void Start()
+    public void Start()
     {
     }
 
-    public new void Update()
+    public void Update()
     {
     }
 
-    public new void OnCollisionStay(ImU.Collision other)
+    public void OnCollisionStay(Collision other)
     {
     }
 }

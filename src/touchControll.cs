@@ -1,22 +1,21 @@
-using ImV = System;
-using ImU = UnityEngine;
+using UnityEngine;
 
 [System.Serializable]
-public class touchControll : ImU.MonoBehaviour
+public class touchControll : MonoBehaviour
 {
 	public int touchZoneWidth = 60;
 	public int touchZoneHeight = 60;
 	private bool leftStickDown;
 	private bool rightStickDown;
-	public ImU.Rect leftStickBounds;
-	public ImU.Vector2 leftStickCenter;
+	public Rect leftStickBounds;
+	public Vector2 leftStickCenter;
 	private int leftStickTouchId = -1;
 	private int rightStickTouchId = -1;
 	public FPSWalkerTouch fpsWalker;
 	public MouseLookTouch look1;
 	public MouseLookTouch look2;
-	public ImU.Rect leftMoveScreen = new ImU.Rect(0, 0, 0, 0);
-	public ImU.Rect rightLookScreen = new ImU.Rect(0, 0, 0, 0);
+	public Rect leftMoveScreen = new Rect(0, 0, 0, 0);
+	public Rect rightLookScreen = new Rect(0, 0, 0, 0);
 	public int screenWidth;
 	public int screenHeight;
 	public float screenDPI;
@@ -25,52 +24,52 @@ public class touchControll : ImU.MonoBehaviour
 	public static int firing;
 
 	public int movingCamera;
-	public ImU.GUITexture guiFireButton;
-	public ImU.GUITexture guiCrouchButton;
-	public ImU.GUITexture guiWeaponsButton;
-	public ImU.GUITexture guiZoomButton;
-	public ImU.GUITexture guiReloadButton;
-	public ImU.Vector2 weaponBegan;
-	public ImU.Vector2 weaponEnd;
+	public GUITexture guiFireButton;
+	public GUITexture guiCrouchButton;
+	public GUITexture guiWeaponsButton;
+	public GUITexture guiZoomButton;
+	public GUITexture guiReloadButton;
+	public Vector2 weaponBegan;
+	public Vector2 weaponEnd;
 	public int tapCount;
 	public float tapTimeWindow;
 	public float tapTimeDelta = 0.3f;
-	public ImU.Vector2 touchXY;
+	public Vector2 touchXY;
 	public bool deviceArea;
 	public bool stopRotate;
 
 	[System.NonSerialized]
 	public static touchControll tc;
 
-	public ImU.Transform miniGunDevice;
+	public Transform miniGunDevice;
 	public float jumpFirstTime;
 	public float jumpSecondTime;
 	public float jumpDeltaTime;
 	public float jumpTimeWindow = 0.3f;
-	public ImU.Vector2 firstTouch;
-	public ImU.Vector2 secondTouch;
-	public ImU.Rect secondTouchArea;
-	public ImU.Rect guiWeaponArea;
+	public Vector2 firstTouch;
+	public Vector2 secondTouch;
+	public Rect secondTouchArea;
+	public Rect guiWeaponArea;
 	public bool weaponSwitched;
 
-	public new void Start()
+	public void Start()
 	{
 		touchControll.tc = this;
 
 		// Orientation is forced to landscape. Width and height are swapped below in case they are
 		// still read in portrait.
-		ImU.Screen.orientation = ImU.ScreenOrientation.LandscapeLeft;
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		this.screenWidth = ImU.Screen.width;
-		this.screenHeight = ImU.Screen.height;
+		this.screenWidth = Screen.width;
+		this.screenHeight = Screen.height;
 
 		if (this.screenHeight > this.screenWidth)
 		{
-			this.screenWidth = ImU.Screen.height;
-			this.screenHeight = ImU.Screen.width;
+			this.screenWidth = Screen.height;
+			this.screenHeight = Screen.width;
 		}
 
-		this.screenDPI = ImU.Screen.dpi;
+		this.screenDPI = Screen.dpi;
 
 		if (this.screenDPI == 0) this.screenDPI = 100;
 
@@ -80,9 +79,9 @@ public class touchControll : ImU.MonoBehaviour
 
 		// The left half of the screen starts the move stick, and any touch outside it starts
 		// looking.
-		this.leftMoveScreen = new ImU.Rect(0, 0, this.screenWidth / 2, this.screenHeight);
+		this.leftMoveScreen = new Rect(0, 0, this.screenWidth / 2, this.screenHeight);
 
-		this.leftStickBounds = new ImU.Rect(0, 0, this.touchZoneWidth, this.touchZoneHeight);
+		this.leftStickBounds = new Rect(0, 0, this.touchZoneWidth, this.touchZoneHeight);
 
 		// Enlarges the swipe area around the weapon button by half its size. The x offset uses the
 		// height, so the area matches the button only when it is square.
@@ -93,25 +92,23 @@ public class touchControll : ImU.MonoBehaviour
 			this.guiWeaponsButton.pixelInset.height / 2);
 	}
 
-	public new void Update()
+	public void Update()
 	{
-		bool isTrue = true;
-
-		int count = ImU.Input.touchCount;
+		int count = Input.touchCount;
 
 		for (int i = 0; i < count; ++i)
 		{
-			ImU.Touch touch = ImU.Input.GetTouch(i);
+			Touch touch = Input.GetTouch(i);
 
-			if (this.guiWeaponArea.Contains(touch.position) && ImU.Time.timeScale != 0)
+			if (this.guiWeaponArea.Contains(touch.position) && Time.timeScale != 0)
 			{
-				if (touch.phase == ImU.TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
 					this.weaponSwitched = false;
 					this.weaponBegan = touch.position;
 				}
 
-				if (this.weaponSwitched == false && touch.phase == ImU.TouchPhase.Moved)
+				if (this.weaponSwitched == false && touch.phase == TouchPhase.Moved)
 				{
 					this.weaponEnd = touch.position;
 
@@ -131,20 +128,20 @@ public class touchControll : ImU.MonoBehaviour
 					}
 				}
 
-				if (this.weaponSwitched == isTrue && touch.phase == ImU.TouchPhase.Stationary)
+				if (this.weaponSwitched && touch.phase == TouchPhase.Stationary)
 					this.weaponSwitched = false;
 			}
 
 			if (!weaponManager.wm.isFiring && !weaponManager.wm.isReolading &&
-				((ImU.GUIElement)this.guiFireButton).HitTest(touch.position) == false &&
-				((ImU.GUIElement)this.guiZoomButton).HitTest(touch.position) == false &&
-				((ImU.GUIElement)this.guiReloadButton).HitTest(touch.position) == false)
+				this.guiFireButton.HitTest(touch.position) == false &&
+				this.guiZoomButton.HitTest(touch.position) == false &&
+				this.guiReloadButton.HitTest(touch.position) == false)
 			{
 				// Double-tap jump: the first tap is recorded when it lifts, and the second counts
 				// when it starts.
-				if (touch.phase == ImU.TouchPhase.Ended && this.tapCount == 0)
+				if (touch.phase == TouchPhase.Ended && this.tapCount == 0)
 				{
-					this.jumpFirstTime = ImU.Time.time;
+					this.jumpFirstTime = Time.time;
 
 					this.tapCount = 1;
 
@@ -157,9 +154,9 @@ public class touchControll : ImU.MonoBehaviour
 						this.guiFireButton.pixelInset.width,
 						this.guiFireButton.pixelInset.height);
 				}
-				else if (touch.phase == ImU.TouchPhase.Began && this.tapCount == 1)
+				else if (touch.phase == TouchPhase.Began && this.tapCount == 1)
 				{
-					this.jumpSecondTime = ImU.Time.time;
+					this.jumpSecondTime = Time.time;
 
 					this.jumpDeltaTime = this.jumpSecondTime - this.jumpFirstTime;
 
@@ -177,23 +174,23 @@ public class touchControll : ImU.MonoBehaviour
 				}
 			}
 
-			if (((ImU.GUIElement)this.guiCrouchButton).HitTest(touch.position) &&
-				ImU.Time.timeScale != 0 && touch.phase == ImU.TouchPhase.Ended)
+			if (this.guiCrouchButton.HitTest(touch.position) &&
+				Time.timeScale != 0 && touch.phase == TouchPhase.Ended)
 			{
-				((ImU.Component)((ImU.Component)this).transform).BroadcastMessage("touchCrouch");
+				this.transform.BroadcastMessage("touchCrouch");
 			}
 
-			if (((ImU.GUIElement)this.guiReloadButton).HitTest(touch.position) && touch.phase == ImU.TouchPhase.Ended)
+			if (this.guiReloadButton.HitTest(touch.position) && touch.phase == TouchPhase.Ended)
 			{
 				weaponManager.wm.fcRealoadActualWeapon();
 			}
 
-			if (((ImU.GUIElement)this.guiZoomButton).HitTest(touch.position) && touch.phase == ImU.TouchPhase.Ended)
+			if (this.guiZoomButton.HitTest(touch.position) && touch.phase == TouchPhase.Ended)
 			{
 				weaponManager.wm.touchZoomWeapon();
 			}
 
-			if (((ImU.GUIElement)this.guiFireButton).HitTest(touch.position))
+			if (this.guiFireButton.HitTest(touch.position))
 			{
 				// Firing is set only while no look drag is active. It is cleared when the look
 				// touch ends.
@@ -201,17 +198,17 @@ public class touchControll : ImU.MonoBehaviour
 					touchControll.firing = 1;
 			}
 
-			if (touch.phase == ImU.TouchPhase.Began)
+			if (touch.phase == TouchPhase.Began)
 			{
 				// Pressing the crouch or zoom buttons, or a second finger while the stick is held,
 				// does not re-centre the stick.
-				if (this.leftStickDown == false && this.leftMoveScreen.Contains(touch.position) && ((ImU.GUIElement)this.guiCrouchButton).HitTest(touch.position) == false &&
-					((ImU.GUIElement)this.guiZoomButton).HitTest(touch.position) == false)
+				if (this.leftStickDown == false && this.leftMoveScreen.Contains(touch.position) && this.guiCrouchButton.HitTest(touch.position) == false &&
+					this.guiZoomButton.HitTest(touch.position) == false)
 				{
-					this.leftStickBounds = new ImU.Rect(touch.position.x - this.touchZoneWidth * 0.5f,
+					this.leftStickBounds = new Rect(touch.position.x - this.touchZoneWidth * 0.5f,
 						touch.position.y - this.touchZoneHeight * 0.5f, this.touchZoneWidth, this.touchZoneHeight);
 
-					this.leftStickCenter = new ImU.Vector2(touch.position.x, touch.position.y);
+					this.leftStickCenter = new Vector2(touch.position.x, touch.position.y);
 				}
 
 				if (this.leftStickDown == false)
@@ -236,14 +233,14 @@ public class touchControll : ImU.MonoBehaviour
 						this.rightStickTouchId = touch.fingerId;
 				}
 			}
-			else if (touch.phase == ImU.TouchPhase.Moved)
+			else if (touch.phase == TouchPhase.Moved)
 			{
 				if (this.leftStickDown && this.leftStickTouchId == touch.fingerId)
 				{
-					ImU.Vector2 normThumb = touch.position - this.leftStickCenter;
+					Vector2 normThumb = touch.position - this.leftStickCenter;
 
-					ImU.Vector3 moveInput =
-						new ImU.Vector3(normThumb.x, 0, normThumb.y);
+					Vector3 moveInput =
+						new Vector3(normThumb.x, 0, normThumb.y);
 
 					// The offset is in pixels, so almost any drag is normalised to length 1. Only
 					// offsets under 1 pixel stay smaller.
@@ -266,32 +263,32 @@ public class touchControll : ImU.MonoBehaviour
 					this.movingCamera = 1;
 
 					// Minigun aim uses 0.6 of the scaled delta with y inverted.
-					if (this.deviceArea == isTrue)
+					if (this.deviceArea)
 					{
 						this.touchXY.x = this.FixDeltaTime(touch).x * 0.6f;
 						this.touchXY.y = -(this.FixDeltaTime(touch).y * 0.6f);
 
-						((ImU.Component)this.miniGunDevice).BroadcastMessage("AddRotation", this.touchXY);
+						this.miniGunDevice.BroadcastMessage("AddRotation", this.touchXY);
 					}
 				}
 			}
-			else if (touch.phase == ImU.TouchPhase.Stationary)
+			else if (touch.phase == TouchPhase.Stationary)
 			{
 				if (this.rightStickDown && this.rightStickTouchId == touch.fingerId)
 				{
 					// A finger that holds still sends zero look input, so the view stops turning
 					// instead of repeating the last delta.
-					this.look1.SetInput(ImU.Vector2.zero);
-					this.look2.SetInput(ImU.Vector2.zero);
+					this.look1.SetInput(Vector2.zero);
+					this.look2.SetInput(Vector2.zero);
 				}
 			}
-			else if (touch.phase == ImU.TouchPhase.Ended || touch.phase == ImU.TouchPhase.Canceled)
+			else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				if (this.leftStickDown && this.leftStickTouchId == touch.fingerId)
 				{
 					this.leftStickDown = false;
 
-					this.fpsWalker.SetMoveDirection(ImU.Vector3.zero);
+					this.fpsWalker.SetMoveDirection(Vector3.zero);
 
 					this.leftStickTouchId = -1;
 				}
@@ -300,8 +297,8 @@ public class touchControll : ImU.MonoBehaviour
 				{
 					this.rightStickDown = false;
 
-					this.look1.SetInput(ImU.Vector2.zero);
-					this.look2.SetInput(ImU.Vector2.zero);
+					this.look1.SetInput(Vector2.zero);
+					this.look2.SetInput(Vector2.zero);
 
 					this.rightStickTouchId = -1;
 
@@ -316,21 +313,21 @@ public class touchControll : ImU.MonoBehaviour
 		this.look2.CustomUpdate();
 	}
 
-	public ImU.Vector2 FixDeltaTime(ImU.Touch aT)
+	public Vector2 FixDeltaTime(Touch touch)
 	{
-		float num = 0f;
+		float factor = 0f;
 
 		// Scales the touch delta to this frame's duration. A touch deltaTime of 0 gives infinity
 		// or NaN, so the factor falls back to 1 and the raw delta is used.
-		num = ImU.Time.deltaTime / aT.deltaTime;
+		factor = Time.deltaTime / touch.deltaTime;
 
-		if (float.IsNaN(num) || float.IsInfinity(num))
-			num = 1f;
+		if (float.IsNaN(factor) || float.IsInfinity(factor))
+			factor = 1f;
 
-		return aT.deltaPosition * num;
+		return touch.deltaPosition * factor;
 	}
 
-	public bool IsThumbInsideBounds(ImU.Vector2 touchPosition, ImU.Rect analogBounds)
+	public bool IsThumbInsideBounds(Vector2 touchPosition, Rect analogBounds)
 	{
 		return analogBounds.Contains(touchPosition);
 	}
@@ -340,8 +337,8 @@ public class touchControll : ImU.MonoBehaviour
 		this.deviceArea = _deviceArea;
 	}
 
-	public void fcSetMiniGun(ImU.Transform _tr)
+	public void fcSetMiniGun(Transform miniGun)
 	{
-		this.miniGunDevice = _tr;
+		this.miniGunDevice = miniGun;
 	}
 }
