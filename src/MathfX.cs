@@ -9,34 +9,34 @@ public static class MathfX
     public static float uhelY(Vector3 me, Vector3 target)
     {
         float result;
-        Vector3 vector = new Vector3(me.x + 1f, me.y, me.z);
-        Vector2 a = new Vector2(me.x, me.z);
-        Vector2 a2 = new Vector2(vector.x, vector.z);
-        Vector2 a3 = new Vector2(target.x, target.z);
-        float num = Vector2.Distance(a, a2);
-        float num2 = Vector2.Distance(a3, a2);
-        float num3 = Vector2.Distance(a, a3);
+        Vector3 reference = new Vector3(me.x + 1f, me.y, me.z);
+        Vector2 me2D = new Vector2(me.x, me.z);
+        Vector2 reference2D = new Vector2(reference.x, reference.z);
+        Vector2 target2D = new Vector2(target.x, target.z);
+        float meToReference = Vector2.Distance(me2D, reference2D);
+        float targetToReference = Vector2.Distance(target2D, reference2D);
+        float meToTarget = Vector2.Distance(me2D, target2D);
         // Zero when target sits on me in XZ; the me-to-reference side is always 1, so that check
         // never fails.
-        if (num3 != 0f && num != 0f && num2 != 0f)
+        if (meToTarget != 0f && meToReference != 0f && targetToReference != 0f)
         {
-            float num4 = (num3 * num3 + num * num - num2 * num2) / (2f * num3 * num);
+            float cosine = (meToTarget * meToTarget + meToReference * meToReference - targetToReference * targetToReference) / (2f * meToTarget * meToReference);
             // Clamping keeps rounding error from pushing Acos out of its domain and returning NaN.
-            if (num4 > 1f)
+            if (cosine > 1f)
             {
-                num4 = 1f;
+                cosine = 1f;
             }
-            if (num4 < -1f)
+            if (cosine < -1f)
             {
-                num4 = -1f;
+                cosine = -1f;
             }
-            float num5 = Mathf.Acos(num4) * 180f / 3.14159274f;
+            float angle = Mathf.Acos(cosine) * 180f / Mathf.PI;
             // Acos only yields 0 to 180, so targets behind on Z are mirrored into 180 to 360.
             if (target.z < me.z)
             {
-                num5 = 360f - num5;
+                angle = 360f - angle;
             }
-            result = num5;
+            result = angle;
         }
         else
         {
@@ -51,16 +51,16 @@ public static class MathfX
     public static float uhelX(Vector3 myPosition, Vector3 targetPosition)
     {
         float result;
-        float num = Vector3.Distance(myPosition, targetPosition);
-        if (num == 0f)
+        float distance = Vector3.Distance(myPosition, targetPosition);
+        if (distance == 0f)
         {
             result = 0f;
         }
         else
         {
-            float num2 = myPosition.y - targetPosition.y;
-            float num3 = Mathf.Asin(num2 / num) * 180f / 3.14159274f;
-            result = num3;
+            float heightAbove = myPosition.y - targetPosition.y;
+            float angle = Mathf.Asin(heightAbove / distance) * 180f / Mathf.PI;
+            result = angle;
         }
         return result;
     }
@@ -84,30 +84,30 @@ public static class MathfX
     public static float getUhelZ(Vector3 me, Vector3 target)
     {
         float result;
-        Vector3 vector = new Vector3(me.x + 1f, me.y, me.z);
-        Vector2 a = new Vector2(me.x, me.y);
-        Vector2 a2 = new Vector2(vector.x, vector.y);
-        Vector2 a3 = new Vector2(target.x, target.y);
-        float num = Vector2.Distance(a, a2);
-        float num2 = Vector2.Distance(a3, a2);
-        float num3 = Vector2.Distance(a, a3);
-        if (num3 != 0f && num != 0f && num2 != 0f)
+        Vector3 reference = new Vector3(me.x + 1f, me.y, me.z);
+        Vector2 me2D = new Vector2(me.x, me.y);
+        Vector2 reference2D = new Vector2(reference.x, reference.y);
+        Vector2 target2D = new Vector2(target.x, target.y);
+        float meToReference = Vector2.Distance(me2D, reference2D);
+        float targetToReference = Vector2.Distance(target2D, reference2D);
+        float meToTarget = Vector2.Distance(me2D, target2D);
+        if (meToTarget != 0f && meToReference != 0f && targetToReference != 0f)
         {
-            float num4 = (num3 * num3 + num * num - num2 * num2) / (2f * num3 * num);
-            if (num4 > 1f)
+            float cosine = (meToTarget * meToTarget + meToReference * meToReference - targetToReference * targetToReference) / (2f * meToTarget * meToReference);
+            if (cosine > 1f)
             {
-                num4 = 1f;
+                cosine = 1f;
             }
-            if (num4 < -1f)
+            if (cosine < -1f)
             {
-                num4 = -1f;
+                cosine = -1f;
             }
-            float num5 = Mathf.Acos(num4) * 180f / 3.14159274f;
+            float angle = Mathf.Acos(cosine) * 180f / Mathf.PI;
             if (target.y < me.y)
             {
-                num5 = 360f - num5;
+                angle = 360f - angle;
             }
-            result = num5;
+            result = angle;
         }
         else
         {
@@ -122,30 +122,30 @@ public static class MathfX
     public static float uhelYToTarget(Vector3 me, Vector3 target)
     {
         float result;
-        Vector3 vector = new Vector3(me.x, me.y, me.z + 1f);
-        Vector2 a = new Vector2(me.x, me.z);
-        Vector2 a2 = new Vector2(vector.x, vector.z);
-        Vector2 a3 = new Vector2(target.x, target.z);
-        float num = Vector2.Distance(a, a2);
-        float num2 = Vector2.Distance(a3, a2);
-        float num3 = Vector2.Distance(a, a3);
-        if (num3 != 0f && num != 0f && num2 != 0f)
+        Vector3 reference = new Vector3(me.x, me.y, me.z + 1f);
+        Vector2 me2D = new Vector2(me.x, me.z);
+        Vector2 reference2D = new Vector2(reference.x, reference.z);
+        Vector2 target2D = new Vector2(target.x, target.z);
+        float meToReference = Vector2.Distance(me2D, reference2D);
+        float targetToReference = Vector2.Distance(target2D, reference2D);
+        float meToTarget = Vector2.Distance(me2D, target2D);
+        if (meToTarget != 0f && meToReference != 0f && targetToReference != 0f)
         {
-            float num4 = (num3 * num3 + num * num - num2 * num2) / (2f * num3 * num);
-            if (num4 > 1f)
+            float cosine = (meToTarget * meToTarget + meToReference * meToReference - targetToReference * targetToReference) / (2f * meToTarget * meToReference);
+            if (cosine > 1f)
             {
-                num4 = 1f;
+                cosine = 1f;
             }
-            if (num4 < -1f)
+            if (cosine < -1f)
             {
-                num4 = -1f;
+                cosine = -1f;
             }
-            float num5 = Mathf.Acos(num4) * 180f / 3.14159274f;
+            float angle = Mathf.Acos(cosine) * 180f / Mathf.PI;
             if (target.x < me.x)
             {
-                num5 = 360f - num5;
+                angle = 360f - angle;
             }
-            result = num5;
+            result = angle;
         }
         else
         {
