@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Health bar and pause button laid out in pixels from screen DPI; hb is the last started instance.
