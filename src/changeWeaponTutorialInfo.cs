@@ -59,15 +59,13 @@ public class changeWeaponTutorialInfo : MonoBehaviour {
 	}
 	
 	public void fcSaveGame (int _point) { 																							// save item picked
-		var point = _point;
 		// Saved under the broadcast point value. fcLoadGame must receive the same value to find
 		// it.
-		PlayerPrefs.SetInt (Application.loadedLevelName + point + id + id2 + "picked", picked);										// save picked state
+		PlayerPrefs.SetInt (Application.loadedLevelName + _point + id + id2 + "picked", picked);										// save picked state
 	}
 	
 	public void fcLoadGame(int _point){																								// load item picked
-		var point = _point;
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point +id + id2 + "picked", 0);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _point +id + id2 + "picked", 0);
 		// A hint that was already shown is removed, so it never appears again.
 		if (picked == 1)
 		Destroy(gameObject);       																									// destroy item

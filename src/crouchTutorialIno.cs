@@ -56,13 +56,11 @@ public class crouchTutorialIno : MonoBehaviour {
 	/// "3.5" and z "-1" give "A23.5-1picked".
 	/// </summary>
 	public virtual void fcSaveGame(int _point) {					
-		int _id = _point;
-		PlayerPrefs.SetInt(Application.loadedLevelName + _id + id + id2 + "picked", picked);
+		PlayerPrefs.SetInt(Application.loadedLevelName + _point + id + id2 + "picked", picked);
 	}
 	
 	public virtual void fcLoadGame(int _point) {
-		int _id = _point;
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _id + id + id2 + "picked", 0);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _point + id + id2 + "picked", 0);
 		if(picked == 1) Destroy(gameObject);	
 	}
 }

@@ -24,8 +24,7 @@ public class firtstFireTutorialInfo : MonoBehaviour {
 	/// While the player is inside, a new checkIt starts every frame, and each run reads input once.
 	/// </summary>
 	public virtual void Update () {
-		bool _true = true;
-		if(playerEnter == _true) StartCoroutine(checkIt());
+		if(playerEnter) StartCoroutine(checkIt());
 	}
 	
 
@@ -51,10 +50,8 @@ public class firtstFireTutorialInfo : MonoBehaviour {
 	/// later runs keep.
 	/// </summary>
 	public virtual IEnumerator checkIt () {
-		bool _true = true;
-
 		if(weaponManager.wm.currentWeapon > 1) {
-			if(playtformType == 0 && Input.GetButton("Fire1") == _true) {
+			if(playtformType == 0 && Input.GetButton("Fire1")) {
 				textReader.tr.fcGetTextPart(25);
 				fireDone = true;
 			}
@@ -69,7 +66,7 @@ public class firtstFireTutorialInfo : MonoBehaviour {
 		
 		// Once fireDone is set and a reload starts, text 22 shows. After 4 s the text clears and
 		// playerEnter stops new runs.
-		if(fireDone == _true && weaponManager.wm.isReolading == _true) {
+		if(fireDone && weaponManager.wm.isReolading) {
 			guiTextTutorial.text = " ";
 			textReader.tr.fcGetTextPart(22);
 			yield return new WaitForSeconds(4);
@@ -93,13 +90,11 @@ public class firtstFireTutorialInfo : MonoBehaviour {
 	}
 
 	public virtual void fcSaveGame(int _point) {					
-		int _id = _point;
-		PlayerPrefs.SetInt(Application.loadedLevelName + _id + id + id2 + "picked", picked);
+		PlayerPrefs.SetInt(Application.loadedLevelName + _point + id + id2 + "picked", picked);
 	}
 	
 	public virtual void fcLoadGame(int _point) {
-		int _id = _point;
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _id + id + id2 + "picked", 0);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _point + id + id2 + "picked", 0);
 		if(picked == 1) Destroy(gameObject);	
 	}
 }

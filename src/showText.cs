@@ -60,14 +60,12 @@ public class showText : MonoBehaviour {
 
 	public virtual void fcSaveGame (Int32 _point)
 	{
-		int point = _point;
-		PlayerPrefs.SetInt(Application.loadedLevelName + point + id + id2 + "picked", picked);
+		PlayerPrefs.SetInt(Application.loadedLevelName + _point + id + id2 + "picked", picked);
 	}
 
 	public virtual void fcLoadGame (Int32 _point)
 	{
-		int point = _point;
-		picked = PlayerPrefs.GetInt(Application.loadedLevelName + point + id + id2 + "picked", 0);
+		picked = PlayerPrefs.GetInt(Application.loadedLevelName + _point + id + id2 + "picked", 0);
 		// Already seen in this slot, so remove the trigger entirely.
 		if (picked == 1)
 		{
