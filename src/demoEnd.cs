@@ -1,7 +1,7 @@
-using System;
+using UnityEngine;
 
 [System.Serializable]
-public class demoEnd : UnityEngine.MonoBehaviour
+public class demoEnd : MonoBehaviour
 {
 	public bool entered;
 	public bool demo;
@@ -14,7 +14,7 @@ public class demoEnd : UnityEngine.MonoBehaviour
 	{
 	}
 	
-	public virtual void OnTriggerEnter(UnityEngine.Collider other)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (this.demo)
 		{
@@ -25,9 +25,9 @@ public class demoEnd : UnityEngine.MonoBehaviour
 				{
 					this.entered = true;
 					// The prefs are written before the load so the loading screen can read them.
-					UnityEngine.PlayerPrefs.SetInt("showContinueData", 0);
-					UnityEngine.PlayerPrefs.SetInt("levelToLoadData", 1);
-					UnityEngine.Application.LoadLevel("loadingScreen");
+					PlayerPrefs.SetInt("showContinueData", 0);
+					PlayerPrefs.SetInt("levelToLoadData", 1);
+					Application.LoadLevel("loadingScreen");
 				}
 			}
 		}

@@ -6,23 +6,23 @@ using System.Collections;
 /// level and save point.
 /// </summary>
 [System.Serializable]
-public class openBox : UnityEngine.MonoBehaviour
+public class openBox : MonoBehaviour
 {
-	public UnityEngine.AnimationClip doorAnimationOpen;
-	public UnityEngine.AnimationClip doorAnimationClose;
+	public AnimationClip doorAnimationOpen;
+	public AnimationClip doorAnimationClose;
 	public int opened;
 	public bool locked;
 	public bool opening;
-	public UnityEngine.AudioClip doorSound;
-	public UnityEngine.AudioClip lockledSoundDoor;
-	public UnityEngine.AudioSource doorAudioSource;
+	public AudioClip doorSound;
+	public AudioClip lockledSoundDoor;
+	public AudioSource doorAudioSource;
 	public float animationSpeed = 1f;
 	public bool tutorialInfoDoor;
 	public string id;
 	public string id2;
 	public int loaded;
 	public int toOpen;
-	public UnityEngine.Transform rootObject;
+	public Transform rootObject;
 	
 	public virtual void Awake()
 	{
@@ -34,7 +34,7 @@ public class openBox : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		this.doorAudioSource = (UnityEngine.AudioSource)this.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+		this.doorAudioSource = (AudioSource)this.gameObject.GetComponent(typeof(AudioSource));
 	}
 	
 	public virtual void Update()
@@ -62,7 +62,7 @@ public class openBox : UnityEngine.MonoBehaviour
 					this.StartCoroutine(this.DestroyBox());
 					if (this.tutorialInfoDoor)
 					{
-						this.transform.root.BroadcastMessage("tutorialInfoDoorEnd", UnityEngine.SendMessageOptions.DontRequireReceiver);
+						this.transform.root.BroadcastMessage("tutorialInfoDoorEnd", SendMessageOptions.DontRequireReceiver);
 					}
 					this.opening = true;
 					if (this.doorSound != null)
@@ -71,7 +71,7 @@ public class openBox : UnityEngine.MonoBehaviour
 					}
 					this.animation[this.doorAnimationOpen.name].speed = this.animationSpeed;
 					this.animation.Play(this.doorAnimationOpen.name);
-					yield return new UnityEngine.WaitForSeconds(this.doorAnimationOpen.length);
+					yield return new WaitForSeconds(this.doorAnimationOpen.length);
 					this.opened = 1;
 					this.toOpen = 1;
 					this.opening = false;
@@ -82,7 +82,7 @@ public class openBox : UnityEngine.MonoBehaviour
 					this.audio.Play();
 					this.animation[this.doorAnimationClose.name].speed = this.animationSpeed;
 					this.animation.Play(this.doorAnimationClose.name);
-					yield return new UnityEngine.WaitForSeconds(this.doorAnimationClose.length);
+					yield return new WaitForSeconds(this.doorAnimationClose.length);
 					// toOpen stays 1, so a save made after closing still records the box as
 					// opened.
 					this.opened = 0;
@@ -116,7 +116,7 @@ public class openBox : UnityEngine.MonoBehaviour
 				this.StartCoroutine(this.fcOpenDoor());
 				// Muting silences the open sound of a restored box for two seconds.
 				this.audio.mute = true;
-				yield return new UnityEngine.WaitForSeconds(2);
+				yield return new WaitForSeconds(2);
 				this.audio.mute = false;
 			}
 		}
@@ -124,7 +124,7 @@ public class openBox : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator DestroyBox()
 	{
-		yield return new UnityEngine.WaitForSeconds(1);
+		yield return new WaitForSeconds(1);
 		Destroy((BoxCollider)this.gameObject.GetComponent(typeof(BoxCollider)));
 	}
 	

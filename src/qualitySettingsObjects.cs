@@ -4,7 +4,7 @@ using UnityEngine;
 /// At Start, sets shadow flags and a shader for this renderer from the saved quality prefs.
 /// </summary>
 [System.Serializable]
-public class qualitySettingsObjects : UnityEngine.MonoBehaviour
+public class qualitySettingsObjects : MonoBehaviour
 {
 	public bool forceDisableCastShadow;
 	public bool forceDisableReceiveShadows;
@@ -17,14 +17,14 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 	public bool normalMaps;
 	public bool skinRender;
 	public bool meshRenderer;
-	public UnityEngine.GameObject rootObject;
+	public GameObject rootObject;
 	
 	public virtual void Start()
 	{
-		this.disableCastShadows = UnityEngine.PlayerPrefs.GetInt("disableCastShadowsData", 0);
-		this.disableReceiveShadows = UnityEngine.PlayerPrefs.GetInt("disableReceiveShadowsData", 0);
-		this.disableNormalMaps = UnityEngine.PlayerPrefs.GetInt("disableNormalMapsData", 0);
-		this.PCshader = UnityEngine.PlayerPrefs.GetInt("PCshaderData", 0);
+		this.disableCastShadows = PlayerPrefs.GetInt("disableCastShadowsData", 0);
+		this.disableReceiveShadows = PlayerPrefs.GetInt("disableReceiveShadowsData", 0);
+		this.disableNormalMaps = PlayerPrefs.GetInt("disableNormalMapsData", 0);
+		this.PCshader = PlayerPrefs.GetInt("PCshaderData", 0);
 		if (this.disableReceiveShadows == 1)
 		{
 			this.gameObject.renderer.receiveShadows = false;
@@ -66,11 +66,11 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 			// variants.
 			if (this.PCshader == 1)
 			{
-				this.renderer.material.shader = UnityEngine.Shader.Find("Diffuse");
+				this.renderer.material.shader = Shader.Find("Diffuse");
 			}
 			else
 			{
-				this.renderer.material.shader = UnityEngine.Shader.Find("Mobile/Diffuse");
+				this.renderer.material.shader = Shader.Find("Mobile/Diffuse");
 			}
 		}
 		if (this.disableNormalMaps == 1)
@@ -80,20 +80,20 @@ public class qualitySettingsObjects : UnityEngine.MonoBehaviour
 			{
 				if (this.PCshader == 1)
 				{
-					this.renderer.material.shader = UnityEngine.Shader.Find("Bumped Specular");
+					this.renderer.material.shader = Shader.Find("Bumped Specular");
 				}
 				else
 				{
-					this.renderer.material.shader = UnityEngine.Shader.Find("Mobile/Bumped Specular");
+					this.renderer.material.shader = Shader.Find("Mobile/Bumped Specular");
 				}
 			}
 			else if (this.PCshader == 1)
 			{
-				this.renderer.material.shader = UnityEngine.Shader.Find("Bumped Diffuse");
+				this.renderer.material.shader = Shader.Find("Bumped Diffuse");
 			}
 			else
 			{
-				this.renderer.material.shader = UnityEngine.Shader.Find("Mobile/Bumped Diffuse");
+				this.renderer.material.shader = Shader.Find("Mobile/Bumped Diffuse");
 			}
 		}
 		if (this.skinRender)

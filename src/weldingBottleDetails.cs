@@ -1,7 +1,7 @@
-using System;
+using UnityEngine;
 
 [System.Serializable]
-public class weldingBottleDetails : UnityEngine.MonoBehaviour
+public class weldingBottleDetails : MonoBehaviour
 {
 	public float id;
 	public float id2;

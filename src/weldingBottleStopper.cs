@@ -1,9 +1,9 @@
 using UnityEngine;
 
 [System.Serializable]
-public class weldingBottleStopper : UnityEngine.MonoBehaviour
+public class weldingBottleStopper : MonoBehaviour
 {
-	public UnityEngine.GameObject bottle;
+	public GameObject bottle;
 	public int deystoyed;
 	public string id;
 	public string id2;
@@ -25,14 +25,14 @@ public class weldingBottleStopper : UnityEngine.MonoBehaviour
 			if (this.deystoyed == 0)
 			{
 				this.deystoyed = 1;
-				this.bottle.transform.root.BroadcastMessage("forceDestroy", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				this.bottle.transform.root.BroadcastMessage("forceDestroy", SendMessageOptions.DontRequireReceiver);
 				// It is detached to the root so its new Rigidbody falls separately from the
 				// bottle.
 				this.gameObject.transform.parent = this.transform.root;
-				this.gameObject.AddComponent(typeof(UnityEngine.Rigidbody));
+				this.gameObject.AddComponent(typeof(Rigidbody));
 				// The bottle must already have a Rigidbody.
 				this.bottle.gameObject.rigidbody.mass = 20;
-				this.bottle.gameObject.AddComponent(typeof(UnityEngine.ConstantForce));
+				this.bottle.gameObject.AddComponent(typeof(ConstantForce));
 				this.bottle.transform.BroadcastMessage("fcSetForceMove");
 			}
 		}
