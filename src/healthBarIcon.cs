@@ -111,9 +111,9 @@ public class healthBarIcon : MonoBehaviour
     {
         playerHealth = (int)(playerDamageRecevier.pdr.hitPoints* bulharskaKonstanta);
         healthBarWidth = Mathf.Lerp(0, tempWidth, playerHealth/tempWidth);
-        float _health = Mathf.Round(healthBarWidth);
+        float barWidth = Mathf.Round(healthBarWidth);
         Rect healthInset = guiTextureObjectFor.pixelInset;
-        healthInset.width = _health;
+        healthInset.width = barWidth;
         guiTextureObjectFor.pixelInset = healthInset;
     }
 }

@@ -48,8 +48,8 @@ public class ingameMenu : MonoBehaviour
 	public void Awake ()
 	{
 		im = this;
-		// -1 keeps the device screen from dimming during play.
-		Screen.sleepTimeout = -1;
+		// NeverSleep keeps the device screen from dimming during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	// Use this for initialization

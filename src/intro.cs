@@ -39,9 +39,9 @@ public class intro : MonoBehaviour {
 		fcGUIResolution();
 		languageSwitch = selectLanguage.fcGetLanguage();
 	
-		var pod = "textMenu/" + languageSwitch + "/" + "continue" + "_" + languageSwitch;												// continue image file
-		if(pod != null)
-			continueBUtton.texture = (Texture)Resources.Load(pod);
+		var continuePath = "textMenu/" + languageSwitch + "/" + "continue" + "_" + languageSwitch;												// continue image file
+		if(continuePath != null)
+			continueBUtton.texture = (Texture)Resources.Load(continuePath);
 		
 		// introPhotos needs at least 7 slots. Indices 0 to 6 are filled here and read by
 		// fcChangeImage.

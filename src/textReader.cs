@@ -96,11 +96,11 @@ public partial class textReader : MonoBehaviour {
 	
 	public virtual Array AddTextToArray (dialogueClass [] _arr , string _text){
 	// Returns a new Array and leaves _arr unchanged. The new entry has id 0 and duration 0.
-	Array temp = new Array(_arr);
+	Array dialogueList = new Array(_arr);
 	dialogueClass dialogueClassTemp = new dialogueClass();
 	dialogueClassTemp.text = _text;
-	temp.Add(dialogueClassTemp);
-	return temp;
+	dialogueList.Add(dialogueClassTemp);
+	return dialogueList;
 	}
 	
 	public virtual void Update (){}
@@ -112,9 +112,9 @@ public partial class textReader : MonoBehaviour {
 	}
 	
 	public virtual void fcGetGameSaveInfo(){
-	string text1 ;
+	string saveText ;
 	// Entry 20 is the save notice text.
-	text1 = this.dialogues[20].text;
-	StartCoroutine_Auto (subtitlesManager.sm.fcShowGameSaveText(text1));
+	saveText = this.dialogues[20].text;
+	StartCoroutine_Auto (subtitlesManager.sm.fcShowGameSaveText(saveText));
 	}
 }
