@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript/Boo runtime (UnityScript.Lang, UnityBuiltins, Boo.Lang): the pieces the decompiled scripts call.
+// Stand-in for the UnityScript runtime (UnityScript.Lang, UnityBuiltins): the pieces the decompiled scripts call.
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -43,15 +43,4 @@ namespace UnityScript.Lang
 public static class UnityBuiltins
 {
 	public static float parseFloat(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }
-}
-
-// Declaring Boo.Lang.Runtime also gives the (otherwise empty) namespace Boo.Lang for `using Boo.Lang;`.
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
-		public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
-		public static string op_Addition(object lhs, string rhs) { return lhs + rhs; }
-	}
 }
