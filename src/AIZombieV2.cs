@@ -128,8 +128,8 @@ public class AIZombieV2 : MonoBehaviour
     // Keeps the agent's configured stopping distance so the chase can restore it after the search
     // sets it to zero.
     stopDisOrig = navAgent.stoppingDistance;
-    // This pick is replaced at 129 before it is used, but it runs before the control coroutine
-    // starts, so target is never null when AIControll first runs.
+    // This pick is replaced by the indexPointToGo pick below, but it runs before the control
+    // coroutine starts, so target is never null when AIControll first runs.
     target = waypoints[UnityEngine.Random.Range(0, waypoints.Length)];
     this.StartCoroutine_Auto(AIControll());
     indexPointToGo = UnityEngine.Random.Range(0, waypoints.Length);
