@@ -73,7 +73,7 @@ public class ak47PickUp : MonoBehaviour
 				weaponManager.wm.playerEnteredItem = true;
 				entered = true;
 				// The picked check stops a second pickup within the same stay.
-				if ((inPlayerSight) && (picked == 0))
+				if (inPlayerSight && (picked == 0))
 				{
 					picked = 1;
 					playerEnter = false;

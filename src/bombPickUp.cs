@@ -60,10 +60,10 @@ public class bombPickUp : MonoBehaviour
 
 	public virtual IEnumerator  PickIt()
 	{
-		if ((playerEnter) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
+		if (playerEnter && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 		{
 			weaponManager.wm.playerEnteredItem = true;
-			if ((inPlayerSight) && (picked == 0))
+			if (inPlayerSight && (picked == 0))
 			{
 				// picked is set before the yield below, so coroutines started during the wait
 				// cannot add again.

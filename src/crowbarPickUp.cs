@@ -61,7 +61,7 @@ public class crowbarPickUp : MonoBehaviour
 	{
 		// Reload, zoom and picked guards are checked together. If any fails, playerEnter stays set
 		// and Update tries again.
-		if ((playerEnter) && (picked == 0) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
+		if (playerEnter && (picked == 0) && (!weaponManager.wm.isReolading) && (!weaponManager.wm.zooming))
 		{
 			weaponManager.wm.playerEnteredItem = true;
 			if (inPlayerSight)

@@ -128,7 +128,7 @@ public class granadePickUp : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A picked value of 1 destroys the whole object. A missing entry counts as not picked.
+	/// A picked value of 1 hides the object as taking it does. A missing entry counts as not picked.
 	/// </summary>
 	public virtual void fcLoadGame(int point)
 	{
